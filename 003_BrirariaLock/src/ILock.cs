@@ -1,0 +1,7 @@
+namespace Briraria.Lock
+{
+  public interface ILock
+  {
+    LockStatus VerifyLock(string releaseDate = null);
+  }
+}

@@ -1,0 +1,211 @@
+namespace BRIRARIA.DataAccessLayer.Hardware
+{
+    /// <summary>
+    /// Values are implicit, in declaration order from 0: EClock_E500 is 0 and EClock_E512 is 1.
+    /// </summary>
+    public enum EClockModels
+    {
+        // ReSharper disable once InconsistentNaming
+        EClock_E500,
+
+        // ReSharper disable once InconsistentNaming
+        EClock_E512
+
+    }
+
+    /// <summary>
+    /// Implicit values from 0 in declaration order, so reordering changes any stored number.
+    /// </summary>
+    public enum HardwareTypesNameNew
+    {
+        STShine,
+        StElite,
+        Faces_160_160T_130_130A_190_Echo210_P220,
+        EClocks
+    }
+
+    /// <summary>
+    /// Members group several models under one template. Implicit values run 0 to 9, with ESeye as
+    /// 9.
+    /// </summary>
+    public enum HardwareTypesNameTemplate
+    {
+        StShine,
+        StVision,
+        STFace710_STFace110,
+        StFace120_StFace120M,
+        StFace160_StFace160T_StFace130,
+        StEliteF1_StEliteLF1_StEliteH1,
+        StEliteF2_StEliteLF2_StEliteH2,
+        StEliteS_StEliteLS1_StEliteH1,
+        StEliteS2_StEliteLS2_StEliteH2,
+        ESeye
+    }
+
+    // ReSharper disable once InconsistentNaming
+    public enum HardwareTypesName
+    {
+        // ReSharper disable once InconsistentNaming
+        STShine,
+
+        // ReSharper disable once InconsistentNaming
+        STVision,
+
+        /// <summary>
+        /// Parking is 2 here. Inserting a member above it shifts it and every later value.
+        /// </summary>
+        Parking,
+
+        // ReSharper disable once InconsistentNaming
+        STFace710,
+
+        // ReSharper disable once InconsistentNaming
+        STFace110,
+
+        // ReSharper disable once InconsistentNaming
+        STFace120,
+
+        // ReSharper disable once InconsistentNaming
+        STFace160_130_130A_160T,
+
+        /// <summary>
+        /// Hysoon is 7. Values are positional, so persisted integers depend on member order.
+        /// </summary>
+        Hysoon,
+
+        // ReSharper disable once InconsistentNaming
+        StElite_S1,
+
+        // ReSharper disable once InconsistentNaming
+        StElite_S2,
+
+        // ReSharper disable once InconsistentNaming
+        StElite_F1,
+
+        // ReSharper disable once InconsistentNaming
+        StElite_F2,
+
+        // ReSharper disable once InconsistentNaming
+        StElite_LS1,
+
+        // ReSharper disable once InconsistentNaming
+        StElite_LS2,
+
+        // ReSharper disable once InconsistentNaming
+        StElite_LF1,
+
+        // ReSharper disable once InconsistentNaming
+        StElite_LF2,
+
+        // ReSharper disable once InconsistentNaming
+        StElite_H1,
+
+        // ReSharper disable once InconsistentNaming
+        StElite_H2,
+
+        // ReSharper disable once InconsistentNaming
+        STEcho_210,
+
+        // ReSharper disable once InconsistentNaming
+        STFace190
+    }
+
+    /// <summary>
+    /// Off is 0 and therefore the default for an uninitialized field. Levels 1 to 3 follow as 1 to
+    /// 3.
+    /// </summary>
+    public enum IntelligentIOStateProcessing
+    {
+        Off,
+        Level1,
+        Level2,
+        Level3
+
+    }
+
+    /// <summary>
+    /// The trailing comma adds no member. Hourly is 0 and the default.
+    /// </summary>
+    public enum ScheduleType
+    {
+        Hourly,
+        Daily,
+        Weekly,
+        Monthly,
+    }
+
+    /// <summary>
+    /// Entrance is 0 and the default when no value is set.
+    /// </summary>
+    public enum ParkingIOState
+    {
+        Entrance,
+        Exit,
+        In_Out
+    }
+
+
+    /// <summary>
+    /// Implicit values 0 to 3 in the listed order. Appending is the only change that keeps stored
+    /// values stable.
+    /// </summary>
+    public enum ParkingExitType
+    {
+        MembersWithCalculation,
+        MembersFreeMode,
+        AllFreeMode,
+        AllWithCalculation
+    }
+
+    /// <summary>
+    /// OnlyMembers is 0 and the default.
+    /// </summary>
+    public enum ParkingEntranceType
+    {
+        OnlyMembers,
+        OnlyNonMembers,
+        AllAutomatic,
+        AllWithAdditionalData
+    }
+    /// <summary>
+    /// ServiceAdministrator is 0, so an unset UserType reads as the administrator role.
+    /// </summary>
+    public enum UserType
+    {
+        ServiceAdministrator,
+        ServiceManager,
+        ServiceMonitor
+    }
+
+    /// <summary>
+    /// TcpIp is 0 and the default.
+    /// </summary>
+    public enum ConnectionType
+    {
+        TcpIp,
+        SerialPort,
+        Modem
+    }
+
+
+    // ReSharper disable once InconsistentNaming
+    public enum HardwareTypes
+    {
+        /// <summary>
+        /// Implicit numbering puts Clock at 0, EClock_E500 at 10 and EClock_E512 at 11. Inserting
+        /// any member shifts every later value.
+        /// </summary>
+        Clock,
+        Parking,
+        StFace,
+        Face120,
+        Hysoon110,
+        Virdi,
+        PW1500,
+        Biostation,
+        BioLiteNet,
+        Face122,
+        EClock_E500,
+        EClock_E512
+    }
+}

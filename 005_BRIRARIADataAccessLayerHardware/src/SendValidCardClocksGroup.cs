@@ -1,0 +1,70 @@
+using System.Data.Linq.Mapping;
+
+namespace BRIRARIA.DataAccessLayer.Hardware
+{
+    /// <summary>
+    /// This row links a clock group to a hardware entry for sending valid-card lists.
+    /// </summary>
+    [Table(Name = "dbo.SendValidCardClocksGroup")]
+     public class SendValidCardClocksGroup 
+    {
+        private int _id;
+        private int _clockGroupId;
+        private string _hardwareId;
+
+        /// <summary>
+        /// IsDbGenerated is false, so LINQ to SQL sends whatever Id is set on the object when the
+        /// row is inserted.
+        /// </summary>
+        [Column(Storage = "_id", AutoSync = AutoSync.OnInsert, DbType = "Int NOT NULL IDENTITY", IsPrimaryKey = true, IsDbGenerated = false)]
+        public int Id
+        {
+            get
+            {
+                return this._id;
+            }
+            set
+            {
+                if (this._id != value)
+                {
+                    this._id = value;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The property is a string, but the column is declared as int.
+        /// </summary>
+        [Column(Storage = "_hardwareId", DbType = "int NOT NULL")]
+        public string HardwareId
+        {
+            get
+            {
+                return this._hardwareId;
+            }
+            set
+            {
+                if (this._hardwareId != value)
+                {
+                    this._hardwareId = value;
+                }
+            }
+        }
+
+        [Column(Storage = "_clockGroupId", DbType = "Int NOT NULL")]
+        public int ClockGroupId
+        {
+            get
+            {
+                return this._clockGroupId;
+            }
+            set
+            {
+                if (this._clockGroupId != value)
+                {
+                    this._clockGroupId = value;
+                }
+            }
+        }
+    }
+}

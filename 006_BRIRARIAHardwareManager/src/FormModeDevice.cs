@@ -1,0 +1,13 @@
+namespace BRIRARIA.HardwareManager
+{
+    public enum FormModeDevice
+    {
+        /// <summary>
+        /// Values start at 1, so default zero matches no mode.
+        /// </summary>
+        Add = 1, 
+        Edit = 2, 
+        Delete = 3,
+        View = 4
+    }
+}

@@ -1,0 +1,15 @@
+namespace BRIRARIA.Utils
+{
+    /// <summary>
+    /// Settings for one database connection and the SQL script run against it. ConnectionTimeout
+    /// starts at 30000.
+    /// </summary>
+    public class DatabaseScriptItems
+    {
+        public int ConnectionType { get; set; }
+        public bool IsActive { get; set; }
+        public string ConnectionString { get; set; } = string.Empty;
+        public int ConnectionTimeout { get; set; } = 30000;
+        public string SqlScript { get; set; } = string.Empty;
+    }
+}
