@@ -10,12 +10,10 @@ using System.Text.RegularExpressions;
 using BRIRARIA.DataAccessLayer.Hardware.Entity_Framework;
 using System.Data.EntityClient;
 using System.Linq;
-using BrirariaClocks.Consts;
-using HardwareType = BrirariaClocks.Consts.HardwareTypes;
+using HardwareType = BRIRARIA.DataAccessLayer.Hardware.HardwareTypes;
 
 namespace BRIRARIA.DataAccessLayer.Hardware
 {
-  [Database(Name = "EOSDB")]
   public partial class EOSDB : DataContext
   {
     public bool RegisterEClockWebSocketLogRecords(List<EClockDumpingTemp> logRecords, out string errorMessage)
@@ -95,7 +93,7 @@ namespace BRIRARIA.DataAccessLayer.Hardware
       return false;
     }
 
-    public int GetDeviceIdByIp(String ip)
+    public int GetDeviceIdByIp(String deviceIp)
     {      
       try
       {
@@ -104,7 +102,7 @@ namespace BRIRARIA.DataAccessLayer.Hardware
           hd => hd.HardwareId,
           cnn => cnn.Hardware.HardwareId,
           (hd, cnn) => new { hd, cnn })
-          .Where(h => h.cnn.IPAddress.Trim().Equals(ip.Trim()))
+          .Where(h => h.cnn.IPAddress.Trim().Equals(deviceIp.Trim()))
           .Select(h2 => h2.hd.DeviceId).FirstOrDefault(); 
         return hl;
       }
@@ -114,7 +112,7 @@ namespace BRIRARIA.DataAccessLayer.Hardware
       }
     }
 
-    public List<EClockDevice> GetEClockValidSerial(List<string> lockServiceSerials)
+    public List<EClockDevice> GetEClockValidSerial(List<string> nHardserial)
     {
         List<EClockDevice> deviceSerials = new List<EClockDevice>();
         try
@@ -122,12 +120,12 @@ namespace BRIRARIA.DataAccessLayer.Hardware
             var validSerials = Hardwares.Where(n => n != null && n.MultiServiceSettingId == ServiceId &&
                 (n.HardwareType == HardwareType.EClock_E500 || n.HardwareType == HardwareType.EClock_E512)).ToList();
             if (validSerials.Count == 0) { return deviceSerials; }
-            bool restricted = (lockServiceSerials != null && lockServiceSerials.Count > 0);
+            bool restricted = (nHardserial != null && nHardserial.Count > 0);
 
             foreach (var val in validSerials)
             {
                 string hSerial = GetNumericChars((val.HardwareSerialNumber ?? string.Empty).Trim()).ToString();
-                if (!restricted || lockServiceSerials.Contains(hSerial))
+                if (!restricted || nHardserial.Contains(hSerial))
                 {
                     deviceSerials.Add(new EClockDevice { DeviceSerial = hSerial, ServiceId = val.MultiServiceSettingId });
                 }
@@ -152,7 +150,7 @@ namespace BRIRARIA.DataAccessLayer.Hardware
       }
     }
 
-    public int GetDevicePortByIp(String ip)
+    public int GetDevicePortByIp(String deviceIp)
     {
       try
       {
@@ -161,7 +159,7 @@ namespace BRIRARIA.DataAccessLayer.Hardware
           hd => hd.HardwareId,
           cnn => cnn.Hardware.HardwareId,
           (hd, cnn) => new { hd, cnn })
-          .Where(h => h.cnn.IPAddress.Trim().Equals(ip.Trim()))
+          .Where(h => h.cnn.IPAddress.Trim().Equals(deviceIp.Trim()))
           .Select(h2 => h2.cnn.PortNumber).FirstOrDefault();
         return hl;
       }

@@ -2,14 +2,11 @@ namespace BRIRARIA.DataAccessLayer.Hardware
 {
     using System;
     using System.Linq.Expressions;
-    using BRIRARIA.DataAccessLayer.Utilities;
     using System.Collections.Generic;
     using System.Data;
     using System.Data.Linq;
     using System.Data.Linq.Mapping;
     using System.Data.SqlClient;
-    using BRIRARIA.DataAccessLayer.Utilities.CSV;
-    using BRIRARIA.DataAccessLayer.Utilities.JSON;
     using System.ServiceProcess;
 
     [Database(Name = "EOSDB")]
@@ -120,9 +117,16 @@ namespace BRIRARIA.DataAccessLayer.Hardware
             // holds the previous instance's string.
             _ConnectionString = connection.ConnectionString;
         }
-        public EOSDB(string connectionString, bool checkDatabaseStructure = true)
+        /// <summary>
+        /// With logCommand set, the SQL that LINQ to SQL sends is written to the console.
+        /// </summary>
+        public EOSDB(string connectionString, bool checkDatabaseStructure = true, bool logCommand = false)
             : base(new SqlConnection(connectionString))
         {
+            if (logCommand)
+            {
+                Log = Console.Out;
+            }
             if (checkDatabaseStructure && !_databaseStructureChecked)
             {
                 // Unlike the IDbConnection overload, a failing structure check here is caught and

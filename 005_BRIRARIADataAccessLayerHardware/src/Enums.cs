@@ -119,8 +119,17 @@ namespace BRIRARIA.DataAccessLayer.Hardware
         Off,
         Level1,
         Level2,
-        Level3
+        Level3,
 
+        /// <summary>
+        /// Names the manager and the service use for the same levels: Level1 is on, Level2 and
+        /// Level3 are the two active IO modes, and from Level2 on the log flag is written.
+        /// </summary>
+        Disable = Off,
+        Enabled = Level1,
+        OnWithLog = Level2,
+        ActiveIo = Level2,
+        ActiveEntranceExit = Level3
     }
 
     /// <summary>
@@ -132,6 +141,7 @@ namespace BRIRARIA.DataAccessLayer.Hardware
         Daily,
         Weekly,
         Monthly,
+        CurrentTime
     }
 
     /// <summary>
@@ -174,7 +184,37 @@ namespace BRIRARIA.DataAccessLayer.Hardware
     {
         ServiceAdministrator,
         ServiceManager,
-        ServiceMonitor
+        ServiceMonitor,
+
+        /// <summary>
+        /// The names below are the ones the manager, the service and the utilities compare with.
+        /// The user form stores its combo index (Administrator, ServiceManager, User), so those
+        /// names share the first three values; the roles that follow are appended.
+        /// </summary>
+        Administrator = ServiceAdministrator,
+        Admin = ServiceAdministrator,
+        AdminType = ServiceAdministrator,
+        User = ServiceMonitor,
+        SuperAdmin = 3,
+        SuperUser,
+        Operator,
+        OperatorType = Operator,
+        OperatorPlus = 6,
+        Permitted,
+        ServiceClerk,
+        SupportAdmin,
+        Unknown
+    }
+
+    /// <summary>
+    /// Kind of relay a clock drives, stored as the int Hardware.RelayType (the index of the relay
+    /// combo in the hardware form: none, G4 device, St2000/Pro/Shine relay clock).
+    /// </summary>
+    public static class RelayType
+    {
+        public const int None = 0;
+        public const int G4Device = 1;
+        public const int Deister = 2;
     }
 
     /// <summary>
@@ -184,7 +224,16 @@ namespace BRIRARIA.DataAccessLayer.Hardware
     {
         TcpIp,
         SerialPort,
-        Modem
+        Modem,
+
+        /// <summary>
+        /// The names the manager and the utilities use; the hardware form stores its combo index
+        /// (TCPIP, Serial, Serial_Modem). A G4 relay connection is a TCP/IP row.
+        /// </summary>
+        TCPIP = TcpIp,
+        TCPIP_G4 = TcpIp,
+        Serial = SerialPort,
+        Serial_Modem = Modem
     }
 
 
@@ -206,6 +255,100 @@ namespace BRIRARIA.DataAccessLayer.Hardware
         BioLiteNet,
         Face122,
         EClock_E500,
-        EClock_E512
+        EClock_E512,
+
+        /// <summary>
+        /// Spellings of the members above that the manager, the service and the utilities use
+        /// for the same stored value.
+        /// </summary>
+        E500 = EClock_E500,
+        EClock500 = EClock_E500,
+        Eclock_E500 = EClock_E500,
+        E512 = EClock_E512,
+        EClock512 = EClock_E512,
+        Eclock_E512 = EClock_E512,
+        EClocks_E512 = EClock_E512,
+        Hysoon = Hysoon110,
+        PulsePw1500 = PW1500,
+        BioStation = Biostation,
+        BioloteNet = BioLiteNet,
+
+        /// <summary>
+        /// Types the other parts use, appended from 12 on so the stored values above stay.
+        /// </summary>
+        StFaceZ = 12,
+        StFace_Z = StFaceZ,
+        StESeye,
+        StEseye = StESeye,
+        StShine,
+        StShine3,
+        StPlus,
+        StPlusE,
+        StPack,
+        StProo,
+        StProz,
+        StNitgen,
+        StElite,
+        StEliteLan,
+        EliteSmart,
+        AyaElite,
+        AmanShine,
+        St300,
+        TS100,
+        PwClock,
+        TimeElockCoid,
+        TfClock,
+        CardReader,
+        FP_Tiny_Blue,
+        FP_Tiny_IC,
+        FP_Comm_Blue,
+        FS80,
+        FS80H,
+        iFace102,
+        iFace402,
+        WSE2,
+        OW500,
+        ZKTime,
+        ZKTeco,
+        ZKDevices,
+        ZkAtlanis,
+        FingerTec,
+        GWorld,
+        BioStarOrFuzeCor,
+        Supreama_Service,
+        Suprema,
+        VirdiAccessControl,
+        BioCop,
+        BioWin30,
+        BioBridge8000,
+        TheFirstEBioType,
+        Hypersoft300,
+        ESeyeClock,
+        ESeyeClockNew,
+        LSeriesRevision1,
+        StFaceModel120_160,
+        ClockTools,
+        HardwareWinService,
+        SentinelCsBis,
+        RFID_433,
+        RFID_433_10,
+        LannetiaMethaneWaterElectricityLiftClocks,
+        LannetiaMethaneWaterElectricityLiftTransportationClocks,
+        MiniTime,
+        NorpasDK480,
+        Ehsaas,
+        SmartAccessUnit1,
+        FaceReader,
+        IC,
+        ProID,
+        ProximityInOut,
+        RCU1700,
+        RT100ProID,
+        S100Series,
+        S160Pro,
+        S160ProFR,
+        S70Pro,
+        StandAlone,
+        Wiegand26
     }
 }
