@@ -25,6 +25,8 @@ namespace Briraria.Lock
         SafeLockDLLNotFound = 0x14,
         PackageUsageDateExpired = 0x15,
         TAMobileVersionExpired = 0x16,
-        ApplicationIsOld = 0x17
+        ApplicationIsOld = 0x17,
+        NotRegistyered = 0x18,
+        AmaniLicenseCheckedSpecial = 0x19
     }
 }

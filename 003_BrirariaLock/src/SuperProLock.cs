@@ -23,6 +23,14 @@ namespace Briraria.Lock
             _LogProvider = LogProvider;
         }
 
+        /// <summary>
+        /// No SuperPro driver is used by this library, so the lock is never found.
+        /// </summary>
+        public LockStatus VerifyLock(string releaseDate = null)
+        {
+            return LockStatus.NotFound;
+        }
+
        
     }
 }

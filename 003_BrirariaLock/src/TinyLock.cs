@@ -16,11 +16,11 @@ namespace Briraria.Lock{
 
         #region Properties
         private ILogProvider _LogProvider { get; set; }
-        private LockAdaptor _adaptor { get; set; }
+        private Briraria.LockAdaptor.LockAdaptor _adaptor { get; set; }
         #endregion Properties
 
         #region Constructor
-        public TinyLock(LockAdaptor adaptor,ILogProvider logProvider)
+        public TinyLock(Briraria.LockAdaptor.LockAdaptor adaptor,ILogProvider logProvider)
         {
             _adaptor = adaptor;
             _LogProvider = logProvider;

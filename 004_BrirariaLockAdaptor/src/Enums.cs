@@ -122,6 +122,9 @@ namespace Briraria.LockAdaptor
         [Description("رابط کاربردی گفتار آرتاک")]
         BrirariaSpeechAPIWeb = 39,
 
+        [Description("برنامه مدیریت سرویس تخلیه خودکار ساعت")]
+        WinServiceApp = 40,
+
     }
 
     public enum ActivationType

@@ -11,7 +11,6 @@ using BRIRARIA.Hardware.WinService.Facilities.Log;
 using BRIRARIA.Hardware.WinService.Helpers;
 using BRIRARIA.Hardware.WinService.Models;
 using BrirariaClocks;
-using LockAdaptor;
 using HardwareTypes = BRIRARIA.DataAccessLayer.Hardware.HardwareTypes;
 
 namespace BRIRARIA.Hardware.WinService {

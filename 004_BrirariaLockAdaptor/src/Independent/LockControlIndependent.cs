@@ -4,7 +4,6 @@ using System.IO;
 using System.Text;
 using Briraria.Logging;
 using Briraria.LockAdaptor.Common;
-using Briraria.LockAdaptor.Manager;
 using System.Windows.Forms;
 
 namespace Briraria.LockAdaptor.Independent
@@ -635,7 +634,7 @@ namespace Briraria.LockAdaptor.Independent
             // On a signature mismatch nothing is returned, so the adaptor receives an empty
             // string.
             if (verified)
-                return sb.ToString();
+                return sb.ToString() + "<>" + LockAdaptor.SignatureKey + "=" + Convert.ToBase64String(byteSignValue);
             else
             {
                 LogProvider.Log(string.Format("GetETSTimeAttendanceItemsString Error \r\n {0}", "اطلاعات فایل قفل تغییر یافته است"), LogLevel.Error);
@@ -768,7 +767,7 @@ namespace Briraria.LockAdaptor.Independent
             #endregion
 
             if (verified)
-                return sb.ToString();
+                return sb.ToString() + "<>" + LockAdaptor.SignatureKey + "=" + Convert.ToBase64String(byteSignValue);
             else
             {
                 LogProvider.Log(string.Format("GetETSTimeAttendanceItemsString Error \r\n {0}", "اطلاعات فایل قفل تغییر یافته است"), LogLevel.Error);
@@ -889,7 +888,7 @@ namespace Briraria.LockAdaptor.Independent
             #endregion
 
             if (verified)
-                return sb.ToString();
+                return sb.ToString() + "<>" + LockAdaptor.SignatureKey + "=" + Convert.ToBase64String(byteSignValue);
             else
             {
                 LogProvider.Log(string.Format("GetETSEmployeeItemsString Error \r\n {0}", "اطلاعات فایل قفل تغییر یافته است"), LogLevel.Error);
@@ -991,7 +990,7 @@ namespace Briraria.LockAdaptor.Independent
             #endregion
 
             if (verified)
-                return sb.ToString();
+                return sb.ToString() + "<>" + LockAdaptor.SignatureKey + "=" + Convert.ToBase64String(byteSignValue);
             else
             {
                 LogProvider.Log(string.Format("GetPublicSystemsString Error \r\n {0}", "اطلاعات فایل قفل تغییر یافته است"), LogLevel.Error);
@@ -1097,7 +1096,7 @@ namespace Briraria.LockAdaptor.Independent
             #endregion
 
             if (verified)
-                return sb.ToString();
+                return sb.ToString() + "<>" + LockAdaptor.SignatureKey + "=" + Convert.ToBase64String(byteSignValue);
             else
             {
                 LogProvider.Log(string.Format("GetGuardSystemItemsString Error \r\n {0}", "اطلاعات فایل قفل تغییر یافته است"), LogLevel.Error);
@@ -1218,7 +1217,7 @@ namespace Briraria.LockAdaptor.Independent
             #endregion
 
             if (verified)
-                return sb.ToString();
+                return sb.ToString() + "<>" + LockAdaptor.SignatureKey + "=" + Convert.ToBase64String(byteSignValue);
             else
             {
                 LogProvider.Log(string.Format("GetGuardSystemItemsString Error \r\n {0}", "اطلاعات فایل قفل تغییر یافته است"), LogLevel.Error);
@@ -1328,7 +1327,7 @@ namespace Briraria.LockAdaptor.Independent
             #endregion
 
             if (verified)
-                return sb.ToString();
+                return sb.ToString() + "<>" + LockAdaptor.SignatureKey + "=" + Convert.ToBase64String(byteSignValue);
             else
             {
                 LogProvider.Log(string.Format("GetFaceManagementString Error \r\n {0}", "اطلاعات فایل قفل تغییر یافته است"), LogLevel.Error);
@@ -1438,7 +1437,7 @@ namespace Briraria.LockAdaptor.Independent
             #endregion
 
             if (verified)
-                return sb.ToString();
+                return sb.ToString() + "<>" + LockAdaptor.SignatureKey + "=" + Convert.ToBase64String(byteSignValue);
             else
             {
                 LogProvider.Log(string.Format("GetAccessControlString Error \r\n {0}", "اطلاعات فایل قفل تغییر یافته است"), LogLevel.Error);
@@ -1542,7 +1541,7 @@ namespace Briraria.LockAdaptor.Independent
             #endregion
 
             if (verified)
-                return sb.ToString();
+                return sb.ToString() + "<>" + LockAdaptor.SignatureKey + "=" + Convert.ToBase64String(byteSignValue);
             else
             {
                 LogProvider.Log(string.Format("GetWinPayString Error \r\n {0}", "اطلاعات فایل قفل تغییر یافته است"), LogLevel.Error);
@@ -1646,7 +1645,7 @@ namespace Briraria.LockAdaptor.Independent
             #endregion
 
             if (verified)
-                return sb.ToString();
+                return sb.ToString() + "<>" + LockAdaptor.SignatureKey + "=" + Convert.ToBase64String(byteSignValue);
             else
             {
                 LogProvider.Log(string.Format("GetStpString Error \r\n {0}", "اطلاعات فایل قفل تغییر یافته است"), LogLevel.Error);
@@ -1765,7 +1764,7 @@ namespace Briraria.LockAdaptor.Independent
             #endregion
 
             if (verified)
-                return sb.ToString();
+                return sb.ToString() + "<>" + LockAdaptor.SignatureKey + "=" + Convert.ToBase64String(byteSignValue);
             else
             {
                 LogProvider.Log(string.Format("GetJalrenexString Error \r\n {0}", "اطلاعات فایل قفل تغییر یافته است"), LogLevel.Error);
@@ -1994,7 +1993,7 @@ namespace Briraria.LockAdaptor.Independent
             #endregion
 
             if (verified)
-                return sb.ToString();
+                return sb.ToString() + "<>" + LockAdaptor.SignatureKey + "=" + Convert.ToBase64String(byteSignValue);
             else
             {
                 LogProvider.Log(string.Format("GetWinKartNewItemsString Error \r\n {0}", "اطلاعات فایل قفل تغییر یافته است"), LogLevel.Error);
@@ -2140,7 +2139,7 @@ namespace Briraria.LockAdaptor.Independent
             #endregion
 
             if (verified)
-                return sb.ToString();
+                return sb.ToString() + "<>" + LockAdaptor.SignatureKey + "=" + Convert.ToBase64String(byteSignValue);
             else
             {
                 LogProvider.Log(string.Format("GetResturantItemsString Error \r\n {0}", "اطلاعات فایل قفل تغییر یافته است"), LogLevel.Error);
@@ -2231,7 +2230,7 @@ namespace Briraria.LockAdaptor.Independent
             #endregion
 
             if (verified)
-                return sb.ToString();
+                return sb.ToString() + "<>" + LockAdaptor.SignatureKey + "=" + Convert.ToBase64String(byteSignValue);
             else
             {
                 LogProvider.Log(string.Format("GetCameraItemsString Error \r\n {0}", "اطلاعات فایل قفل تغییر یافته است"), LogLevel.Error);
@@ -2314,7 +2313,7 @@ namespace Briraria.LockAdaptor.Independent
             #endregion
 
             if (verified)
-                return sb.ToString();
+                return sb.ToString() + "<>" + LockAdaptor.SignatureKey + "=" + Convert.ToBase64String(byteSignValue);
             else
             {
                 LogProvider.Log(string.Format("GetBiokaItemsString Error \r\n {0}", "اطلاعات فایل قفل تغییر یافته است"), LogLevel.Error);
@@ -2449,7 +2448,7 @@ namespace Briraria.LockAdaptor.Independent
             #endregion
 
             if (verified)
-                return sb.ToString();
+                return sb.ToString() + "<>" + LockAdaptor.SignatureKey + "=" + Convert.ToBase64String(byteSignValue);
             else
             {
                 LogProvider.Log(string.Format("GetSchoolItemsString Error \r\n {0}", "اطلاعات فایل قفل تغییر یافته است"), LogLevel.Error);
@@ -2591,7 +2590,7 @@ namespace Briraria.LockAdaptor.Independent
             #endregion
 
             if (verified)
-                return sb.ToString();
+                return sb.ToString() + "<>" + LockAdaptor.SignatureKey + "=" + Convert.ToBase64String(byteSignValue);
             else
             {
                 LogProvider.Log(string.Format("GetWinServiceItemsString Error \r\n {0}", "اطلاعات فایل قفل تغییر یافته است"), LogLevel.Error);
@@ -2722,7 +2721,7 @@ namespace Briraria.LockAdaptor.Independent
             #endregion
 
             if (verified)
-                return sb.ToString();
+                return sb.ToString() + "<>" + LockAdaptor.SignatureKey + "=" + Convert.ToBase64String(byteSignValue);
             else
             {
                 LogProvider.Log(string.Format("GetParkometerItemsString Error \r\n {0}", "اطلاعات فایل قفل تغییر یافته است"), LogLevel.Error);
@@ -2864,7 +2863,7 @@ namespace Briraria.LockAdaptor.Independent
             #endregion
 
             if (verified)
-                return sb.ToString();
+                return sb.ToString() + "<>" + LockAdaptor.SignatureKey + "=" + Convert.ToBase64String(byteSignValue);
             else
             {
                 LogProvider.Log(string.Format("GetClubItemsString Error \r\n {0}", "اطلاعات فایل قفل تغییر یافته است"), LogLevel.Error);
@@ -2995,7 +2994,7 @@ namespace Briraria.LockAdaptor.Independent
             #endregion
 
             if (verified)
-                return sb.ToString();
+                return sb.ToString() + "<>" + LockAdaptor.SignatureKey + "=" + Convert.ToBase64String(byteSignValue);
             else
             {
                 LogProvider.Log(string.Format("GetSmsServiceItemsString Error \r\n {0}", "اطلاعات فایل قفل تغییر یافته است"), LogLevel.Error);
@@ -3133,7 +3132,7 @@ namespace Briraria.LockAdaptor.Independent
             #endregion
 
             if (verified)
-                return sb.ToString();
+                return sb.ToString() + "<>" + LockAdaptor.SignatureKey + "=" + Convert.ToBase64String(byteSignValue);
             else
             {
                 LogProvider.Log(string.Format("GetWebKartItemsString Error \r\n {0}", "اطلاعات فایل قفل تغییر یافته است"), LogLevel.Error);
@@ -3247,7 +3246,7 @@ namespace Briraria.LockAdaptor.Independent
             #endregion
 
             if (verified)
-                return sb.ToString();
+                return sb.ToString() + "<>" + LockAdaptor.SignatureKey + "=" + Convert.ToBase64String(byteSignValue);
             else
             {
                 LogProvider.Log(string.Format("GetParkingItemsString Error \r\n {0}", "اطلاعات فایل قفل تغییر یافته است"), LogLevel.Error);
@@ -3352,7 +3351,7 @@ namespace Briraria.LockAdaptor.Independent
             #endregion
 
             if (verified)
-                return sb.ToString();
+                return sb.ToString() + "<>" + LockAdaptor.SignatureKey + "=" + Convert.ToBase64String(byteSignValue);
             else
             {
                 LogProvider.Log(string.Format("GetParkingItemsString Error \r\n {0}", "اطلاعات فایل قفل تغییر یافته است"), LogLevel.Error);
@@ -3442,7 +3441,7 @@ namespace Briraria.LockAdaptor.Independent
             #endregion
 
             if (verified)
-                return sb.ToString();
+                return sb.ToString() + "<>" + LockAdaptor.SignatureKey + "=" + Convert.ToBase64String(byteSignValue);
             else
             {
                 LogProvider.Log(string.Format("GetOfflinePoseItemsString Error \r\n {0}", "اطلاعات فایل قفل تغییر یافته است"), LogLevel.Error);
@@ -3571,7 +3570,7 @@ namespace Briraria.LockAdaptor.Independent
 	        #endregion
 
 	        if (verified)
-		        return sb.ToString();
+		        return sb.ToString() + "<>" + LockAdaptor.SignatureKey + "=" + Convert.ToBase64String(byteSignValue);
 	        else
 	        {
 		        LogProvider.Log(string.Format("GetMifareItemsString Error \r\n {0}", "اطلاعات فایل قفل تغییر یافته است"), LogLevel.Error);
@@ -3691,7 +3690,7 @@ namespace Briraria.LockAdaptor.Independent
             #endregion
 
             if (verified)
-                return sb.ToString();
+                return sb.ToString() + "<>" + LockAdaptor.SignatureKey + "=" + Convert.ToBase64String(byteSignValue);
             else
             {
                 LogProvider.Log(string.Format("GetWinServiceItemsString Error \r\n {0}", "اطلاعات فایل قفل تغییر یافته است"), LogLevel.Error);

@@ -35,6 +35,24 @@ namespace Briraria.LockAdaptor.Independent
         OutOfSupportDate = -21, //تاریخ پشتیبانی گذشته
         InvalidLicenseHWKey = -22, //کلید سخت افزاری اشتباه می باشد
         ValidAmani = -23, //نسخه امانی معتبر
-        ValidTrial = -24 //نسخه آزمایشی معتبر
+        ValidTrial = -24, //نسخه آزمایشی معتبر
+        Amani = -25,
+        ApplicationIsOld = -26,
+        CheckHardwareSpecificationFailed = -27,
+        ConfigIsNotBelongsToCustomer = -28,
+        DeactiveCodeFound = -29,
+        FindLockError = -30,
+        IncompatibleCurrentApplicationVersionWithLockPermission = -31,
+        LicenseCheckError = -32,
+        LicenseDeactive = -33,
+        LicenseIsOld = -34,
+        PackageUsageDateExpired = -35,
+        ParkometerServerIpNotMatch = -36,
+        RegActivationDataFailed = -37,
+        RegActivationDataOk = -38,
+        TAMobileVersionExpired = -39,
+        UnRegistyeredLockError = -40,
+        UnknownError = -41,
+        WinKartNotCalcService = -42
     }
 }
