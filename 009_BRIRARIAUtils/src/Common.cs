@@ -23,11 +23,13 @@ using System.Threading;
 
 namespace BRIRARIA.Utils
 {
+    using ClockRecord = BrirariaClocks.ClockRecord;
+
     /// <summary>
     /// Shared static state and helpers used by both the manager UI and the background service.
     /// Almost every member is static, so settings and locks are process-wide.
     /// </summary>
-    public class Common
+    public partial class Common
     {
         public const string Encryptpass = "BRIRARIA.HardwareManager";
 
@@ -1030,6 +1032,9 @@ namespace BRIRARIA.Utils
             Thursday = 32,
             Friday = 64,
             OfficialHoliday = 128,
+            Wensday = Wednesday,
+            Holiday = OfficialHoliday,
+            OfficialHolidays = OfficialHoliday,
         }
 
         [Flags]
@@ -1474,7 +1479,22 @@ namespace BRIRARIA.Utils
             HasPermissionUpdate,
             ServiceUpdated,
             ServiceVersion,
-            DatabaseModifyDateTime
+            DatabaseModifyDateTime,
+            Updateversion = UpdateVersion,
+            Manager,
+            Service,
+            HasPermission,
+            Updated,
+            XmlPath,
+            Finding,
+            ManagerVersion,
+            ManagerData,
+            ServiceData,
+            ServicePermission,
+            ManagerModifyDateTime,
+            ServerVersionNumber,
+            UpdateManagerState,
+            UpdateServiceDone
         }
         #endregion
 
@@ -1625,7 +1645,7 @@ namespace BRIRARIA.Utils
         {
             Socket socket = null;
             bool status = false;
-            using (socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+            using (socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp))
             {
                 try
                 {

@@ -8,6 +8,8 @@ using BrirariaClocks;
 
 namespace BRIRARIA.Utils
 {
+    using ClockRecord = BrirariaClocks.ClockRecord;
+
     /// <summary>
     /// Describes one column of the export target. NameValue starts out equal to Name.
     /// </summary>
@@ -20,7 +22,7 @@ namespace BRIRARIA.Utils
         public bool IsReadOnly { get; set; }
         public bool IsKey { get; set; }
 
-        public DBField(string name, Type dataType, int size, bool isReadOnly, bool isKey)
+        public DBField(string name, Type dataType, int size, bool isReadOnly, bool isKey = false)
         {
             Name = name;
             NameValue = name;
@@ -83,7 +85,7 @@ namespace BRIRARIA.Utils
             _hasChanges = true;
         }
 
-        public DBExportFieldInOutTime(DBField dbField) : this(dbField, DBExportTimeFormat.HHMM, false) { }
+        public DBExportFieldInOutTime(DBField dbField) : this(dbField, DBExportTimeFormat.Normal24, false) { }
 
         public override string ToString()
         {
@@ -949,7 +951,7 @@ namespace BRIRARIA.Utils
 
         public override DBExportFieldsType DBExportFieldType
         {
-            get { return DBExportFieldsType.HardwareIP; }
+            get { return DBExportFieldsType.IPAddress; }
         }
 
         public DBExportFieldIpAddress(DBField dbField, int ipAddressLength, char fillChar) : base(dbField)

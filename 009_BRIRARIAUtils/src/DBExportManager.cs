@@ -258,7 +258,7 @@ namespace BRIRARIA.Utils
                 {
                     throw new Exception("WebServiceCommnunicationError\r\n\"Webservice connection faild with address : " + WebserviceAddress + " - MethodName: " + methodName + "\"");
                 }
-                return WebserviceHelper.WsHelper.CallWebServiceObject(WebserviceAddress.Trim(), methodName, args, ref MethodesName, ref WebserviceParameters);
+                return WebserviceHelper.WsHelper.CallWebServiceObject(WebserviceAddress.Trim(), methodName, args, out MethodesName, out WebserviceParameters);
             }
             catch (Exception ex)
             {
@@ -529,10 +529,10 @@ namespace BRIRARIA.Utils
                 case DBExportFieldsType.HardwareSerial:
                     field = new DBExportFieldHardwareSerial(dbField, _connectionStringMain);
                     break;
-                case DBExportFieldsType.HardwareIP:
+                case DBExportFieldsType.IPAddress:
                     field = new DBExportFieldIpAddress(dbField, _connectionStringMain);
                     break;
-                case DBExportFieldsType.DbScript:
+                case DBExportFieldsType.DatabaseScript:
                     field = new DBExportFieldDbScript(dbField);
                     break;
 

@@ -5,7 +5,6 @@ using Microsoft.Win32;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
-using BRIRARIA.DataAccess;
 using System.Management;
 using System.Data.OracleClient;
 namespace BRIRARIA.Utils

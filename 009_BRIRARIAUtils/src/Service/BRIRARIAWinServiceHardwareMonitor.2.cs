@@ -6,12 +6,9 @@ using System.Linq;
 using System.Net.Sockets;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using BRIRARIA.ApplicationContext.Login;
-using BRIRARIA.Common.EventArguments;
 using BRIRARIA.Components;
 using BRIRARIA.DataAccessLayer;
 using BRIRARIA.DataAccessLayer.Hardware;
-using BRIRARIA.Utils.Components;
 using PelriLio;
 using MessageBox = PelriLio.MessageBox;
 
@@ -696,7 +693,7 @@ namespace BRIRARIA.Utils.Service
                 {
                     var logArgs = new BRIRARIAWinServiceSettingChangedEventArgs
                                       {
-                                          AutomaticAdjustDateTime = _automaticAdjustDateTime,
+                                          AutomaticAdjustDateTime = _automaticAdjustDateTime.GetValueOrDefault(),
                                           EnableLog = _serviceLogState,
                                           HasMonitoring = _hasMonitoring,
                                       };

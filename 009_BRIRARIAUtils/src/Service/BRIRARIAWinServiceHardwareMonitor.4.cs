@@ -13,6 +13,8 @@ using BrirariaClocks;
 
 namespace BRIRARIA.Utils.Service
 {
+    using Hardware = BRIRARIA.DataAccessLayer.Hardware.Hardware;
+
     public partial class BRIRARIAWinServiceHardwareMonitor : UserControl
     {
         /// <summary>

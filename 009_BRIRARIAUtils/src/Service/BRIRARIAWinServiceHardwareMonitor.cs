@@ -294,7 +294,7 @@ namespace BRIRARIA.Utils.Service
 				for (int i = 0; i < hardwares.Columns.Count; i++)
 				{
 					hardwares.Columns[i].HeaderText = _dtHardwares.Columns[i].Caption;
-					hardwares.Columns[i].AutoSizeMode = PelriLio.AllCells;
+					hardwares.Columns[i].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
 					hardwares.Columns[i].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
 					hardwares.Columns[i].SortMode = DataGridViewColumnSortMode.Programmatic;
 				}
@@ -308,7 +308,7 @@ namespace BRIRARIA.Utils.Service
 				hardwares.Columns["HardwareModelVer"]!.Width = 190;
 				hardwares.Columns["LastDumpedItem"]!.Width = 180;
 				hardwares.Columns["DateTime"]!.Width = 120;
-				hardwares.Columns["Status"]!.AutoSizeMode = PelriLio.Fill;
+				hardwares.Columns["Status"]!.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
 				hardwares.Columns["HardwareGroupId"]!.Visible = false;
 				hardwares.Columns["HardwareId"]!.Visible = false;
 				hardwares.Columns["IsActive"]!.Visible = false;
@@ -326,7 +326,7 @@ namespace BRIRARIA.Utils.Service
 					ImageLayout = DataGridViewImageCellLayout.Normal,
 					Name = "IsConnectedImg",
 					HeaderText = string.Empty,
-					AutoSizeMode = PelriLio.None,
+					AutoSizeMode = DataGridViewAutoSizeColumnMode.None,
 					Width = 40
 				};
 				// Inserting this column at index 0 shifts every data-bound column one place to the
