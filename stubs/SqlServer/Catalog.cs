@@ -1,0 +1,62 @@
+// Stand-in for SQL Server: the names of the tables, views, columns and functions of one PostgreSQL database, so that
+// T-SQL names, which SQL Server compares case-insensitively, find the objects as they were created.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using Npgsql;
+
+namespace SqlServer
+{
+    sealed class Relation
+    {
+        public uint Oid;
+        public string Schema, Name, Identity;
+        public readonly Dictionary<string, (string name, string type, short num)> Columns = new(StringComparer.OrdinalIgnoreCase);
+        public string Quoted => Schema + "." + Translator.Q(Name);
+    }
+
+    sealed class Catalog
+    {
+        static readonly ConcurrentDictionary<string, Catalog> cache = new();
+        public readonly Dictionary<string, Relation> Relations = new(StringComparer.OrdinalIgnoreCase);   // "dbo.name"
+        public readonly Dictionary<uint, Relation> ByOid = new();
+        public readonly Dictionary<string, string> Functions = new(StringComparer.OrdinalIgnoreCase);
+
+        public static void Forget(string db) => cache.TryRemove(db, out _);
+
+        public static Catalog Get(string db, NpgsqlConnection conn, NpgsqlTransaction tx)
+        {
+            if (cache.TryGetValue(db, out var c)) return c;
+            c = new Catalog();
+            using (var cmd = new NpgsqlCommand(@"SELECT c.oid, n.nspname, c.relname, a.attname, a.attnum, a.attidentity::text, tsql.typename(a.atttypid, a.atttypmod)
+                FROM pg_class c JOIN pg_namespace n ON n.oid = c.relnamespace
+                LEFT JOIN pg_attribute a ON a.attrelid = c.oid AND a.attnum > 0 AND NOT a.attisdropped
+                WHERE n.nspname IN ('dbo', 'tsql') AND c.relkind IN ('r', 'v', 'p') ORDER BY c.oid, a.attnum", conn, tx))
+            using (var r = cmd.ExecuteReader())
+            {
+                while (r.Read())
+                {
+                    uint oid = (uint)r.GetValue(0);
+                    if (!c.ByOid.TryGetValue(oid, out var rel))
+                    {
+                        rel = new Relation { Oid = oid, Schema = r.GetString(1), Name = r.GetString(2) };
+                        c.ByOid[oid] = rel;
+                        c.Relations[rel.Schema + "." + rel.Name] = rel;
+                    }
+                    if (r.IsDBNull(3)) continue;
+                    var col = r.GetString(3);
+                    rel.Columns[col] = (col, r.GetString(6), r.GetInt16(4));
+                    if (r.GetString(5) != "") rel.Identity = col;
+                }
+            }
+            using (var cmd = new NpgsqlCommand("SELECT p.proname FROM pg_proc p JOIN pg_namespace n ON n.oid = p.pronamespace WHERE n.nspname = 'dbo'", conn, tx))
+            using (var r = cmd.ExecuteReader())
+                while (r.Read()) c.Functions[r.GetString(0)] = r.GetString(0);
+            cache[db] = c;
+            return c;
+        }
+
+        public Relation Find(string schema, string name) =>
+            Relations.TryGetValue((schema ?? "dbo") + "." + name, out var r) ? r : null;
+    }
+}

@@ -1,0 +1,68 @@
+#!/usr/bin/env bash
+# Starts (or stops) the services the programs and the tests need on this machine:
+#   bash stubs/services.sh start | stop
+# - PostgreSQL (Debian's cluster) and the SQL Server stand-in (stubs/SqlServer) on 127.0.0.1:1433;
+#   a missing EOSDB is created and given 005's base-table script.
+# To add a stand-in: write start_<name>/stop_<name> and add <name> to SERVICES.
+set -uo pipefail
+cd "$(dirname "$0")/.."
+ROOT=$(pwd)
+RUN=${SERVICES_RUN_DIR:-/tmp/standin-services}
+mkdir -p "$RUN"
+SERVICES="postgres sqlserver"
+
+SQL_PORT=${SQLSERVER_PORT:-1433}
+SQL_DLL="$ROOT/stubs/SqlServer/bin/serve/SqlServer.dll"
+PG_ROLE=sqlstandin
+
+wait_port() { # port seconds
+  for _ in $(seq 1 "$2"); do (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null && return 0; sleep 1; done
+  echo "nothing listens on 127.0.0.1:$1" >&2; return 1
+}
+
+start_postgres() {
+  local cluster ver name
+  cluster=$(pg_lsclusters -h 2>/dev/null | head -1)
+  if [ -z "$cluster" ]; then
+    ver=$(ls /usr/lib/postgresql | sort -n | tail -1)
+    pg_createcluster "$ver" main >/dev/null || return 1
+    cluster=$(pg_lsclusters -h | head -1)
+  fi
+  ver=$(echo "$cluster" | awk '{print $1}'); name=$(echo "$cluster" | awk '{print $2}')
+  if ! echo "$cluster" | grep -q online; then pg_ctlcluster "$ver" "$name" start || return 1; fi
+  wait_port 5432 30 || return 1
+  # PostgreSQL refuses to run as root: the cluster runs as postgres; the stand-in logs in as its own role.
+  runuser -u postgres -- psql -qtAc "SELECT 1 FROM pg_roles WHERE rolname = '$PG_ROLE'" | grep -q 1 ||
+    runuser -u postgres -- psql -qc "CREATE ROLE $PG_ROLE LOGIN SUPERUSER PASSWORD '$PG_ROLE'" || return 1
+}
+
+stop_postgres() {
+  pg_lsclusters -h 2>/dev/null | awk '$4 == "online" {print $1, $2}' | while read -r ver name; do pg_ctlcluster "$ver" "$name" stop; done
+}
+
+start_sqlserver() {
+  # Built into a folder of its own, so that a later build of the solution does not overwrite the running copy.
+  dotnet publish stubs/SqlServer/SqlServer.csproj -c Debug -o "$ROOT/stubs/SqlServer/bin/serve" -nologo -v q >"$RUN/sqlserver-build.log" 2>&1 ||
+    { cat "$RUN/sqlserver-build.log"; return 1; }
+  stop_sqlserver
+  nohup dotnet "$SQL_DLL" --port "$SQL_PORT" >"$RUN/sqlserver.log" 2>&1 &
+  echo $! >"$RUN/sqlserver.pid"
+  wait_port "$SQL_PORT" 60 && kill -0 "$(cat "$RUN/sqlserver.pid")" 2>/dev/null || { cat "$RUN/sqlserver.log"; return 1; }
+  # A new EOSDB gets the base tables that CheckDatabaseStructure only alters.
+  if ! runuser -u postgres -- psql -qtAc "SELECT 1 FROM pg_database WHERE datname = 'eosdb'" | grep -q 1; then
+    echo "CREATE DATABASE EOSDB" >"$RUN/create-eosdb.sql"
+    dotnet "$SQL_DLL" --script master "$RUN/create-eosdb.sql" &&
+      dotnet "$SQL_DLL" --script EOSDB "$ROOT/005_BRIRARIADataAccessLayerHardware/Sql/EOSDB.BaseTables.sql" || return 1
+  fi
+  echo "SQL Server stand-in on 127.0.0.1:$SQL_PORT (log $RUN/sqlserver.log)"
+}
+
+stop_sqlserver() {
+  if [ -f "$RUN/sqlserver.pid" ]; then kill "$(cat "$RUN/sqlserver.pid")" 2>/dev/null; rm -f "$RUN/sqlserver.pid"; sleep 0.5; fi
+}
+
+case "${1:-}" in
+  start) for s in $SERVICES; do "start_$s" || { echo "could not start $s" >&2; exit 1; }; done ;;
+  stop) for s in $(echo "$SERVICES" | tr ' ' '\n' | tac); do "stop_$s"; done ;;
+  *) echo "usage: $0 start|stop" >&2; exit 2 ;;
+esac
