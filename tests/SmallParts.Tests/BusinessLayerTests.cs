@@ -19,6 +19,18 @@ public class BusinessLayerTests
     }
 
     [Fact]
+    public void OnlyTheFirstRingAndTheTwoSexCodesHaveNames()
+    {
+        var bl = new BL_General();
+        var zangTime = "08:00";
+        Assert.Equal("زنگ ششم", bl.GetRingType(0, ref zangTime));
+        Assert.Equal(string.Empty, bl.GetRingType(1, ref zangTime));
+        Assert.Equal("آقاي", bl.GetJensiat(1));
+        Assert.Equal("خانم", bl.GetJensiat(0));
+        Assert.Equal(string.Empty, bl.GetJensiat(2));
+    }
+
+    [Fact]
     public void InsertDataToFileCreatesTheFileThenAppends()
     {
         var path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());

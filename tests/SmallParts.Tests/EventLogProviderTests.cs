@@ -19,6 +19,7 @@ public class EventLogProviderTests
         log.Log("warning", LogLevel.Warning);
         log.Log("debug", LogLevel.Debug);
         log.Log("plain");
+        log.Log("unknown", (LogLevel)9);                          // no case: nothing is written
 
         var entries = new EventLog("Application").Entries.Cast<EventLogEntry>()
             .ToDictionary(e => e.Message.Split(' ')[0], e => e.EntryType);
@@ -26,6 +27,7 @@ public class EventLogProviderTests
         Assert.Equal(EventLogEntryType.Warning, entries["warning"]);
         Assert.Equal(EventLogEntryType.Information, entries["debug"]);
         Assert.Equal(EventLogEntryType.Information, entries["plain"]);
+        Assert.Equal(4, entries.Count);
         Directory.Delete(dir, true);
     }
 }
