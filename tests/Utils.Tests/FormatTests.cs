@@ -1,0 +1,43 @@
+using System;
+using BRIRARIA.Utils;
+using BrirariaClocks;
+using Xunit;
+
+namespace Utils.Tests
+{
+    public class FormatTests
+    {
+        private static readonly ClockRecord Punch = new ClockRecord { ID = 12345, DateTime = new DateTime(2024, 1, 5, 8, 30, 0) };
+
+        [Fact]
+        public void ExportFieldsFormatTheRecord()
+        {
+            var time = new DBExportFieldInOutTime(new DBField("T", typeof(string), 10, false), DBExportTimeFormat.Normal24, true);
+            Assert.Equal("08:30", time.GetValue(1, 1, Punch));
+            time.ParsData(((int)DBExportTimeFormat.Minute) + "\x01" + false);
+            Assert.Equal("510", time.GetValue(1, 1, Punch));
+
+            var card = new DBExportFieldCardNumber(new DBField("C", typeof(string), 10, false), 8, '0');
+            Assert.Equal("00012345", card.GetValue(1, 1, Punch));
+
+            var constant = new DBExportFieldConstantString(new DBField("K", typeof(string), 10, false));
+            constant.ParsData("IN");
+            Assert.Equal("IN", constant.GetValue(1, 1, Punch));
+            Assert.Equal(2, constant.DbField.Size);
+        }
+
+        [Fact]
+        public void PersianDatesAndVersions()
+        {
+            var nowruz = new DateTime(2023, 3, 21, 8, 30, 0);
+            Assert.Equal("1402/01/01", nowruz.ToPersianDateString());
+            Assert.Equal("14020101", DateTimeUtils.ToPersianDateString(nowruz, PersianDateFormat.YYYYMMDD));
+            Assert.Equal("1402/01/01 08:30", nowruz.ToPersianDateString(PersianDateFormat.YearMonthDayWithSlash, true));
+            Assert.Equal(nowruz, DateTimeUtils.PersianToDateTime("1402/01/01", "08:30"));
+            Assert.Throws<FormatException>(() => "1402".PersianToDateTime());
+            Assert.Equal(new Version(1401, 2, 0, 0), CommonStatic.VersionFormat(" 1401.2 "));
+            Assert.Equal("10.0.0.5", "10.0.0.5:4370".ToIp());
+            Assert.Equal(4370, "10.0.0.5:4370".ToPort());
+        }
+    }
+}
