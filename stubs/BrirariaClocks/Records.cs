@@ -34,7 +34,8 @@ namespace BrirariaClocks
         public string RecType2 { get; set; }
         public ClockRecordVersion RecordVersion { get; set; }
         public char Sequence { get; set; }
-        public string Password { get; set; }
+        public bool Password { get; set; }
+        public long CardId { get; set; }
         public long ReadPointer { get; set; }
         public string HardwareSerial { get; set; }
 
