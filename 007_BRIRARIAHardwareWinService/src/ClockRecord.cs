@@ -5,7 +5,7 @@ namespace BRIRARIA.Hardware.WinService
     /// <summary>
     /// One raw punch read from a clock, with the device identifiers and the record time.
     /// </summary>
-    internal class ClockRecord
+    internal class DbClockRecord
     {
         public int ClockRecordId { get; set; }
         public int HardwareId { get; set; }

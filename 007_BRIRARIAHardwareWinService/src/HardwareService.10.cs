@@ -7,13 +7,9 @@ using System.Linq;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
-using BRIRARIA.DataAccessLayer.BRIRARIAService;
-using BRIRARIA.DataAccessLayer.General;
-using BRIRARIA.DataAccessLayer.General.ParkingModels;
 using BRIRARIA.DataAccessLayer.Hardware;
 using BRIRARIA.DataAccessLayer.Hardware.Entity_Framework;
 using BRIRARIA.Hardware.WinService.Facilities.Log;
-using BRIRARIA.Hardware.WinService.Modules;
 using BRIRARIA.Utils;
 using BrirariaClocks;
 using Ionic.Zip;
@@ -22,9 +18,9 @@ using System.ServiceProcess;
 using ClockRecord = BrirariaClocks.ClockRecord;
 using Device = BrirariaClocks.Device;
 using FaceFingerDevice = BrirariaClocks.FaceFingerDevice;
-using WinKart.DataAccessLayer.WinKart.Entity_Framework;
-using BRIRARIA.Hardware.WinService.Extentions;
 using BRIRARIA.Hardware.WinService.Properties;
+using EClockDumpingTemp = BRIRARIA.DataAccessLayer.Hardware.EClockDumpingTemp;
+using TCPIPConnection = BrirariaClocks.TCPIPConnection;
 
 namespace BRIRARIA.Hardware.WinService
 {

@@ -7,28 +7,10 @@ using System.Text;
 using System.Threading;
 using System.Transactions;
 using BRIRARIA.DataAccessLayer.Hardware;
-using BRIRARIA.Hardware.Winkart.Extensions;
 using BRIRARIA.Hardware.WinService.Facilities.Log;
-using BRIRARIALib;
-using BRIRARIAUtils;
-using BrirariaClocks.Interactivity;
-using BRIRARIAWinKart;
-using BRIRARIAWinKart.Extensions;
 using EtsTimeAttendanceExport;
-using ExcellHelper.Models;
 using BrirariaClocks;
-using BrirariaClocks.Fp21;
-using BrirariaClocks.Fp88;
-using BrirariaClocks.Fp99;
-using Briraria.Hardware.WinService.Extensions;
-using BRIRARIA.Hardware.WinService.Enums;
-using BRIRARIA.Hardware.WinService.Exceptions;
-using Briraria.Hardware.WinService.Services.Hardware;
-using BRIRARIA.DataAccessLayer.Controller;
-using BRIRARIA.DataAccessLayer.Hardware.Winkart;
-using BRIRARIA.DataAccessLayer.Util;
 using BRIRARIA.Utils;
-using BRIRARIA.Utils.Security;
 using BRIRARIA.Utils.Service;
 using AutoMapper;
 
@@ -76,7 +58,7 @@ namespace BRIRARIA.Hardware.WinService
             {
                 if (wkd.WinKart != null)
                 {
-                    var clockRecords = new List<ClockRecord>();
+                    var clockRecords = new List<DbClockRecord>();
                     using (var conIn = new SqlConnection(_appConnectionString))
                     {
                         conIn.Open();
@@ -107,7 +89,7 @@ namespace BRIRARIA.Hardware.WinService
                             {
                                 while (drIn.Read())
                                 {
-                                    var clockRecord = new ClockRecord
+                                    var clockRecord = new DbClockRecord
                                     {
                                         ClockRecordId = drIn.GetInt32(0),
                                         HardwareId = drIn.GetInt32(1),

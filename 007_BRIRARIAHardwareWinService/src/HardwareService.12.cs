@@ -909,7 +909,7 @@ namespace BRIRARIA.Hardware.WinService
             // order. The credit field is present only when SMS sending is permitted, so the
             // positions of the later fields shift with that flag.
             var result = $"{_applicationLock.NumberOfClock}&{_applicationLock.CustomerName}&" + stVision + "^" + stShine + "^" + face_120_160 + "^" + face_710_110 + "^" + faceZ + "&" +
-                         $"{_applicationLock.HasDonyatepardazeshWebserviceOutput}&{_applicationLock.HasOtherCompanieshWebserviceOutput}&" +
+                         $"{_applicationLock.HasSeltalinWebserviceOutput}&{_applicationLock.HasOtherCompanieshWebserviceOutput}&" +
                          $"{_applicationLock.SendSmsPermission}&{_applicationLock.CustomerCode_SMSSystem}" +
                          (_applicationLock.SendSmsPermission ? $"&{_applicationLock.SMSCredit}" : "");
 

@@ -1,32 +1,20 @@
 using BRIRARIA.Hardware.WinService.Facilities.Log;
-using BRIRARIA.Rfid;
 using BRIRARIA.DataAccessLayer.Hardware;
 using BRIRARIA.Utils;
 using BRIRARIA.Utils.Service;
-using Briraria.Rfid;
 using System;
 using System.ComponentModel.Composition;
 using System.Text;
 using System.Threading;
 using Briraria.LockAdaptor;
-using Microsoft.Threading.Tasks;
-using WinKart;
-using DataReceivedEventArgs = BRIRARIA.Utils.DataReceivedEventArgs;
 using ServiceExportApplication = BRIRARIA.Utils.Service.ServiceExportApplication;
 using UserType = BRIRARIA.DataAccessLayer.Hardware.UserType;
 using DateType = BrirariaClocks.DateType;
 using System.Linq;
 using System.Data;
 using Ionic.Zip;
-using BRIRARIA.Utils.Composition.Lib;
-using PelnerelStProject;
 using System.Windows.Forms;
-using BRIRARIA.Common.DTO.Schedule;
-using SuperSocket.SocketBase.Logging;
 using AutoMapper;
-using BRIRARIA.Common.DTO.Hardware;
-using BRIRARIA.Common.DTO.User;
-using Briraria.Common;
 
 #pragma warning disable 1591
 
@@ -219,7 +207,7 @@ namespace BRIRARIA.Hardware.WinService
                 {
                     using (var db = new EOSDB(_appConnectionString))
                     {
-                        var sea = db.GetServiceExportApplication(ulr.UserName, ulr.UserPass);
+                        var sea = db.GetServiceExportApplication(ulr.UserName, ulr.UserPass, true);
                         foreach (var item in _serviceExportApplications)
                         {
                             if (sea != null && item.ApplicationId == sea.ApplicationId) // 'بر اي يک برنامه فقط يکبار ميتوانند لاگين شوند
@@ -234,7 +222,7 @@ namespace BRIRARIA.Hardware.WinService
                                     ApplicationName = sea.ApplicationName,
                                     DateType = sea.DateType,
                                     StartDateTimeIsActive = sea.StartDateTimeIsActive,
-                                    StartDateTime = sea.StartDateTime,
+                                    StartDateTime = sea.StartDateTime ?? DateTime.MinValue,
                                     RemoteEndPoint = remoteEndPoint
                                 };
                                 s.Initialize();
@@ -435,7 +423,7 @@ namespace BRIRARIA.Hardware.WinService
                     HardwareGroupName = hardwareThread.HardwareGroupName,
                     HardwareId = hardwareThread.HardwareId,
                     HardwareState =
-                         hardwareThread.LastHardwareState == HardwareState.Offline
+                         hardwareThread.LastHardwareState == HardwareStateType.Disconnected
                              ? BRIRARIA.Utils.Service.HardwareState.Offline
                              : BRIRARIA.Utils.Service.HardwareState.Online, //' اين مشکل داشت در ارسال
 

@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using BRIRARIA.DataAccessLayer.Hardware;
 using BRIRARIA.Utils.Service;
 using BrirariaClocks;
+using TCPIPConnection = BrirariaClocks.TCPIPConnection;
 
 
 namespace BRIRARIA.Hardware.WinService
@@ -70,8 +71,8 @@ namespace BRIRARIA.Hardware.WinService
         #endregion
 
         /// <summary>
-        /// Maps one terminal state event onto a HardwareDataRecord and picks the socket record type
-        /// for it. It is async void, so callers cannot await it; every exception is caught and
+        /// Maps one terminal state event onto a HardwareDataRecord, picks the socket record type
+        /// for it and sends it to every monitor. It is async void, so callers cannot await it; every exception is caught and
         /// logged here, because an escaped one would reach the synchronization context unobserved.
         /// </summary>
         private async void HardwareStateChangedB(HardwareStateEventArgs e)
@@ -214,6 +215,7 @@ namespace BRIRARIA.Hardware.WinService
                 }
 
                 socketRecord.Data = hardwareData.ToString();
+                SendAllMonitors(socketRecord.ToString());
             }
             catch (Exception e1)
             {

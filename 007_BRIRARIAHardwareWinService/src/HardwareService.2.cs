@@ -22,6 +22,7 @@ namespace BRIRARIA.Hardware.WinService
     using global::BRIRARIA.Hardware.WinService.Properties;
     using Microsoft.Win32;
     using zkemkeeper;
+    using Settings = BRIRARIA.Hardware.WinService.Properties.Settings;
 
     #endregion
 
@@ -429,7 +430,7 @@ namespace BRIRARIA.Hardware.WinService
                         return string.Empty;
                 }
 
-                newKey3 = newKey2.OpenSubKey("SybeRex", true);
+                newKey3 = newKey2.OpenSubKey("BRIRARIAHardwareWinService", true);
 
                 if (newKey3 == null)
                     return string.Empty;
@@ -437,7 +438,7 @@ namespace BRIRARIA.Hardware.WinService
                 // The stored value is decrypted with the same key text that
                 // SaveAppConnectionString uses to encrypt it; the two must stay in step.
                 var returnConn = (string)newKey3.GetValue("DBConnectionString", string.Empty);
-                var returnItem = Crypto.RijndaelDecrypt(returnConn, "SybeRex");
+                var returnItem = Crypto.RijndaelDecrypt(returnConn, "BRIRARIAHardwareWinService");
                 // Pooling and timeout options are appended after the decrypted string. With
                 // duplicate keys SqlConnection takes the last value, so these override any that
                 // were stored.
@@ -466,7 +467,7 @@ namespace BRIRARIA.Hardware.WinService
             RegistryKey myKey = null;
 
             var sendConn = connString;
-            sendConn = Crypto.RijndaelEncrypt(sendConn, "SybeRex");
+            sendConn = Crypto.RijndaelEncrypt(sendConn, "BRIRARIAHardwareWinService");
 
             try
             {
@@ -480,9 +481,9 @@ namespace BRIRARIA.Hardware.WinService
                 // LoadAppConnectionString finds first.
                 if (newKey2 == null)
                     newKey2 = newKey1.CreateSubKey("BRIRARIA");
-                newKey3 = newKey2.OpenSubKey("SybeRex", true);
+                newKey3 = newKey2.OpenSubKey("BRIRARIAHardwareWinService", true);
                 if (newKey3 == null)
-                    newKey3 = newKey2.CreateSubKey("SybeRex");
+                    newKey3 = newKey2.CreateSubKey("BRIRARIAHardwareWinService");
 
                 newKey3.SetValue("DBConnectionString", sendConn);
             }
@@ -934,9 +935,9 @@ namespace BRIRARIA.Hardware.WinService
             try
             {
                 // Service 0 and 1 run as the plain process name, and later services add their id,
-                // for example "SybeRex3".
+                // for example "BRIRARIAHardwareWinService3".
                 var serviceSpecifier = (CommonService.ServiceId > 1) ? $"{CommonService.ServiceId}" : string.Empty;
-                var mainProcess = $"SybeRex" + serviceSpecifier;
+                var mainProcess = $"BRIRARIAHardwareWinService" + serviceSpecifier;
 
                 foreach (var process in Process.GetProcessesByName(mainProcess))
                 {

@@ -14,37 +14,24 @@ using System.Security.Cryptography;
 using System.ServiceModel;
 using System.Windows.Forms;
 
-using AxFP_CLOCKLib;
 
-using Briraria.Lock.Adaptor;
 
-using BRIRARIADataAccessLayer.Helper;
 
-using BRIRARIAParking;
 
-using BRIRARIAUtils;
 
 using BrirariaClocks;
 using BRIRARIA.DataAccessLayer.Hardware;
 using BRIRARIA.DataAccessLayer.Hardware.Entity_Framework;
 using BRIRARIA.DataAccessLayer.Hardware.Record;
 using BRIRARIA.Hardware.WinService.Facilities.Log;
-using BRIRARIA.Service;
 using BRIRARIA.Utils;
 using BRIRARIA.Utils.Hardware;
-using BRIRARIA.Utils.Hardware.SDK.Izit;
 using Ionic.Zip;
 using LorneNia;
 using Consts = BrirariaClocks.Consts;
 using HardwareGroup = BRIRARIA.DataAccessLayer.Hardware.HardwareGroup;
-using HardwareLightSettings = BRIRARIA.DataAccessLayer.Hardware.HardwareLightSettings;
-using HardwareRotationSettings = BRIRARIA.DataAccessLayer.Hardware.HardwareRotationSettings;
-using HardwareTimeSettings = BRIRARIA.DataAccessLayer.Hardware.HardwareTimeSettings;
-using LanguageSettings = BRIRARIA.DataAccessLayer.Hardware.LanguageSettings;
-using LightSetting = BRIRARIA.DataAccessLayer.Hardware.LightSetting;
 using Thread = System.Threading.Thread;
 
-using TimeSetting = BRIRARIA.DataAccessLayer.Hardware.Record.TimeSetting;
 
 
 namespace BRIRARIA.Hardware.WinService

@@ -13,9 +13,7 @@ using System.Timers;
 using BRIRARIA.DataAccessLayer.Hardware;
 using BRIRARIA.Hardware.WinService.Facilities.Log;
 using BRIRARIA.Utils;
-using BRIRARIA.Utils.Person;
 using BrirariaClocks;
-using BRIRARIA.Hardware.WinService.Handlers;
 using BRIRARIA.Utils.Service;
 using Microsoft.Win32;
 using LorneNia;
@@ -23,11 +21,10 @@ using SuperSocket.SocketBase;
 using SuperSocket.SocketBase.Config;
 using SuperSocket.SocketEngine;
 using BRIRARIA.Utils.LicenseService;
-using BRIRARIA.Hardware.WinService.ASDK;
 using EClockWebSocketHelper;
-using BRIRARIA.DataAccessLayer.Hardware.Entities.HardwareEntity;
 using BRIRARIA.DataAccessLayer;
 using WebApiHelper;
+using ServiceExportApplication = BRIRARIA.Utils.Service.ServiceExportApplication;
 
 namespace BRIRARIA.Hardware.WinService
 {
@@ -408,7 +405,7 @@ namespace BRIRARIA.Hardware.WinService
 
             if (!_continue)
             {
-                _logProvider?.Log("SybeRex" + CommonService.GetServiceId(BRIRARIA.Utils.Common.ServiceId) + " starting failed for Invalid service ip address [" + CommonService.ServiceIp + "]\r\n", LogLevel.Error);
+                _logProvider?.Log("BRIRARIAHardwareWinService" + CommonService.GetServiceId(BRIRARIA.Utils.Common.ServiceId) + " starting failed for Invalid service ip address [" + CommonService.ServiceIp + "]\r\n", LogLevel.Error);
                 // Exit code 0 is used, so the service control manager sees a normal stop.
                 System.Environment.Exit(0);
                 return;
@@ -417,6 +414,7 @@ namespace BRIRARIA.Hardware.WinService
             LoadSmsConfigItems();
 
             Logger.Enable = EnableLog;
+            CreateListenerSocket();
             _hardwareWithoutPing = new List<int>();
             _continue = true;
             _workerThread = new Thread(WorkerThreadMethod);

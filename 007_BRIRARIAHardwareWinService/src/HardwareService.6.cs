@@ -8,10 +8,9 @@ using BRIRARIA.DataAccessLayer.Hardware;
 using BRIRARIA.DataAccessLayer.Hardware.Entity_Framework;
 using BRIRARIA.Utils;
 using BRIRARIA.Hardware.WinService.Facilities.Log;
-using BRIRARIA.Hardware.WinService.Helpers;
-using BRIRARIA.Hardware.WinService.Models;
 using BrirariaClocks;
 using HardwareTypes = BRIRARIA.DataAccessLayer.Hardware.HardwareTypes;
+using TCPIPConnection = BrirariaClocks.TCPIPConnection;
 
 namespace BRIRARIA.Hardware.WinService {
     public partial class HardwareService {
@@ -251,7 +250,7 @@ namespace BRIRARIA.Hardware.WinService {
                         // When no entry matches it is 0.
                         var nport   = this.TerminalItems.Where(n => n.IpAddress.Equals(ip) && n.TerminalId == deviceId).FirstOrDefault()?.Port ?? 0;
 
-                        var clock = CreateClientClock(HardwareTypes.ESeyeClockNew, mClient.Client, deviceId: deviceId, port: nport);
+                        var clock = CreateClientClock(HardwareTypes.ESeyeClockNew, mClient.Client, hardwareId: deviceId, port: nport);
                         if (clock != null) {
                             var tempClock = (StESeye)clock;
 
@@ -321,7 +320,7 @@ namespace BRIRARIA.Hardware.WinService {
                                 // The clock joins the list only when the refresh, which checks the
                                 // IP, accepts this serial.
                                 if (ht.RefreshHardwaresForClientModeDevice(tempClock, serialNumber,
-                                    cardVersionString: string.Empty, cardSerialString: string.Empty, checkIP: true)) {
+                                    string.Empty, string.Empty, true)) {
                                     _logProvider?.Log($"AddNewDeviceClientModeFace122 : 5 - Serial : {serialNumber}", LogLevel.Information);
                                     AddClockToList(tempClock);
                                 }
@@ -493,7 +492,7 @@ namespace BRIRARIA.Hardware.WinService {
         public void OnPing(string terminalType, int terminalID, string serialNumber, int transactionID, string ClientIp, int clientPort) {
             // Only the digits of the serial are kept. For example, "SN-0123" becomes "0123", which
             // is what is stored and compared.
-            string mySerialNumber = Common.GetNumericChars(str: serialNumber).ToString().Trim();
+            string mySerialNumber = Common.GetNumericChars(serialNumber).ToString().Trim();
             // Duplicates are detected by terminal id and serial only. A terminal reconnecting from
             // a new IP or port keeps its first entry.
             if (!this.TerminalItems.Any(n => n.TerminalId == terminalID && n.SerialNumber == mySerialNumber)) {

@@ -9,15 +9,15 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using System.Threading;
 using System.Timers;
-using AxFP_CLOCKLib;
-using EClockWebSocketHelper.WebSocketLoader;
 using BRIRARIA.DataAccessLayer.Hardware;
 using BRIRARIA.Hardware.WinService.Facilities.Log;
-using BRIRARIA.Hardware.WinService.WebsocketLoader;
 using BRIRARIA.Utils;
 using BrirariaClocks;
 using EventHandler = System.EventHandler;
 using Timer = System.Timers.Timer;
+using ClockRecord = BrirariaClocks.ClockRecord;
+using ProtocolType = System.Net.Sockets.ProtocolType;
+using TCPIPConnection = BrirariaClocks.TCPIPConnection;
 
 namespace BRIRARIA.Hardware.WinService
 {

@@ -30,13 +30,6 @@ namespace BRIRARIA.Hardware.WinService
     {
         #region Consts & Members
 
-        private object _sendOkLock = new object();
-        private enum Face160_120_Keys
-        {
-            SN = 0,
-            Stamp,
-            PhotoStamp
-        }
         #endregion-------------------------------------------------
         #region Private Methods
 

@@ -19,7 +19,6 @@ using System.Windows.Forms;
 using AutoMapper;
 using BRIRARIA.DataAccessLayer.Hardware;
 using BRIRARIA.DataAccessLayer.Hardware.Entity_Framework;
-using BRIRARIA.DataAccessLayer.Hardware.Public_DTO;
 using BRIRARIA.DataAccessLayer.Hardware.Record;
 using BRIRARIA.Hardware.WinService.Facilities.Log;
 using BRIRARIA.Utils;
@@ -29,15 +28,14 @@ using SuperSocket.SocketBase;
 using SuperWebSocket;
 using LorneNia;
 using UCSAPICOMLib;
-using CardSortDevice = BrirariaClocks.CardSortDevice;
-using DataProvider = BRIRARIA.DataAccessLayer.Hardware.DataProvider;
-using FaceStationZDevice = BrirariaClocks.FaceStationZDevice;
-using MissionDevice = BrirariaClocks.MissionDevice;
 using Path = System.IO.Path;
 using Task = System.Threading.Tasks.Task;
 using EClockWebSocketHelper;
 using static EClockWebSocketHelper.WebSocketLoader;
 using System.Data.SqlClient;
+using ClockRecord = BrirariaClocks.ClockRecord;
+using SmsConfig = BRIRARIA.DataAccessLayer.Hardware.SmsConfig;
+using TCPIPConnection = BrirariaClocks.TCPIPConnection;
 
 namespace BRIRARIA.Hardware.WinService
 {

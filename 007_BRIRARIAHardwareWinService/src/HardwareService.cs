@@ -1,20 +1,10 @@
 using AutoMapper;
 using Briraria.LockAdaptor;
 using BRIRARIA.DataAccessLayer.Hardware;
-using BRIRARIA.ExportFile.Core.Interfaces;
-using BRIRARIA.ExportFile.Core.Model.ValidPerson;
-using BRIRARIA.Hardware.Utils;
-using BRIRARIA.Hardware.WinService.Extensions;
 using BRIRARIA.Hardware.WinService.NavyWebservice;
-using BRIRARIA.Hardware.WinService.Ninject;
-using BRIRARIA.Hardware.WinService.SuperWebSocket;
 using BRIRARIA.Utils;
 using BRIRARIA.Utils.Service;
-using SybeRex.Classes;
-using SybeRex.Classes;
-using BrirariaModels;
 using Ionic.Zip;
-using Microsoft.Threading.Tasks;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -36,18 +26,14 @@ using System.ServiceProcess;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Timers;
-using BRIRARIA.Hardware.WinService.PartialLogs;
-using BRIRARIA.Utils.Classes.Tags;
-using BRIRARIA.Utils.Tags;
 using UCSAPICOMLib;
 using BrirariaClocks;
 using BRIRARIA.Hardware.WinService.Facilities.Log;
 using Common = BRIRARIA.Hardware.WinService.CommonService;
 using SuperSocket.SocketBase;
-using BRIRARIA.Hardware.WinService.Classes;
 using System.ServiceModel.Channels;
+using ServiceExportApplication = BRIRARIA.Utils.Service.ServiceExportApplication;
 
-using WebserviceHelper.Model;
 
 namespace BRIRARIA.Hardware.WinService {
   public partial class HardwareService
@@ -345,8 +331,9 @@ namespace BRIRARIA.Hardware.WinService {
                 }
 
                 _appConnectionString = LoadAppConnectionString();
+                DataClassesHardwareDataContext.DefaultConnectionString = _appConnectionString;
                 string Message = String.Empty;
-                _windowsServicePath = Path.GetDirectoryName(BRIRARIA.Utils.Common.GetWindowsService("SybeRex" + CommonService.GetServiceId(BRIRARIA.Utils.Common.ServiceId), out Message));
+                _windowsServicePath = Path.GetDirectoryName(BRIRARIA.Utils.Common.GetWindowsService("BRIRARIAHardwareWinService" + CommonService.GetServiceId(BRIRARIA.Utils.Common.ServiceId), out Message));
                 GetClientModeItems();
             }
             catch (Exception ex)
@@ -441,7 +428,7 @@ namespace BRIRARIA.Hardware.WinService {
             try
             {
                 string message = String.Empty;
-                var pathName = BRIRARIA.Utils.Common.GetWindowsService("SybeRex", out message);
+                var pathName = BRIRARIA.Utils.Common.GetWindowsService("BRIRARIAHardwareWinService", out message);
 
                 if (!String.IsNullOrEmpty(pathName))
                     return Path.GetDirectoryName(pathName);
@@ -475,7 +462,7 @@ namespace BRIRARIA.Hardware.WinService {
                 string pathName = string.Empty;
 
                 if (type == DownLoadTypeFromDB.ServiceUpdateData)
-                    pathName = BRIRARIA.Utils.Common.GetWindowsService("SybeRex", out message2);
+                    pathName = BRIRARIA.Utils.Common.GetWindowsService("BRIRARIAHardwareWinService", out message2);
                 else if (type == DownLoadTypeFromDB.ManagerUpdateData)
                     pathName = GetExePath() + "\\BRIRARIAHardwareManager.exe";
 

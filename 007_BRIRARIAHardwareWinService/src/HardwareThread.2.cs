@@ -11,7 +11,8 @@ using BrirariaClocks;
 using BRIRARIA.DataAccessLayer.Hardware;
 using BRIRARIA.Hardware.WinService;
 using BRIRARIA.Utils;
-using ValueType = BRIRARIA.Utils.ValueType;
+using ClockRecord = BrirariaClocks.ClockRecord;
+using ConnectionType = BRIRARIA.Utils.ConnectionType;
 
 namespace BRIRARIA.Hardware.WinService
 {

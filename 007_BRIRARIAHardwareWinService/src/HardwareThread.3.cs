@@ -2,13 +2,13 @@ using Bootstrapper;
 using BRIRARIA.DataAccessLayer.Hardware.Entity_Framework;
 using BRIRARIA.Utils;
 using BrirariaClocks;
-using BrirariaLockAdaptor;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using ClockRecord = BrirariaClocks.ClockRecord;
 
 namespace BRIRARIA.Hardware.WinService
 {

@@ -3,16 +3,9 @@
 using Bootstrapper;
 using BRIRARIA.DataAccessLayer.Hardware;
 using BRIRARIA.DataAccessLayer.Hardware.Entity_Framework;
-using BRIRARIA.Hardware.WinService.Helper;
 using BRIRARIA.Utils;
 using BRIRARIA.Utils.Service;
-using BrirariaCards;
 using BrirariaClocks;
-using BrirariaCodesLib.CetechModel;
-using BrirariaCodesLib.Export;
-using BRIRARIADataAccessLayer.BRIRARIA;
-using BrirariaDataAccessLayer.BRIRARIA;
-using BRIRARIATebyanNet;
 using Ionic.Zip;
 using System;
 using System.Collections.Generic;
@@ -30,8 +23,7 @@ using UCSAPICOMLib;
 using SendMessageResult = BRIRARIA.Utils.Service.SendMessageResult;
 using System.ServiceModel;
 using System.ServiceProcess;
-using BRIRARIA.DataAccessLayer.Hardware.Utils;
-using BRIRARIA.DataAccessLayer.Hardware.Utils.TagHelper;
+using TCPIPConnection = BrirariaClocks.TCPIPConnection;
 #pragma warning disable 660,661
 
 #endregion

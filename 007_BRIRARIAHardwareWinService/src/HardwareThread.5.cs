@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BRIRARIA.DataAccessLayer.Hardware;
-using BRIRARIA.DataAccessLayer.WinKart;
-using BRIRARIA.Kernel.Logging;
-using BRIRARIA.Kernel.Network;
 using BRIRARIA.Utils;
 using System.IO;
 using System.Threading;
@@ -20,6 +17,8 @@ using Timer = System.Threading.Timer;
 using System.Security.Cryptography;
 using BRIRARIA.DataAccessLayer;
 using System.Runtime.Remoting.Messaging;
+using ClockRecord = BrirariaClocks.ClockRecord;
+using TCPIPConnection = BrirariaClocks.TCPIPConnection;
 
 
 namespace BRIRARIA.Hardware.WinService

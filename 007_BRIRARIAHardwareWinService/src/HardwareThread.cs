@@ -18,6 +18,8 @@ using System.Threading;
 using System.Windows.Forms;
 using UCSAPICOMLib;
 using WebApiHelper.Dalnotro;
+using HardwareGroup = BRIRARIA.DataAccessLayer.Hardware.HardwareGroup;
+using Settings = BRIRARIA.Hardware.WinService.Properties.Settings;
 
 
 namespace BRIRARIA.Hardware.WinService
@@ -644,9 +646,9 @@ namespace BRIRARIA.Hardware.WinService
             return value;
         }
 
-        public bool SaveRecordToFileClientMode(BrirariaClocks.ClockRecord crec, bool writeToALL = false)
+        public bool SaveRecordToFileClientMode(BrirariaClocks.ClockRecord crec, bool writeToALL = false, bool checkForDuplicate = false)
         {
-            return SaveRecordToFile(crec, writeToALL);
+            return SaveRecordToFile(crec, writeToALL, checkForDuplicate);
         }
 
         public bool UpdateDatabaseHardwareInfoManual(HardwareInfoType hardwareInfoType, object value = null)

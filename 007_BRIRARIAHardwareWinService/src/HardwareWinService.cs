@@ -57,7 +57,7 @@ namespace BRIRARIA.Hardware.WinService
         public int TerminalId;
     }
 
-    internal struct TerminalItems
+    internal class TerminalItems
     {
         public string IpAddress;
         public int TerminalId;

@@ -1,11 +1,13 @@
 // Stand-in for the WinKart export library (the maker's library is not in the tree): it writes the
-// clock records it is given into the WinKart database through SqlClient, table WinKartRecords.
+// clock records it is given into the WinKart database through SqlClient, table WinKartRecords, and
+// reads its personnel (table Personnel).
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using BrirariaClocks;
+using SP_GetPersonInfo_Result = BRIRARIA.DataAccessLayer.Hardware.Entity_Framework.SP_GetPersonInfo_Result;
 
 namespace BRIRARIA.Utils
 {
@@ -28,7 +30,7 @@ namespace BRIRARIA.WinKart
     /// </summary>
     public class IoApprovedlist
     {
-        public int Id { get; set; }
+        public long Id { get; set; }
         public string KardNumber { get; set; }
         public string PerNo { get; set; }
     }
@@ -57,13 +59,26 @@ namespace BRIRARIA.WinKart
                 builder.Password = password;
             }
             _connectionString = builder.ConnectionString;
+            DBServerName = serverName;
+            DBLoginType = loginType;
+            DBLogin = login;
+            DBPassword = password;
+            DBName = databaseName;
             IntelligentIOStateProcessing = intelligentIOStateProcessing;
             _isActiveIoApproved = isActiveIoApproved;
+            IsActiveIoApproved = isActiveIoApproved;
             _ioApprovedlist = ioApprovedlist ?? new List<IoApprovedlist>();
             _registerExtraLogs = registerExtraLogs;
         }
 
         public bool IntelligentIOStateProcessing { get; }
+
+        public string DBServerName { get; }
+        public SQLServerLoginType DBLoginType { get; }
+        public string DBLogin { get; }
+        public string DBPassword { get; }
+        public string DBName { get; }
+        public bool IsActiveIoApproved { get; }
 
         public string StartupPath { get; set; } = AppDomain.CurrentDomain.BaseDirectory;
 
@@ -104,6 +119,44 @@ namespace BRIRARIA.WinKart
                         cards.Add(Convert.ToInt64(reader[0]));
             }
             return cards;
+        }
+
+        /// <summary>
+        /// The personnel of the WinKart database (table Personnel), for the valid-card lists; null
+        /// with the error text when it cannot be read.
+        /// </summary>
+        public List<SP_GetPersonInfo_Result> GetPersonnelList(out string error)
+        {
+            error = string.Empty;
+            try
+            {
+                var list = new List<SP_GetPersonInfo_Result>();
+                using (var connection = new SqlConnection(_connectionString))
+                using (var command = new SqlCommand(
+                    "SELECT PerNo, FullName, KartNo, Section, WorkGroup, Gender, SectionId, WorkGroupId FROM Personnel", connection))
+                {
+                    connection.Open();
+                    using (var reader = command.ExecuteReader())
+                        while (reader.Read())
+                            list.Add(new SP_GetPersonInfo_Result
+                            {
+                                PerNo = Convert.ToString(reader["PerNo"]),
+                                FullName = Convert.ToString(reader["FullName"]),
+                                KartNo = Convert.ToString(reader["KartNo"]),
+                                Section = Convert.ToString(reader["Section"]),
+                                WorkGroup = Convert.ToString(reader["WorkGroup"]),
+                                Gender = Convert.ToString(reader["Gender"]),
+                                SectionId = Convert.ToString(reader["SectionId"]),
+                                WorkGroupId = Convert.ToString(reader["WorkGroupId"])
+                            });
+                }
+                return list;
+            }
+            catch (Exception ex)
+            {
+                error = ex.Message;
+                return null;
+            }
         }
 
         /// <summary>
