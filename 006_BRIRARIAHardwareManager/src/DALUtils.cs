@@ -4,7 +4,6 @@ using System.Data.OleDb;
 using System.Windows.Forms;
 using BRIRARIA.DataAccessLayer.Hardware;
 using BRIRARIA.Utils;
-using BRIRARIA.Utils.Common.DBResult;
 using PelriLio;
 
 namespace BRIRARIA.HardwareManager

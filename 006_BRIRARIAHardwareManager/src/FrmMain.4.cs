@@ -12,7 +12,7 @@ using System.Windows.Forms;
 using BRIRARIA.Components;
 using BRIRARIA.DataAccessLayer.Hardware;
 using BRIRARIA.Utils;
-using BRIRARIA.Utils.Common;
+using static BRIRARIA.Utils.Common;
 using PelriLio;
 using ITC.Library.Classes;
 using WebServiceHelper;

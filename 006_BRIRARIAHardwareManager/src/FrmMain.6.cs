@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using BRIRARIA.DataAccess;
 using BRIRARIA.HardwareHelper;
-using BRIRARIA.Utils.Common;
+using static BRIRARIA.Utils.Common;
 using BRIRARIA.Utils;
 using WebApiHelper.ServiceReference1;
 

@@ -7,7 +7,7 @@ using BRIRARIA.SecureProtocol;
 using Newtonsoft.Json;
 using BRIRARIA.Utils;
 using BRIRARIA.Utils.BiometricHelper;
-using BRIRARIA.Utils.Common;
+using static BRIRARIA.Utils.Common;
 using BRIRARIA.WinCompLib.MsgBoxLib;
 using PelriLio;
 

@@ -6,7 +6,7 @@ using BRIRARIA.HardwareManager.DataProviderServiceClient;
 using BRIRARIA.DataAccessLayer.Hardware;
 using BRIRARIA.DataAccessLayer.Hardware.Entity_Framework;
 using BRIRARIA.Utils;
-using BRIRARIA.Utils.Common;
+using static BRIRARIA.Utils.Common;
 using OfficialHoliday = BRIRARIA.DataAccessLayer.Hardware.OfficialHoliday;
 using EfOfficialHoliday = BRIRARIA.DataAccessLayer.Hardware.Entity_Framework.OfficialHoliday;
 

@@ -15,7 +15,7 @@ using BRIRARIA.Hardware.WinService.Facilities.Log;
 using BRIRARIA.Hardware.WinService.Properties;
 using BRIRARIA.Utils;
 using Microsoft.Win32;
-using BRIRARIA.Utils.Common;
+using static BRIRARIA.Utils.Common;
 using EtsTimeAttendanceExport;
 using UCSAPICOMLib;
 using UCBioBSPCOMLib;
