@@ -94,10 +94,50 @@ namespace BRIRARIA.DataAccessLayer.Hardware
         /// </summary>
         public List<vwHardware> LoadHardware(int hardwareType, int sourceHardwareId, int serviceId)
         {
-            return ExecuteQuery<vwHardware>(
-                "SELECT * FROM vwHardware WHERE HardwareType = {0} AND HardwareId <> {1} AND MultiServiceSettingId = {2} " +
-                "AND HardwareSerialNumber NOT IN (SELECT Serials FROM InvalidZKSerialsForUpdate) ORDER BY HardwareId",
-                hardwareType, sourceHardwareId, serviceId).ToList();
+            var hardwares = new List<vwHardware>();
+            using (SqlConnection con = new SqlConnection(_ConnectionString))
+            using (SqlCommand sqlCommand = new SqlCommand("SELECT HardwareId, HardwareGroupId, HardwareName, HardwareSerialNumber, HardwareType, ProtocolType, Address, HardwareCode, " +
+                                                          "IsActive, IsScheduled, GetIoImagesState, GetIoImagesInIdle, InOutState, IsCheckRepeatCount, CheckRepeatCountValue, " +
+                                                          "HardwareGroupName, FirmwareVersion, LoginPassword, MultiServiceSettingId, UpdateSign FROM vwHardware " +
+                                                          "WHERE HardwareType = @HardwareType AND HardwareId <> @HardwareId AND MultiServiceSettingId = @ServiceId " +
+                                                          "AND HardwareSerialNumber NOT IN (SELECT Serials FROM InvalidZKSerialsForUpdate) ORDER BY HardwareId", con))
+            {
+                sqlCommand.Parameters.AddWithValue("@HardwareType", hardwareType);
+                sqlCommand.Parameters.AddWithValue("@HardwareId", sourceHardwareId);
+                sqlCommand.Parameters.AddWithValue("@ServiceId", serviceId);
+                con.Open();
+                using (SqlDataReader dr = sqlCommand.ExecuteReader())
+                {
+                    Func<int, string> text = i => dr.IsDBNull(i) ? null : dr.GetString(i);
+                    while (dr.Read())
+                    {
+                        hardwares.Add(new vwHardware
+                        {
+                            HardwareId = dr.GetInt32(0),
+                            HardwareGroupId = dr.GetInt32(1),
+                            HardwareName = text(2),
+                            HardwareSerialNumber = text(3),
+                            HardwareType = dr.GetInt32(4),
+                            ProtocolType = dr.GetInt32(5),
+                            Address = dr.GetInt32(6),
+                            HardwareCode = dr.GetInt32(7),
+                            IsActive = dr.GetInt32(8),
+                            IsScheduled = dr.GetInt32(9),
+                            GetIoImagesState = dr.GetInt32(10),
+                            GetIoImagesInIdle = dr.GetInt32(11),
+                            InOutState = dr.GetInt32(12),
+                            IsCheckRepeatCount = dr.GetInt32(13),
+                            CheckRepeatCountValue = dr.GetInt32(14),
+                            HardwareGroupName = text(15),
+                            FirmwareVersion = text(16),
+                            LoginPassword = text(17),
+                            MultiServiceSettingId = dr.IsDBNull(18) ? (int?)null : dr.GetInt32(18),
+                            UpdateSign = text(19)
+                        });
+                    }
+                }
+            }
+            return hardwares;
         }
 
         public bool UpdateHardwareStatus(int hardwareId, string status)
