@@ -1,12 +1,14 @@
 using System;
 using System.Net;
 using System.IO;
+using System.Configuration;
 
 namespace MelnoRio
 {
     public class MelnoRio
     {
-        private static string _baseUri = "http://serials.example:1008/serials/validate?";
+        // appSettings "MelnoRio.BaseUri" points the check at another address.
+        private static string _baseUri = ConfigurationManager.AppSettings["MelnoRio.BaseUri"] ?? "http://serials.example:1008/serials/validate?";
         private static string _methodName = "q=";
 
         public static bool KeepAlive { get; set; } = true;

@@ -1,4 +1,6 @@
 namespace LorneNia.ServiceReference1 {
+    // The class LorneNia.LorneNia hides the namespace LorneNia in the qualified names below.
+    using LorneNia = global::LorneNia;
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
