@@ -280,7 +280,16 @@ namespace BrirariaClocks
         {
             var rec = ParseRecordReply(Ask("PEEKRECORD"));
             if (rec == null) return new PCCheckRecord[0];
-            return new[] { new PCCheckRecord { ID = rec.ID, DateTime = rec.DateTime, RawData = rec.RawData } };
+            return new[]
+            {
+                new PCCheckRecord
+                {
+                    ID = rec.ID, DateTime = rec.DateTime, RawData = rec.RawData, IOType = rec.IOType,
+                    RecType1 = rec.RecType1, RecType2 = rec.RecType2, Sequence = rec.Sequence,
+                    IsLeaveOfAbsence = rec.IsLeaveOfAbsence, IsMission = rec.IsMission,
+                    FingerPrint = rec.FingerPrint, AbsenceType = rec.AbsenceType
+                }
+            };
         }
 
         public bool SetPCCheck(bool accepted, string result, string message)

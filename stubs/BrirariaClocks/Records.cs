@@ -180,7 +180,7 @@ namespace BrirariaClocks
         public object ClockRecordObj { get; set; }
     }
 
-    public class PCCheckRecord : Record
+    public class PCCheckRecord : ClockRecord
     {
         public override bool Equals(object obj)
         {
