@@ -1,7 +1,8 @@
 -- Base tables of the service database EOSDB: the 17 tables that EOSDB.CheckDatabaseStructure only
 -- alters. Run this on a new, empty EOSDB before the first EOSDB context is built; the structure check
 -- then adds the remaining columns, tables, views and seed rows. Columns and types are those of the
--- LINQ to SQL [Column] attributes; a default is the one the attribute or the structure check names.
+-- LINQ to SQL [Column] attributes; a column the structure check adds has the type, NULL/NOT NULL and
+-- default the check gives it.
 -- Each table is one batch, and batches are separated by GO lines.
 
 If Not Exists (Select * From INFORMATION_SCHEMA.TABLES where TABLE_NAME = 'HardwareGroup')
@@ -52,9 +53,9 @@ CREATE TABLE [dbo].[Hardware](
     [DeviceId] [int] NOT NULL CONSTRAINT [DF_Hardware_DeviceId] DEFAULT ((0)),
     [RelayType] [int] NOT NULL,
     [DateTime] [datetime] NOT NULL,
-    [FirmwareVersion] [varchar](50) NULL CONSTRAINT [DF_Hardware_FirmwareVersion] DEFAULT (''),
-    [Model] [varchar](50) NULL CONSTRAINT [DF_Hardware_Model] DEFAULT (''),
-    [LastDumpDateTime] [varchar](50) NULL CONSTRAINT [DF_Hardware_LastDumpDateTime] DEFAULT (''),
+    [FirmwareVersion] [varchar](50) NOT NULL CONSTRAINT [DF_Hardware_FirmwareVersion] DEFAULT (''),
+    [Model] [varchar](50) NOT NULL CONSTRAINT [DF_Hardware_Model] DEFAULT (''),
+    [LastDumpDateTime] [varchar](50) NOT NULL CONSTRAINT [DF_Hardware_LastDumpDateTime] DEFAULT (''),
     [GetDateTimeAction] [bit] NOT NULL CONSTRAINT [DF_Hardware_GetDateTimeAction] DEFAULT ((0)),
     [SetDateTimeAction] [datetime] NULL,
     [SetAutoRecorveryAction] [nvarchar](255) NOT NULL CONSTRAINT [DF_Hardware_SetAutoRecorveryAction] DEFAULT ('0'),
@@ -63,10 +64,10 @@ CREATE TABLE [dbo].[Hardware](
     [ChangeHardwarePasswordAction] [nvarchar](255) NOT NULL CONSTRAINT [DF_Hardware_ChangeHardwarePasswordAction] DEFAULT ('-1'),
     [DaylighSavingStatusAction] [nvarchar](255) NOT NULL CONSTRAINT [DF_Hardware_DaylighSavingStatusAction] DEFAULT ('-1'),
     [DisableHardwareAction] [bit] NOT NULL CONSTRAINT [DF_Hardware_DisableHardwareAction] DEFAULT ((0)),
-    [Status] [nvarchar](255) NULL CONSTRAINT [DF_Hardware_Status] DEFAULT (''),
-    [LastError] [nvarchar](255) NULL CONSTRAINT [DF_Hardware_LastError] DEFAULT (''),
-    [RangeDumpingValueAction] [varchar](25) NULL CONSTRAINT [DF_Hardware_RangeDumpingValueAction] DEFAULT (''),
-    [PersistInsert] [datetime] NULL CONSTRAINT [DF_Hardware_PersistInsert] DEFAULT ((getdate())),
+    [Status] [nvarchar](255) NOT NULL CONSTRAINT [DF_Hardware_Status] DEFAULT (''),
+    [LastError] [nvarchar](255) NOT NULL CONSTRAINT [DF_Hardware_LastError] DEFAULT (''),
+    [RangeDumpingValueAction] [varchar](100) NOT NULL CONSTRAINT [DF_Hardware_RangeDumpingValueAction] DEFAULT (''),
+    [PersistInsert] [datetime] NOT NULL CONSTRAINT [DF_Hardware_PersistInsert] DEFAULT ((getdate())),
     [PersistUpdate] [datetime] NOT NULL,
     [NeedFirmwareUpdate] [bit] NOT NULL CONSTRAINT [DF_Hardware_NeedFirmwareUpdate] DEFAULT ((0)),
     [PersistDateTimeUpdate] [datetime] NOT NULL CONSTRAINT [DF_Hardware_PersistDateTimeUpdate] DEFAULT ((getdate())),
@@ -194,7 +195,7 @@ CREATE TABLE [dbo].[Settings](
     [UpdateServiceData] [varbinary](max) NULL,
     [UpdateServiceDone] [bit] NOT NULL CONSTRAINT [DF_Settings_UpdateServiceDone] DEFAULT ((0)),
     [UpdateHasPermission] [bit] NOT NULL CONSTRAINT [DF_Settings_UpdateHasPermission] DEFAULT ((0)),
-    [ServiceVersion] [varchar](10) NULL CONSTRAINT [DF_Settings_ServiceVersion] DEFAULT (''),
+    [ServiceVersion] [varchar](10) NOT NULL CONSTRAINT [DF_Settings_ServiceVersion] DEFAULT (''),
     [ShowAllServicesManager] [bit] NOT NULL CONSTRAINT [DF_Settings_ShowAllServicesManager] DEFAULT ((1)),
     [IsServiceX64] [bit] NOT NULL CONSTRAINT [DF_Settings_IsServiceX64] DEFAULT ((0)),
     [TblHardwareInAction] [bit] NOT NULL CONSTRAINT [DF_Settings_TblHardwareInAction] DEFAULT ((0)),
@@ -218,7 +219,7 @@ CREATE TABLE [dbo].[User](
     [LastLoginDateTime] [datetime] NOT NULL,
     [IsActive] [int] NOT NULL,
     [MultiServiceSettingId] [int] NOT NULL CONSTRAINT [DF_User_MultiServiceSettingId] DEFAULT ((1)),
-    [ManagerLastVersion] [varchar](15) NOT NULL CONSTRAINT [DF_User_ManagerLastVersion] DEFAULT (''),
+    [ManagerLastVersion] [nvarchar](15) NOT NULL CONSTRAINT [DF_User_ManagerLastVersion] DEFAULT (''),
     CONSTRAINT [PK_User] PRIMARY KEY CLUSTERED ([UserId] ASC)
 ) ON [PRIMARY]
 End
