@@ -4,6 +4,8 @@ namespace BRIRARIA.Utils
 {
     public partial class Common
     {
+        public static string Message_VirdiOpenFaild => DaldeTixResource.VirdiOpenFaild;
+
         /// <summary>
         /// Starts playing a .wav file and returns at once. Where winmm.dll is missing (not Windows)
         /// the DllNotFoundException reaches the caller.

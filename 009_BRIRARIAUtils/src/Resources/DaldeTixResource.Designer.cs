@@ -338,5 +338,10 @@ namespace BRIRARIA.Utils
         {
             get { return ResourceManager.GetString("WarningStr", resourceCulture); }
         }
+
+        internal static string VirdiOpenFaild
+        {
+            get { return ResourceManager.GetString("VirdiOpenFaild", resourceCulture); }
+        }
     }
 }
