@@ -1,5 +1,6 @@
 // Stand-in for SQL Server: a TDS 7.4 server (no TLS) on 127.0.0.1 that hands the work to PostgreSQL.
-//   dotnet SqlServer.dll [--port 1433] [--pg "Host=...;Username=...;Password=..."]
+//   dotnet SqlServer.dll [--port 1433[:prefix]]... [--pg "Host=...;Username=...;Password=..."]
+//   Each --port is an instance of its own; the PostgreSQL names of its databases begin with the prefix.
 //   dotnet SqlServer.dll --script <database> <file.sql>   runs a T-SQL script (batches split by GO) and exits
 using System;
 using System.IO;
@@ -14,21 +15,38 @@ namespace SqlServer
     {
         static int Main(string[] args)
         {
-            int port = 1433;
+            var ports = new System.Collections.Generic.List<string>();
             for (int i = 0; i < args.Length; i++)
             {
-                if (args[i] == "--port") port = int.Parse(args[++i]);
+                if (args[i] == "--port") ports.Add(args[++i]);
                 else if (args[i] == "--pg") Session.PgBase = args[++i];
                 else if (args[i] == "--script") return Session.RunScript(args[i + 1], File.ReadAllText(args[i + 2])) ? 0 : 1;
             }
-            var listener = new TcpListener(IPAddress.Loopback, port);
-            listener.Start();
-            Console.WriteLine($"SQL Server stand-in listening on 127.0.0.1:{port}");
+            if (ports.Count == 0) ports.Add("1433");
+            var listeners = new System.Collections.Generic.List<Thread>();
+            foreach (var spec in ports)
+            {
+                var parts = spec.Split(':');
+                int port = int.Parse(parts[0]);
+                string prefix = parts.Length > 1 ? parts[1].ToLowerInvariant() : "";
+                var listener = new TcpListener(IPAddress.Loopback, port);
+                listener.Start();
+                Console.WriteLine($"SQL Server stand-in listening on 127.0.0.1:{port}" + (prefix != "" ? $" (databases {prefix}*)" : ""));
+                var t = new Thread(() => Accept(listener, prefix));
+                t.Start();
+                listeners.Add(t);
+            }
+            foreach (var t in listeners) t.Join();
+            return 0;
+        }
+
+        static void Accept(TcpListener listener, string prefix)
+        {
             while (true)
             {
                 var client = listener.AcceptTcpClient();
                 client.NoDelay = true;
-                new Thread(() => { using (client) new Session(client.GetStream()).Run(); }) { IsBackground = true }.Start();
+                new Thread(() => { using (client) new Session(client.GetStream(), prefix).Run(); }) { IsBackground = true }.Start();
             }
         }
     }

@@ -43,7 +43,9 @@ namespace SqlServer
         TdsWriter w;
         (string table, string db) pendingBulk;
 
-        public Session(NetworkStream stream) { tds = new TdsConnection(stream); }
+        readonly string prefix;   // PostgreSQL database names of this instance begin with it (several stand-in instances)
+
+        public Session(NetworkStream stream, string prefix = "") { tds = new TdsConnection(stream); this.prefix = prefix; }
 
         public void Run()
         {
@@ -132,13 +134,14 @@ namespace SqlServer
 
         // ------------------------------------------------------------ PostgreSQL connections
 
-        static string PgName(string name) => name.ToLowerInvariant();
+        string PgName(string name) => prefix + name.ToLowerInvariant();
+        string PgOptions => prefix == "" ? "" : ";Options=-c tsql.prefix=" + prefix;
 
         NpgsqlConnection Conn(string name)
         {
             if (conns.TryGetValue(name, out var c)) return c;
             var pgName = PgName(name);
-            if (pgName != "master")
+            if (name.ToLowerInvariant() != "master")
             {
                 using var admin = new NpgsqlConnection(PgBase + ";Database=postgres");
                 admin.Open();
@@ -146,8 +149,8 @@ namespace SqlServer
                 check.Parameters.AddWithValue("n", pgName);
                 if (check.ExecuteScalar() == null) throw new SqlError(911, $"Database '{name}' does not exist. Make sure that the name is entered correctly.");
             }
-            else EnsureMaster();
-            c = new NpgsqlConnection(PgBase + ";Database=" + pgName + ";Search Path=dbo,tsql,public;Include Error Detail=true");
+            else EnsureMaster(pgName);
+            c = new NpgsqlConnection(PgBase + ";Database=" + pgName + ";Search Path=dbo,tsql,public;Include Error Detail=true" + PgOptions);
             c.Open();
             lock (setUp)
             {
@@ -163,13 +166,13 @@ namespace SqlServer
             return c;
         }
 
-        static void EnsureMaster()
+        static void EnsureMaster(string pgName)
         {
             using var admin = new NpgsqlConnection(PgBase + ";Database=postgres");
             admin.Open();
-            using var check = new NpgsqlCommand("SELECT 1 FROM pg_database WHERE datname = 'master'", admin);
+            using var check = new NpgsqlCommand("SELECT 1 FROM pg_database WHERE datname = '" + pgName + "'", admin);
             if (check.ExecuteScalar() != null) return;
-            try { using var create = new NpgsqlCommand("CREATE DATABASE master", admin); create.ExecuteNonQuery(); }
+            try { using var create = new NpgsqlCommand("CREATE DATABASE " + Translator.Q(pgName), admin); create.ExecuteNonQuery(); }
             catch (PostgresException e) when (e.SqlState == "42P04" || e.SqlState == "23505") { }
         }
 

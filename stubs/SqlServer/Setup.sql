@@ -90,7 +90,8 @@ CREATE OR REPLACE FUNCTION tsql.object_id(obj text, kind text DEFAULT NULL) RETU
   WHERE lower(o.name) = lower(regexp_replace(p.s, '^.*\.', '')) AND (kind IS NULL OR o.type = kind OR (kind = 'FN' AND o.type = 'FN')) LIMIT 1 $$;
 CREATE OR REPLACE FUNCTION tsql.object_name(id int) RETURNS citext LANGUAGE sql STABLE AS $$ SELECT name FROM tsql.sys_objects WHERE object_id = id LIMIT 1 $$;
 CREATE OR REPLACE FUNCTION tsql.col_name(id int, col int) RETURNS citext LANGUAGE sql STABLE AS $$ SELECT attname::citext FROM pg_attribute WHERE attrelid = id::oid AND attnum = col $$;
-CREATE OR REPLACE FUNCTION tsql.db_id(name text DEFAULT NULL) RETURNS int LANGUAGE sql STABLE AS $$ SELECT oid::int FROM pg_database WHERE datname = lower(coalesce(name, current_database())) $$;
+CREATE OR REPLACE FUNCTION tsql.db_id(name text DEFAULT NULL) RETURNS int LANGUAGE sql STABLE AS $$ 
+  SELECT oid::int FROM pg_database WHERE datname = CASE WHEN name IS NULL THEN current_database() ELSE coalesce(current_setting('tsql.prefix', true), '') || lower(name) END $$;
 CREATE OR REPLACE FUNCTION tsql.isnumeric(v text) RETURNS int LANGUAGE sql IMMUTABLE AS $$ SELECT CASE WHEN v ~ '^\s*[-+]?(\d+\.?\d*|\.\d+)([eE][-+]?\d+)?\s*$' THEN 1 ELSE 0 END $$;
 CREATE OR REPLACE FUNCTION tsql.quotename(v text, q text DEFAULT '[') RETURNS citext LANGUAGE sql IMMUTABLE AS $$
   SELECT CASE WHEN q = '[' OR q = ']' THEN '[' || replace(v, ']', ']]') || ']' ELSE q || replace(v, q, q || q) || q END $$;

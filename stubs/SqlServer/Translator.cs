@@ -224,6 +224,11 @@ namespace SqlServer
             return same?.Alias != null ? Q(same.Alias.Value.ToLowerInvariant()) : t;
         }
 
+        // UPDATE T ... FROM T: the FROM names nothing but the target itself.
+        bool OnlyTarget(TableReference target, FromClause from) =>
+            from.TableReferences.Count == 1 && from.TableReferences[0] is NamedTableReference n && n.Alias == null && target is NamedTableReference t &&
+            Resolve(n.SchemaObject) is Relation r && r == Resolve(t.SchemaObject);
+
         NamedTableReference FindNamed(FromClause from, string alias, Relation rel = null)
         {
             NamedTableReference found = null;
@@ -246,7 +251,7 @@ namespace SqlServer
         string Update(UpdateSpecification u)
         {
             if (u.OutputClause != null || u.TopRowFilter != null) throw No(u);
-            if (u.FromClause == null)
+            if (u.FromClause == null || OnlyTarget(u.Target, u.FromClause))
             {
                 var nt = (NamedTableReference)u.Target;
                 var rel = Resolve(nt.SchemaObject);
@@ -269,7 +274,7 @@ namespace SqlServer
         string Delete(DeleteSpecification d)
         {
             if (d.OutputClause != null || d.TopRowFilter != null) throw No(d);
-            if (d.FromClause == null)
+            if (d.FromClause == null || OnlyTarget(d.Target, d.FromClause))
             {
                 var nt = (NamedTableReference)d.Target;
                 return "DELETE FROM " + Table(nt.SchemaObject) + Where(d.WhereClause);
@@ -288,7 +293,12 @@ namespace SqlServer
             var name = "dbo." + Q(ct.SchemaObjectName.BaseIdentifier.Value);
             var parts = new List<string>();
             var defaults = new List<(string constraint, string column)>();
-            foreach (var c in ct.Definition.ColumnDefinitions) parts.Add(ColumnDef(c, defaults, true));
+            foreach (var c in ct.Definition.ColumnDefinitions)
+            {
+                parts.Add(ColumnDef(c, defaults, true));
+                // "[c] bit NULL CONSTRAINT PK PRIMARY KEY ([Id])" (no comma): SQL Server takes it as a table constraint
+                foreach (var k in c.Constraints.OfType<UniqueConstraintDefinition>().Where(k => k.Columns.Count > 0)) parts.Add(Constraint(k, null));
+            }
             foreach (var k in ct.Definition.TableConstraints) parts.Add(Constraint(k, null));
             steps.Add(new PgStep { Sql = "CREATE TABLE " + name + " (" + string.Join(", ", parts) + ")" });
             foreach (var d in defaults) steps.Add(new PgStep { Sql = $"SELECT tsql.add_default({(d.constraint == null ? "NULL" : Lit(d.constraint))}, {Lit(name)}::regclass, {Lit(d.column)})" });
@@ -307,6 +317,7 @@ namespace SqlServer
                 switch (k)
                 {
                     case NullableConstraintDefinition n: notNull = !n.Nullable; if (notNull) sb += " NOT NULL"; break;
+                    case UniqueConstraintDefinition u when u.Columns.Count > 0: break;
                     case UniqueConstraintDefinition u: sb += (u.ConstraintIdentifier != null ? " CONSTRAINT " + Q(u.ConstraintIdentifier.Value) : "") + (u.IsPrimaryKey ? " PRIMARY KEY" : " UNIQUE"); break;
                     case DefaultConstraintDefinition d: sb += " DEFAULT " + Expr(d.Expression); defaults.Add((d.ConstraintIdentifier?.Value, c.ColumnIdentifier.Value)); break;
                     case ForeignKeyConstraintDefinition: case CheckConstraintDefinition: sb += " " + Constraint(k, c.ColumnIdentifier.Value); break;
