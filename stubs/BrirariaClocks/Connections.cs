@@ -13,6 +13,9 @@ namespace BrirariaClocks
         public int WriteTimeout { get; set; } = 3000;
         public int ReadInCompleteTimeOut { get; set; } = 3000;
         public int WaitBeforeRead { get; set; }
+
+        /// <summary>Whether a device holds an open link over this connection.</summary>
+        public bool Connected { get; internal set; }
     }
 
     public class TCPIPConnection : Connection

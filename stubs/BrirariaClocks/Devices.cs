@@ -82,6 +82,7 @@ namespace BrirariaClocks
                     _stream.ReadTimeout = Connection.ReadTimeout > 0 ? Connection.ReadTimeout : 3000;
                     _stream.WriteTimeout = Connection.WriteTimeout > 0 ? Connection.WriteTimeout : 3000;
                     _reader = new StreamReader(_stream, Encoding.UTF8);
+                    Connection.Connected = true;
                     _writer = new StreamWriter(_stream, new UTF8Encoding(false)) { AutoFlush = true, NewLine = "\n" };
                     return true;
                 }
@@ -120,6 +121,7 @@ namespace BrirariaClocks
             try { if (_channel == null) _stream?.Dispose(); } catch { }
             _channel = null;
             _stream = null;
+            if (Connection != null) Connection.Connected = false;
             _reader = null;
             _writer = null;
         }
@@ -316,9 +318,11 @@ namespace BrirariaClocks
         public StFaceZ(TCPIPConnection connection, int deviceId) : base(connection)
         {
             DeviceId = deviceId;
+            NetPort = connection?.Port ?? 0;
         }
 
         public int DeviceId { get; set; }
+        public int NetPort { get; set; }
         public string IpAddress => (Connection as TCPIPConnection)?.IP;
         public bool GetDayLightSaving() { return GetFlag("dst"); }
         public bool SetDayLightSaving(bool status) { return SetFlag("dst", status); }
@@ -402,7 +406,7 @@ namespace BrirariaClocks
         public string DeviceIP { get; set; }
 
         /// <summary>Opens the door of a terminal; there is no UCS server with terminals on these machines.</summary>
-        public bool OpenDoor(int terminalId, uint openTime)
+        public bool OpenDoor(object terminal, uint openTime)
         {
             return false;
         }
