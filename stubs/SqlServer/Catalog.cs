@@ -56,6 +56,24 @@ namespace SqlServer
             return c;
         }
 
+        // A temporary table (#name) of this session; SQL Server compares its name case-insensitively.
+        public static Relation Temp(NpgsqlConnection conn, NpgsqlTransaction tx, string name)
+        {
+            var rel = new Relation { Schema = "pg_temp", Name = name.ToLowerInvariant() };
+            using var cmd = new NpgsqlCommand(@"SELECT c.oid, a.attname, a.attnum, a.attidentity::text, tsql.typename(a.atttypid, a.atttypmod)
+                FROM pg_class c JOIN pg_attribute a ON a.attrelid = c.oid AND a.attnum > 0 AND NOT a.attisdropped
+                WHERE c.relnamespace = pg_my_temp_schema() AND c.relname = @n ORDER BY a.attnum", conn, tx);
+            cmd.Parameters.AddWithValue("n", rel.Name);
+            using var r = cmd.ExecuteReader();
+            while (r.Read())
+            {
+                rel.Oid = (uint)r.GetValue(0);
+                rel.Columns[r.GetString(1)] = (r.GetString(1), r.GetString(4), r.GetInt16(2));
+                if (r.GetString(3) != "") rel.Identity = r.GetString(1);
+            }
+            return rel.Oid == 0 ? null : rel;
+        }
+
         public Relation Find(string schema, string name) =>
             Relations.TryGetValue((schema ?? "dbo") + "." + name, out var r) ? r : null;
     }

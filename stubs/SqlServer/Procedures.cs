@@ -139,9 +139,7 @@ namespace SqlServer
         void TableCollations(string table)
         {
             var conn = Conn(db);
-            var cat = Catalog.Get(PgName(db), conn, TxFor(conn));
-            var parts = table.Replace("[", "").Replace("]", "").Split('.');
-            var rel = cat.Find("dbo", parts[parts.Length - 1]) ?? throw new SqlError(208, $"Invalid object name '{table}'.");
+            var rel = FindTable(db, table, conn) ?? throw new SqlError(208, $"Invalid object name '{table}'.");
             var cols = new List<TdsColumn> { TdsColumn.Int("colid", 4), TdsColumn.NVarChar("name", 128), TdsColumn.VarBinary("tds_collation", 5), TdsColumn.NVarChar("collation", 128) };
             w.ColMetadata(cols);
             foreach (var c in rel.Columns.Values.OrderBy(c => c.num))
@@ -159,6 +157,8 @@ namespace SqlServer
             using var cmd = new NpgsqlCommand("CREATE DATABASE " + Translator.Q(PgName(name)), admin);
             try { cmd.ExecuteNonQuery(); }
             catch (PostgresException e) when (e.SqlState == "42P04") { throw new SqlError(1801, $"Database '{name}' already exists. Choose a different database name."); }
+            using var comment = new NpgsqlCommand("COMMENT ON DATABASE " + Translator.Q(PgName(name)) + " IS " + Translator.Lit(name), admin);
+            comment.ExecuteNonQuery();
         }
 
         void DropDatabase(string name, bool ifExists)
@@ -195,9 +195,7 @@ namespace SqlServer
                     names.Add(r.BVarChar());
                 }
                 var conn = Conn(pendingBulk.db);
-                var cat = Catalog.Get(PgName(pendingBulk.db), conn, TxFor(conn));
-                var parts2 = pendingBulk.table.Replace("[", "").Replace("]", "").Split('.');
-                var rel = cat.Find("dbo", parts2[parts2.Length - 1]) ?? throw new SqlError(208, $"Invalid object name '{pendingBulk.table}'.");
+                var rel = FindTable(pendingBulk.db, pendingBulk.table, conn) ?? throw new SqlError(208, $"Invalid object name '{pendingBulk.table}'.");
                 var cols = names.Select(n => rel.Columns.TryGetValue(n, out var c) ? c : throw new SqlError(207, $"Invalid column name '{n}'.")).ToList();
                 var sql = "INSERT INTO " + rel.Quoted + " (" + string.Join(", ", cols.Select(c => Translator.Q(c.name))) + ") VALUES (" + string.Join(", ", cols.Select((c, i) => "@b" + i)) + ")";
                 long rows = 0;

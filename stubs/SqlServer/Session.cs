@@ -368,7 +368,7 @@ namespace SqlServer
             }
             var target = StatementDb(s);
             var conn = Conn(target);
-            var t = new Translator(Catalog.Get(PgName(target), conn, TxFor(conn)), IsVar);
+            var t = new Translator(Catalog.Get(PgName(target), conn, TxFor(conn)), IsVar, n => Catalog.Temp(conn, TxFor(conn), n));
             var steps = t.Statement(s);
             string saved = null;
             if (TxFor(conn) is NpgsqlTransaction inTx) { saved = "s" + Environment.TickCount64; inTx.Save(saved); }
@@ -409,12 +409,21 @@ namespace SqlServer
 
         bool IsVar(string name) => vars.ContainsKey(name);
 
+        // A table of the current database by its T-SQL name ("[dbo].[X]", "#temp").
+        Relation FindTable(string db, string name, NpgsqlConnection conn)
+        {
+            var parts = name.Replace("[", "").Replace("]", "").Split('.');
+            var last = parts[parts.Length - 1];
+            return last.StartsWith("#") ? Catalog.Temp(conn, TxFor(conn), last) : Catalog.Get(PgName(db), conn, TxFor(conn)).Find("dbo", last);
+        }
+
         // The database a statement works in: the current one, or the one its three-part names name.
         string StatementDb(TSqlStatement s)
         {
             var names = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
             s.Accept(new DbVisitor(names));
             names.Remove(db);
+            names.Remove("tempdb");   // temporary tables live in the session's own database
             if (names.Count > 1) throw new SqlError(50000, "The stand-in cannot join tables of several databases in one statement");
             return names.Count == 1 ? names.First() : db;
         }
@@ -570,7 +579,7 @@ namespace SqlServer
         (NpgsqlConnection, Translator) Translate(TSqlFragment f)
         {
             var conn = Conn(db);
-            var t = new Translator(Catalog.Get(PgName(db), conn, TxFor(conn)), IsVar);
+            var t = new Translator(Catalog.Get(PgName(db), conn, TxFor(conn)), IsVar, n => Catalog.Temp(conn, TxFor(conn), n));
             t.Scope(f);
             return (conn, t);
         }

@@ -70,7 +70,8 @@ CREATE OR REPLACE VIEW tsql.sys_objects AS
   UNION ALL SELECT p.oid::int, p.proname::citext, 'FN'::citext, 0, p.pronamespace::int FROM pg_proc p JOIN pg_namespace n ON n.oid = p.pronamespace WHERE n.nspname = 'dbo'
   UNION ALL SELECT k.oid::int, k.conname::citext, (CASE k.contype WHEN 'p' THEN 'PK' WHEN 'f' THEN 'F' WHEN 'u' THEN 'UQ' ELSE 'C' END)::citext, k.conrelid::int, k.connamespace::int
     FROM pg_constraint k JOIN pg_namespace n ON n.oid = k.connamespace WHERE n.nspname = 'dbo'
-  UNION ALL SELECT object_id, name, type, parent_object_id, schema_id FROM tsql.sys_default_constraints;
+  UNION ALL SELECT object_id, name, type, parent_object_id, schema_id FROM tsql.sys_default_constraints
+  UNION ALL SELECT c.oid::int, c.relname::citext, 'U'::citext, 0, c.relnamespace::int FROM pg_class c WHERE c.relnamespace = pg_my_temp_schema() AND c.relkind = 'r';
 CREATE OR REPLACE VIEW tsql.sys_tables AS SELECT object_id, name, type, schema_id FROM tsql.sys_objects WHERE type = 'U';
 CREATE OR REPLACE VIEW tsql.sys_views AS SELECT object_id, name, type, schema_id FROM tsql.sys_objects WHERE type = 'V';
 CREATE OR REPLACE VIEW tsql.sys_procedures AS SELECT object_id, name, type, schema_id FROM tsql.sys_objects WHERE 1 = 0;
@@ -85,9 +86,9 @@ CREATE OR REPLACE VIEW tsql.sys_indexes AS
 
 -- Functions
 CREATE OR REPLACE FUNCTION tsql.object_id(obj text, kind text DEFAULT NULL) RETURNS int LANGUAGE sql STABLE AS $$
-  WITH p AS (SELECT replace(replace(obj, '[', ''), ']', '') AS s)
-  SELECT o.object_id FROM tsql.sys_objects o, p
-  WHERE lower(o.name) = lower(regexp_replace(p.s, '^.*\.', '')) AND (kind IS NULL OR o.type = kind OR (kind = 'FN' AND o.type = 'FN')) LIMIT 1 $$;
+  WITH p AS (SELECT regexp_replace(replace(replace(obj, '[', ''), ']', ''), '^.*\.', '') AS n)
+  SELECT CASE WHEN left(p.n, 1) = '#' THEN (SELECT c.oid::int FROM pg_class c WHERE c.relnamespace = pg_my_temp_schema() AND c.relname = lower(p.n))
+    ELSE (SELECT o.object_id FROM tsql.sys_objects o WHERE lower(o.name) = lower(p.n) AND (kind IS NULL OR o.type = kind) LIMIT 1) END FROM p $$;
 CREATE OR REPLACE FUNCTION tsql.object_name(id int) RETURNS citext LANGUAGE sql STABLE AS $$ SELECT name FROM tsql.sys_objects WHERE object_id = id LIMIT 1 $$;
 CREATE OR REPLACE FUNCTION tsql.col_name(id int, col int) RETURNS citext LANGUAGE sql STABLE AS $$ SELECT attname::citext FROM pg_attribute WHERE attrelid = id::oid AND attnum = col $$;
 CREATE OR REPLACE FUNCTION tsql.db_id(name text DEFAULT NULL) RETURNS int LANGUAGE sql STABLE AS $$ 
@@ -121,9 +122,13 @@ CREATE OR REPLACE FUNCTION tsql.datediff(part text, a timestamp, b timestamp) RE
     WHEN 'second' THEN floor(extract(epoch FROM date_trunc('second', b) - date_trunc('second', a)))::int
     ELSE floor(extract(epoch FROM b - a) * 1000)::int END $$;
 
--- T-SQL's + on strings.
+-- T-SQL's + on strings; on case-insensitive strings it gives one.
+CREATE OR REPLACE FUNCTION tsql.citextcat(a public.citext, b public.citext) RETURNS public.citext LANGUAGE sql IMMUTABLE AS $$ SELECT (a::text || b::text)::public.citext $$;
 DO $$ BEGIN
   CREATE OPERATOR tsql.+ (LEFTARG = text, RIGHTARG = text, FUNCTION = textcat);
+EXCEPTION WHEN duplicate_function OR duplicate_object THEN NULL; END $$;
+DO $$ BEGIN
+  CREATE OPERATOR tsql.+ (LEFTARG = public.citext, RIGHTARG = public.citext, FUNCTION = tsql.citextcat);
 EXCEPTION WHEN duplicate_function OR duplicate_object THEN NULL; END $$;
 
 -- ALTER TABLE ... ADD [CONSTRAINT name] DEFAULT x FOR col: registers the name (SQL Server errors 2714 and 1781).
@@ -194,3 +199,13 @@ BEGIN
   EXECUTE format('ALTER TABLE %s ALTER COLUMN %I %s NOT NULL', rel, col, CASE WHEN not_null THEN 'SET' ELSE 'DROP' END);
   FOREACH def IN ARRAY defs LOOP EXECUTE def; END LOOP;
 END $$;
+
+-- The server's databases (SqlConnection.GetSchema("Databases") reads sysdatabases); the name as created is kept as
+-- the PostgreSQL database's comment.
+CREATE OR REPLACE VIEW tsql.sys_databases AS
+  SELECT coalesce(shobj_description(d.oid, 'pg_database'), substr(d.datname, length(coalesce(current_setting('tsql.prefix', true), '')) + 1))::citext AS name,
+    d.oid::int AS database_id, NULL::timestamp AS create_date
+  FROM pg_database d
+  WHERE d.datname LIKE coalesce(current_setting('tsql.prefix', true), '') || '%' AND d.datname NOT IN ('postgres', 'template0', 'template1')
+    AND (coalesce(current_setting('tsql.prefix', true), '') <> '' OR d.datname NOT LIKE 'test\_%');
+CREATE OR REPLACE VIEW tsql.sys_sysdatabases AS SELECT name, database_id AS dbid, create_date AS crdate FROM tsql.sys_databases;

@@ -30,7 +30,11 @@ namespace SqlServer
         readonly HashSet<string> derived = new(StringComparer.OrdinalIgnoreCase);
         readonly List<Relation> scope = new();
 
-        public Translator(Catalog cat, Func<string, bool> isVariable) { this.cat = cat; this.isVariable = isVariable; }
+        readonly Func<string, Relation> temp;
+
+        public Translator(Catalog cat, Func<string, bool> isVariable, Func<string, Relation> temp = null) { this.cat = cat; this.isVariable = isVariable; this.temp = temp; }
+
+        static bool IsTemp(string name) => name.StartsWith("#");
 
         public static string Q(string name) => "\"" + name.Replace("\"", "\"\"") + "\"";
         static NotSupportedException No(TSqlFragment f) => new NotSupportedException("The SQL Server stand-in does not support " + f.GetType().Name + ": " + Text(f));
@@ -59,16 +63,20 @@ namespace SqlServer
 
         public Relation Resolve(SchemaObjectName o)
         {
+            if (IsTemp(o.BaseIdentifier.Value)) return temp?.Invoke(o.BaseIdentifier.Value);
             var schema = o.SchemaIdentifier?.Value;
             if (schema != null && (schema.Equals("sys", StringComparison.OrdinalIgnoreCase) || schema.Equals("INFORMATION_SCHEMA", StringComparison.OrdinalIgnoreCase)))
                 return cat.Find("tsql", (schema.Equals("sys", StringComparison.OrdinalIgnoreCase) ? "sys_" : "is_") + o.BaseIdentifier.Value.ToLowerInvariant());
-            return cat.Find("dbo", o.BaseIdentifier.Value);
+            return cat.Find("dbo", o.BaseIdentifier.Value)
+                ?? (o.BaseIdentifier.Value.StartsWith("sys", StringComparison.OrdinalIgnoreCase)   // sysdatabases, sysobjects
+                    ? cat.Find("tsql", "sys_" + o.BaseIdentifier.Value.ToLowerInvariant()) ?? cat.Find("tsql", "sys_" + o.BaseIdentifier.Value.Substring(3).ToLowerInvariant()) : null);
         }
 
         public string Table(SchemaObjectName o)
         {
             var rel = Resolve(o);
             if (rel != null) return rel.Quoted;
+            if (IsTemp(o.BaseIdentifier.Value)) return "pg_temp." + Q(o.BaseIdentifier.Value.ToLowerInvariant());
             var schema = o.SchemaIdentifier?.Value;
             if (schema != null && schema.Equals("sys", StringComparison.OrdinalIgnoreCase)) return "tsql.sys_" + o.BaseIdentifier.Value.ToLowerInvariant();
             if (schema != null && schema.Equals("INFORMATION_SCHEMA", StringComparison.OrdinalIgnoreCase)) return "tsql.is_" + o.BaseIdentifier.Value.ToLowerInvariant();
@@ -105,7 +113,13 @@ namespace SqlServer
             {
                 case SelectStatement sel:
                     {
-                        if (sel.Into != null) throw No(sel);
+                        if (sel.Into != null)
+                        {
+                            Ddl = true;
+                            var into = IsTemp(sel.Into.BaseIdentifier.Value) ? "pg_temp." + Q(sel.Into.BaseIdentifier.Value.ToLowerInvariant()) : "dbo." + Q(sel.Into.BaseIdentifier.Value);
+                            steps.Add(new PgStep { Sql = "CREATE TABLE " + into + " AS " + Query(sel.QueryExpression, null) });
+                            break;
+                        }
                         var step = new PgStep { Query = true, Hints = new Dictionary<int, string>() };
                         step.Sql = (sel.WithCtesAndXmlNamespaces != null ? Ctes(sel.WithCtesAndXmlNamespaces) : "") + Query(sel.QueryExpression, step.Hints);
                         if (sel.QueryExpression is QuerySpecification qs && qs.FromClause?.TableReferences.Count == 1 && qs.FromClause.TableReferences[0] is NamedTableReference nt)
@@ -290,7 +304,8 @@ namespace SqlServer
 
         void CreateTable(CreateTableStatement ct, List<PgStep> steps)
         {
-            var name = "dbo." + Q(ct.SchemaObjectName.BaseIdentifier.Value);
+            var baseName = ct.SchemaObjectName.BaseIdentifier.Value;
+            var name = IsTemp(baseName) ? "pg_temp." + Q(baseName.ToLowerInvariant()) : "dbo." + Q(baseName);
             var parts = new List<string>();
             var defaults = new List<(string constraint, string column)>();
             foreach (var c in ct.Definition.ColumnDefinitions)
@@ -650,8 +665,8 @@ namespace SqlServer
                 case NullIfExpression ni: return "nullif(" + Expr(ni.FirstExpression) + ", " + Expr(ni.SecondExpression) + ")";
                 case IIfCall iif: return "CASE WHEN " + Bool(iif.Predicate) + " THEN " + Expr(iif.ThenExpression) + " ELSE " + Expr(iif.ElseExpression) + " END";
                 case ScalarSubquery sq: return "(" + Query(sq.QueryExpression, null) + ")";
-                case LeftFunctionCall l: return "left(CAST(" + Expr(l.Parameters[0]) + " AS text), " + Expr(l.Parameters[1]) + ")";
-                case RightFunctionCall r: return "right(CAST(" + Expr(r.Parameters[0]) + " AS text), " + Expr(r.Parameters[1]) + ")";
+                case LeftFunctionCall l: return Ci("left(CAST(" + Expr(l.Parameters[0]) + " AS text), " + Expr(l.Parameters[1]) + ")");
+                case RightFunctionCall r: return Ci("right(CAST(" + Expr(r.Parameters[0]) + " AS text), " + Expr(r.Parameters[1]) + ")");
                 case ParameterlessCall pc when pc.ParameterlessCallType == ParameterlessCallType.CurrentTimestamp: return "CAST(clock_timestamp() AS timestamp(3))";
                 case FunctionCall f: return Call(f);
             }
@@ -668,13 +683,14 @@ namespace SqlServer
         public static string Lit(string s) => "'" + s.Replace("'", "''") + "'";
 
         string Txt(ScalarExpression e) => "CAST(" + Expr(e) + " AS text)";
+        static string Ci(string text) => "CAST(" + text + " AS public.citext)";
 
         string Call(FunctionCall f)
         {
             var name = f.FunctionName.Value.ToUpperInvariant();
             var p = f.Parameters;
             string Arg(int i) => Expr(p[i]);
-            string Part(int i) => Lit(p[i] is ColumnReferenceExpression c ? c.MultiPartIdentifier.Identifiers[0].Value : p[i] is StringLiteral s ? s.Value : throw No(f));
+            string Part(int i) => Lit(p[i] is ColumnReferenceExpression c ? c.MultiPartIdentifier.Identifiers[0].Value : p[i] is StringLiteral s ? s.Value : Text(p[i]).Trim());
             if (f.CallTarget != null)
             {
                 if (f.CallTarget is not MultiPartIdentifierCallTarget) throw No(f);
@@ -695,18 +711,18 @@ namespace SqlServer
                 case "ISNULL": return "coalesce(" + Arg(0) + ", " + Arg(1) + ")";
                 case "LEN": return "length(rtrim(" + Txt(p[0]) + "))";
                 case "DATALENGTH": return "octet_length(" + Arg(0) + ")";
-                case "LTRIM": case "RTRIM": case "UPPER": case "LOWER": case "REVERSE": return name.ToLowerInvariant() + "(" + Txt(p[0]) + ")";
-                case "TRIM": return "btrim(" + Txt(p[0]) + ")";
-                case "SUBSTRING": return "substr(" + Txt(p[0]) + ", " + Arg(1) + ", " + Arg(2) + ")";
-                case "REPLACE": return "replace(" + Txt(p[0]) + ", " + Txt(p[1]) + ", " + Txt(p[2]) + ")";
+                case "LTRIM": case "RTRIM": case "UPPER": case "LOWER": case "REVERSE": return Ci(name.ToLowerInvariant() + "(" + Txt(p[0]) + ")");
+                case "TRIM": return Ci("btrim(" + Txt(p[0]) + ")");
+                case "SUBSTRING": return Ci("substr(" + Txt(p[0]) + ", " + Arg(1) + ", " + Arg(2) + ")");
+                case "REPLACE": return Ci("replace(" + Txt(p[0]) + ", " + Txt(p[1]) + ", " + Txt(p[2]) + ")");
                 case "CHARINDEX": return "tsql.charindex(" + Txt(p[0]) + ", " + Txt(p[1]) + (p.Count > 2 ? ", " + Arg(2) : "") + ")";
                 case "PATINDEX": throw No(f);
-                case "REPLICATE": return "repeat(" + Txt(p[0]) + ", " + Arg(1) + ")";
+                case "REPLICATE": return Ci("repeat(" + Txt(p[0]) + ", " + Arg(1) + ")");
                 case "SPACE": return "repeat(' ', " + Arg(0) + ")";
                 case "CHAR": case "NCHAR": return "chr(" + Arg(0) + ")";
                 case "ASCII": case "UNICODE": return "ascii(" + Txt(p[0]) + ")";
-                case "STR": return "CAST(" + Arg(0) + " AS text)";
-                case "CONCAT": return "concat(" + string.Join(", ", p.Select(Expr)) + ")";
+                case "STR": return Ci("CAST(" + Arg(0) + " AS text)");
+                case "CONCAT": return Ci("concat(" + string.Join(", ", p.Select(Expr)) + ")");
                 case "DATEADD": return "tsql.dateadd(" + Part(0) + ", " + Arg(1) + ", " + Arg(2) + ")";
                 case "DATEDIFF": return "tsql.datediff(" + Part(0) + ", " + Arg(1) + ", " + Arg(2) + ")";
                 case "DATEPART": return "tsql.datepart(" + Part(0) + ", " + Arg(1) + ")";
@@ -716,7 +732,13 @@ namespace SqlServer
                 case "ROUND": return "round(CAST(" + Arg(0) + " AS numeric), " + Arg(1) + ")";
                 case "COUNT": return "CAST(count(" + distinct + Arg(0) + ") AS integer)";
                 case "COUNT_BIG": return "count(" + distinct + Arg(0) + ")";
-                case "SUM": case "MIN": case "MAX": case "AVG": return name.ToLowerInvariant() + "(" + distinct + Arg(0) + ")";
+                case "SUM": case "AVG":
+                    {
+                        var t = Unwrap(p[0]) is ColumnReferenceExpression col ? ColumnType(col) : null;
+                        var agg = name == "AVG" && (t == "int" || t == "smallint" || t == "tinyint" || t == "bigint") ? "trunc(avg(" + distinct + Arg(0) + "))" : name.ToLowerInvariant() + "(" + distinct + Arg(0) + ")";
+                        return t == "int" || t == "smallint" || t == "tinyint" ? "CAST(" + agg + " AS integer)" : t == "bigint" ? "CAST(" + agg + " AS bigint)" : agg;
+                    }
+                case "MIN": case "MAX": return name.ToLowerInvariant() + "(" + distinct + Arg(0) + ")";
                 case "SCOPE_IDENTITY": return Var("@__identity");
                 case "NEWID": return "gen_random_uuid()";
                 case "ISNUMERIC": return "tsql.isnumeric(" + Txt(p[0]) + ")";
