@@ -19,6 +19,41 @@ namespace BRIRARIA.Utils.Service
             base.Dispose(disposing);
         }
 
+        private System.Collections.Generic.List<DataGridViewColumn> _columnSettings;
+
+        /// <summary>
+        /// The constructor sets up the grid's columns; when the grid gets its window, Mono's grid
+        /// generates its data columns anew, which drops their captions, widths and visibility.
+        /// Their settings are kept here and put back on Load.
+        /// </summary>
+        protected override void OnHandleCreated(System.EventArgs e)
+        {
+            if (_columnSettings == null)
+            {
+                _columnSettings = new System.Collections.Generic.List<DataGridViewColumn>();
+                foreach (DataGridViewColumn column in hardwares.Columns)
+                    _columnSettings.Add((DataGridViewColumn)column.Clone());
+            }
+            base.OnHandleCreated(e);
+        }
+
+        protected override void OnLoad(System.EventArgs e)
+        {
+            foreach (var saved in _columnSettings ?? new System.Collections.Generic.List<DataGridViewColumn>())
+            {
+                var column = hardwares.Columns[saved.Name];
+                if (column == null)
+                    continue;
+                column.HeaderText = saved.HeaderText;
+                column.AutoSizeMode = saved.AutoSizeMode;
+                column.Width = saved.Width;
+                column.Visible = saved.Visible;
+                column.SortMode = saved.SortMode;
+                column.DefaultCellStyle.Alignment = saved.DefaultCellStyle.Alignment;
+            }
+            base.OnLoad(e);
+        }
+
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
