@@ -1,0 +1,177 @@
+namespace BRIRARIA.HardwareManager
+{
+    partial class FrmCIpAdvancedSettings
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.lblPortNumber = new System.Windows.Forms.Label();
+            this.numPortNumber = new System.Windows.Forms.NumericUpDown();
+            this.lblModuleType = new System.Windows.Forms.Label();
+            this.cmbModuleType = new System.Windows.Forms.ComboBox();
+            this.chkIsProtected = new System.Windows.Forms.CheckBox();
+            this.lblLogin = new System.Windows.Forms.Label();
+            this.txtLogin = new System.Windows.Forms.TextBox();
+            this.lblPassword = new System.Windows.Forms.Label();
+            this.txtPassword = new System.Windows.Forms.TextBox();
+            this.btnOk = new System.Windows.Forms.Button();
+            this.btnCancel = new System.Windows.Forms.Button();
+
+            ((System.ComponentModel.ISupportInitialize)(this.numPortNumber)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // lblPortNumber
+            // 
+            this.lblPortNumber.Location = new System.Drawing.Point(200, 20);
+            this.lblPortNumber.Name = "lblPortNumber";
+            this.lblPortNumber.Size = new System.Drawing.Size(140, 20);
+            this.lblPortNumber.TabIndex = 0;
+            this.lblPortNumber.Text = "شماره پورت :";
+            // 
+            // numPortNumber
+            // 
+            this.numPortNumber.Location = new System.Drawing.Point(20, 18);
+            this.numPortNumber.Name = "numPortNumber";
+            this.numPortNumber.Size = new System.Drawing.Size(160, 22);
+            this.numPortNumber.TabIndex = 1;
+            this.numPortNumber.Maximum = new decimal(new int[] { 65535, 0, 0, 0 });
+            this.numPortNumber.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
+            this.numPortNumber.Value = new decimal(new int[] { 1001, 0, 0, 0 });
+            this.numPortNumber.RightToLeft = System.Windows.Forms.RightToLeft.No;
+            // 
+            // lblModuleType
+            // 
+            this.lblModuleType.Location = new System.Drawing.Point(200, 54);
+            this.lblModuleType.Name = "lblModuleType";
+            this.lblModuleType.Size = new System.Drawing.Size(140, 20);
+            this.lblModuleType.TabIndex = 2;
+            this.lblModuleType.Text = "نوع ماژول شبکه :";
+            // 
+            // cmbModuleType
+            // 
+            this.cmbModuleType.Location = new System.Drawing.Point(20, 52);
+            this.cmbModuleType.Name = "cmbModuleType";
+            this.cmbModuleType.Size = new System.Drawing.Size(160, 22);
+            this.cmbModuleType.TabIndex = 3;
+            this.cmbModuleType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbModuleType.RightToLeft = System.Windows.Forms.RightToLeft.No;
+            // 
+            // chkIsProtected
+            // 
+            this.chkIsProtected.Location = new System.Drawing.Point(20, 88);
+            this.chkIsProtected.Name = "chkIsProtected";
+            this.chkIsProtected.Size = new System.Drawing.Size(320, 22);
+            this.chkIsProtected.TabIndex = 4;
+            this.chkIsProtected.Text = "ماژول دارای رمز است";
+            this.chkIsProtected.CheckedChanged += new System.EventHandler(this.ChkIsProtectedCheckedChanged);
+            // 
+            // lblLogin
+            // 
+            this.lblLogin.Location = new System.Drawing.Point(200, 122);
+            this.lblLogin.Name = "lblLogin";
+            this.lblLogin.Size = new System.Drawing.Size(140, 20);
+            this.lblLogin.TabIndex = 5;
+            this.lblLogin.Text = "نام کاربری :";
+            // 
+            // txtLogin
+            // 
+            this.txtLogin.Location = new System.Drawing.Point(20, 120);
+            this.txtLogin.Name = "txtLogin";
+            this.txtLogin.Size = new System.Drawing.Size(160, 22);
+            this.txtLogin.TabIndex = 6;
+            this.txtLogin.RightToLeft = System.Windows.Forms.RightToLeft.No;
+            // 
+            // lblPassword
+            // 
+            this.lblPassword.Location = new System.Drawing.Point(200, 154);
+            this.lblPassword.Name = "lblPassword";
+            this.lblPassword.Size = new System.Drawing.Size(140, 20);
+            this.lblPassword.TabIndex = 7;
+            this.lblPassword.Text = "رمز عبور :";
+            // 
+            // txtPassword
+            // 
+            this.txtPassword.Location = new System.Drawing.Point(20, 152);
+            this.txtPassword.Name = "txtPassword";
+            this.txtPassword.Size = new System.Drawing.Size(160, 22);
+            this.txtPassword.TabIndex = 8;
+            this.txtPassword.PasswordChar = '*';
+            this.txtPassword.RightToLeft = System.Windows.Forms.RightToLeft.No;
+            // 
+            // btnOk
+            // 
+            this.btnOk.Location = new System.Drawing.Point(250, 190);
+            this.btnOk.Name = "btnOk";
+            this.btnOk.Size = new System.Drawing.Size(90, 28);
+            this.btnOk.TabIndex = 9;
+            this.btnOk.Text = "تایید";
+            this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.btnOk.UseVisualStyleBackColor = true;
+            // 
+            // btnCancel
+            // 
+            this.btnCancel.Location = new System.Drawing.Point(150, 190);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(90, 28);
+            this.btnCancel.TabIndex = 10;
+            this.btnCancel.Text = "انصراف";
+            this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.btnCancel.UseVisualStyleBackColor = true;
+            // 
+            // FrmCIpAdvancedSettings
+            // 
+            this.ClientSize = new System.Drawing.Size(360, 230);
+            this.Controls.Add(this.lblPortNumber);
+            this.Controls.Add(this.numPortNumber);
+            this.Controls.Add(this.lblModuleType);
+            this.Controls.Add(this.cmbModuleType);
+            this.Controls.Add(this.chkIsProtected);
+            this.Controls.Add(this.lblLogin);
+            this.Controls.Add(this.txtLogin);
+            this.Controls.Add(this.lblPassword);
+            this.Controls.Add(this.txtPassword);
+            this.Controls.Add(this.btnOk);
+            this.Controls.Add(this.btnCancel);
+            this.Name = "FrmCIpAdvancedSettings";
+            this.Text = "تنظیمات پیشرفته TCP/IP";
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
+            this.ShowInTaskbar = false;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.AcceptButton = this.btnOk;
+            this.CancelButton = this.btnCancel;
+            ((System.ComponentModel.ISupportInitialize)(this.numPortNumber)).EndInit();
+
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        #endregion
+
+        private System.Windows.Forms.Label lblPortNumber;
+        private System.Windows.Forms.NumericUpDown numPortNumber;
+        private System.Windows.Forms.Label lblModuleType;
+        private System.Windows.Forms.ComboBox cmbModuleType;
+        private System.Windows.Forms.CheckBox chkIsProtected;
+        private System.Windows.Forms.Label lblLogin;
+        private System.Windows.Forms.TextBox txtLogin;
+        private System.Windows.Forms.Label lblPassword;
+        private System.Windows.Forms.TextBox txtPassword;
+        private System.Windows.Forms.Button btnOk;
+        private System.Windows.Forms.Button btnCancel;
+    }
+}
