@@ -166,8 +166,8 @@ namespace BRIRARIA.Utils
     /// Exports the first value that a user's SQL script returns from another database. The script
     /// gets the record as the parameters @HardwareId, @HardwareCode, @CardNumber and @DateTime.
     /// Its settings are saved as "type\x01isActive\x01connectionString\x01timeout\x01script"; the
-    /// connection string is kept encrypted (Common.EncryptConnectionString). An inactive script
-    /// exports an empty text.
+    /// connection string is kept encrypted (Common.EncryptConnectionString) and the timeout is in
+    /// milliseconds. An inactive script exports an empty text.
     /// </summary>
     public class DBExportFieldDbScript : DBExportField
     {
@@ -219,7 +219,7 @@ namespace BRIRARIA.Utils
                 using (var command = connection.CreateCommand())
                 {
                     command.CommandText = DbScriptItems.SqlScript;
-                    command.CommandTimeout = DbScriptItems.ConnectionTimeout / 1000;
+                    command.CommandTimeout = Math.Max(1, DbScriptItems.ConnectionTimeout / 1000);
                     AddParameter(command, "@HardwareId", hardwareId);
                     AddParameter(command, "@HardwareCode", hardwareCode);
                     AddParameter(command, "@CardNumber", clockRecord.ID);

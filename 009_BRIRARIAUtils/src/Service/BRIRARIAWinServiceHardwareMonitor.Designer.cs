@@ -13,6 +13,7 @@ namespace BRIRARIA.Utils.Service
         {
             if (disposing)
             {
+                _asynSocketList?.ForEach(n => n.Stop());
                 ClearAsynchronousSocketList();
                 components?.Dispose();
             }
