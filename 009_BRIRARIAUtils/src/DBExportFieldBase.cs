@@ -66,6 +66,7 @@ namespace BRIRARIA.Utils
         WebService,
         File,
         XML,
+        ExcelFile,
         SqlServer = SQLServer,
         OtherDatabases = OLE,
         MySql = MySQL,

@@ -177,7 +177,7 @@ namespace BRIRARIA.Utils
         }
 
         /// <summary>Latin digits become Persian digits.</summary>
-        public static string ToPersianNumber(string text)
+        public static string ToPersianNumber(this string text)
         {
             if (text == null) return null;
             var sb = new StringBuilder(text.Length);
