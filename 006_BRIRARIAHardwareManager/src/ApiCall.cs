@@ -1,4 +1,3 @@
-using BRIRARIA.HardwareManager.DataSetSrsXTableAdapters;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -7,7 +7,6 @@ using BRIRARIA.Components;
 using BRIRARIA.DataAccessLayer.Hardware;
 using BRIRARIA.DataAccessLayer.Hardware.Entity_Framework;
 using BRIRARIA.Utils;
-using BRIRARIA.Utils.WinFormUtils;
 
 using PelriLio;
 using EtsTimeAttendanceExport;

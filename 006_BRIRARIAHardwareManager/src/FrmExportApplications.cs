@@ -175,7 +175,7 @@ namespace BRIRARIA.HardwareManager
                 ImageLayout = DataGridViewImageCellLayout.Normal,
                 Name = @"IsActiveImg",
                 HeaderText = AppResources.IsActiveStr,
-                AutoSizeMode = PelriLio.None,
+                AutoSizeMode = DataGridViewAutoSizeColumnMode.None,
                 Width = 80
             };
             exportApps.Columns.Insert(0, actColumn);

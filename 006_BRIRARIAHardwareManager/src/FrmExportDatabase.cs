@@ -9,7 +9,10 @@ using BRIRARIA.Utils;
 using BrirariaClocks;
 using MSDASC;
 using ADODB;
+using ConnectionType = BRIRARIA.Utils.ConnectionType;
+using DBExportField = BRIRARIA.Utils.DBExportField;
 using System.Data.SqlClient;
+using Connection = ADODB.Connection;
 
 namespace BRIRARIA.HardwareManager {
     public partial class FrmExportDatabase : Form, IRibbonTabForm {

@@ -14,6 +14,11 @@ using BRIRARIA.HardwareManager.Properties;
 using BRIRARIA.Utils;
 using BRIRARIA.Utils.Hardware;
 using HardwareReadSchedule = BRIRARIA.Utils.Hardware.HardwareReadSchedule;
+using TCPIPConnection = BRIRARIA.DataAccessLayer.Hardware.TCPIPConnection;
+using SerialConnection = BRIRARIA.DataAccessLayer.Hardware.SerialConnection;
+using ModemConnection = BRIRARIA.DataAccessLayer.Hardware.ModemConnection;
+using Connection = BRIRARIA.DataAccessLayer.Hardware.Connection;
+using ConnectionType = BRIRARIA.DataAccessLayer.Hardware.ConnectionType;
 
 namespace BRIRARIA.HardwareManager {
 	#region Frm Hardware Details

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using BRIRARIA.DataAccessLayer.Hardware;
 using BRIRARIA.DataAccessLayer.Hardware.Entity_Framework;
 using PelriLio;
-using BRIRARIA.SmartETS.Resource;
 using BRIRARIA.Utils;
 using DataGridViewTextBoxColumn = System.Windows.Forms.DataGridViewTextBoxColumn;
 

@@ -9,6 +9,7 @@ using System.Drawing;
 using System.Management;
 using System.Threading;
 using System.Windows.Forms;
+using TCPIPConnection = BrirariaClocks.TCPIPConnection;
 
 namespace BRIRARIA.HardwareManager
 {

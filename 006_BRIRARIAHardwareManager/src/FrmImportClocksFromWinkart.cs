@@ -10,6 +10,9 @@ using BrirariaClocks;
 using BRIRARIA.DataAccessLayer.Hardware;
 using BRIRARIA.Utils;
 using PelriLio;
+using Hardware = BRIRARIA.DataAccessLayer.Hardware.Hardware;
+using TCPIPConnection = BRIRARIA.DataAccessLayer.Hardware.TCPIPConnection;
+using SerialConnection = BRIRARIA.DataAccessLayer.Hardware.SerialConnection;
 
 namespace BRIRARIA.HardwareManager
 {

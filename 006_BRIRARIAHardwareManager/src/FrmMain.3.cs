@@ -18,7 +18,11 @@ using System.Windows.Forms;
 using System.Threading;
 using BRIRARIA.HardwareManager.Properties;
 using PelriLio;
+using TCPIPConnection = BRIRARIA.DataAccessLayer.Hardware.TCPIPConnection;
 using System.Net;
+using Settings = BRIRARIA.HardwareManager.Properties.Settings;
+using ConnectionType = BRIRARIA.DataAccessLayer.Hardware.ConnectionType;
+using MessageBox = PelriLio.MessageBox;
 
 namespace BRIRARIA.HardwareManager
 {

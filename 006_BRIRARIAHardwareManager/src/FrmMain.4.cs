@@ -14,8 +14,6 @@ using BRIRARIA.DataAccessLayer.Hardware;
 using BRIRARIA.Utils;
 using static BRIRARIA.Utils.Common;
 using PelriLio;
-using ITC.Library.Classes;
-using WebServiceHelper;
 
 namespace BRIRARIA.HardwareManager
 {

@@ -14,17 +14,12 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using BRIRARIA.Utils;
-using BRIRARIA.Temporary.DataAccessLayer;
-using BRIRARIA.ITrace.Identify;
 using BRIRARIA.DataAccessLayer;
-using BRIRARIA.DataAccessLayer.Access;
 using BRIRARIA.DataAccessLayer.Hardware;
-using BRIRARIA.HardwareCommands;
-using BRIRARIA.HardwareManager.BRIRARIAForm;
 using static BRIRARIA.Utils.Common;
-using EtsTimeAttendanceExport.Services;
 using BRIRARIA.HardwareManager.Properties;
 using Ionic.Zip;
+using Settings = BRIRARIA.HardwareManager.Properties.Settings;
 
 namespace BRIRARIA.HardwareManager
 {

@@ -3,11 +3,8 @@ using System.Linq;
 using System.ServiceProcess;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
-using BRIRARIA.DataAccess;
-using BRIRARIA.HardwareHelper;
 using static BRIRARIA.Utils.Common;
 using BRIRARIA.Utils;
-using WebApiHelper.ServiceReference1;
 
 namespace BRIRARIA.HardwareManager
 {

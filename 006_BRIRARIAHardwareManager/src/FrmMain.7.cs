@@ -4,33 +4,15 @@ using System.Data;
 using System.Drawing;
 using System.Management;
 using System.Windows.Forms;
-using BRIRARIA.HardwareManager.Objects;
-using BRIRARIA.HardwareManager.WorkingThreads;
-using BRIRARIAClocks;
-using BRIRARIAComponents;
-using BRIRARIAComponents.Ribbon;
-using EOSDAL.ModelManagers;
-using Briraria.Lock.Adaptor.Lib;
-using BRIRARIAUtils;
 using WebApiHelper;
-using QRCoder;
-using WebCustomLicenseHelper;
-using ChargonInfo2DAL.DalClass;
-using ChargonInfo2DAL.TableClass;
-using ChargonInfo2CryptoServices;
 using System.Data.OleDb;
 using PelriLio;
-using FarsiLibrary.Utils;
-using FarsiCalendarComponent;
 using NotificationWindow;
 using Application = System.Windows.Forms.Application;
 using Button = System.Windows.Forms.Button;
 using StatusBar = System.Windows.Forms.StatusBar;
-using ExcelHelperFiles;
 using System.Reflection.Emit;
 using System.ServiceProcess;
-using BRIRARIA.Datalayer.ModelCollection.BaseModels;
-using BRIRARIA.Datalayer.ModelManager;
 
 namespace BRIRARIA.HardwareManager
 {

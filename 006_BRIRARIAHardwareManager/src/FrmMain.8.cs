@@ -3,12 +3,9 @@ using System.IO.Ports;
 using System.Net.NetworkInformation;
 using System.Windows.Forms;
 using BRIRARIA.DataAccessLayer.Hardware;
-using BRIRARIA.SecureProtocol;
 using Newtonsoft.Json;
 using BRIRARIA.Utils;
-using BRIRARIA.Utils.BiometricHelper;
 using static BRIRARIA.Utils.Common;
-using BRIRARIA.WinCompLib.MsgBoxLib;
 using PelriLio;
 
 namespace BRIRARIA.HardwareManager

@@ -14,22 +14,14 @@ using System.ComponentModel;
 using BRIRARIA.Components;
 using BRIRARIA.DataAccessLayer.Hardware;
 using BRIRARIA.Utils;
-using BRIRARIA.Hardware.SimpleManager;
-using BRIRARIAWinKart;
-using WinkartManager = BRIRARIAWinKart.WinKartManager;
 using System.Management;
 using System.Runtime.InteropServices;
 using System.Security;
 using PelriLio;
 using System.IO.Compression;
-using BRIRARIA.Hardware.SimpleManager.Models;
-using FarsiCalendarComponent;
-using SSS.Utils;
 using BRIRARIA.DataAccessLayer;
-using BRIRARIA.DataAccessLayer.Hardware.Models;
-using	BRIRARIA.DataAccessLayer.Hardware.Util;
-using BRIRARIA.DataAccessLayer.Util;
 using EtsTimeAttendanceExport;
+using MessageBox = PelriLio.MessageBox;
 
 namespace BRIRARIA.HardwareManager
 {

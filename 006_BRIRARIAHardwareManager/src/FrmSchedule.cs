@@ -3,6 +3,7 @@ using BRIRARIA.DataAccessLayer.Hardware;
 using System.Windows.Forms;
 using BRIRARIA.Utils;
 using BRIRARIA.Utils.Hardware;
+using HardwareReadSchedule = BRIRARIA.Utils.Hardware.HardwareReadSchedule;
 using System.Threading;
 
 namespace BRIRARIA.HardwareManager

@@ -64,7 +64,7 @@ namespace BRIRARIA.HardwareManager
                 // DataTable columns.
                 dgSendSmsHistory.Columns[i].HeaderText = _dtSendSmsHistory.Columns[i].Caption;
                 dgSendSmsHistory.Columns[i].SortMode = DataGridViewColumnSortMode.Automatic;
-                dgSendSmsHistory.Columns[i].AutoSizeMode = PelriLio.AllCells;
+                dgSendSmsHistory.Columns[i].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
             }
             dgSendSmsHistory.Columns["Id"].Visible = false;
             // SendingTimeMiladi is the original DateTime that date filters compare against, and

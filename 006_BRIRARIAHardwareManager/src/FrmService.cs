@@ -17,7 +17,6 @@ using BRIRARIA.Components;
 using BRIRARIA.DataAccessLayer.Hardware;
 using BRIRARIA.DataAccessLayer.Hardware.Entity_Framework;
 using BRIRARIA.DataAccessLayer.Hardware.Record;
-using BRIRARIA.HardwareManager.Controls;
 using BRIRARIA.HardwareManager.Properties;
 using BRIRARIA.Utils;
 using BRIRARIA.Utils.Service;
@@ -29,6 +28,9 @@ using ServiceController = System.ServiceProcess.ServiceController;
 using System.ServiceProcess;
 using BrirariaClocks;
 using EtsTimeAttendanceExport;
+using Hardware = BRIRARIA.DataAccessLayer.Hardware.Hardware;
+using TCPIPConnection = BRIRARIA.DataAccessLayer.Hardware.TCPIPConnection;
+using User = BRIRARIA.DataAccessLayer.Hardware.User;
 
 namespace BRIRARIA.HardwareManager
 {
@@ -52,7 +54,7 @@ namespace BRIRARIA.HardwareManager
         /// <summary>
         /// WinKart settings keyed by hardware id, filled by LoadOldIOs.
         /// </summary>
-        private readonly Dictionary<long, WinKart> _loadedWinkartData = new Dictionary<long, WinKart>();
+        private readonly Dictionary<long, DataAccessLayer.Hardware.WinKart> _loadedWinkartData = new Dictionary<long, DataAccessLayer.Hardware.WinKart>();
         private bool _isFirstActivate = true;
         public bool IsInLoadIo { get; set; }
         private bool _isFirstLoadOldIOs = true;
@@ -2968,7 +2970,7 @@ namespace BRIRARIA.HardwareManager
         {
             ShowHardwareImageWindow(e.HardwareId, e.HardwareName);
         }
-        private WinKart GetWinKartInfo(int hardwareId, bool withAddToLoaded = false)
+        private DataAccessLayer.Hardware.WinKart GetWinKartInfo(int hardwareId, bool withAddToLoaded = false)
         {
             try
             {

@@ -10,7 +10,6 @@ namespace BRIRARIA.HardwareManager
     using BrirariaClocks;
     using global::BRIRARIA.DataAccessLayer.Hardware;
     using global::BRIRARIA.DataAccessLayer.Hardware.Record;
-    using BRIRARIA.HardwareManager.PCCheckActivationLicense;
     using BRIRARIA.HardwareManager.Properties;
     using global::BRIRARIA.Utils;
     using Settings = global::BRIRARIA.HardwareManager.Properties.Settings;

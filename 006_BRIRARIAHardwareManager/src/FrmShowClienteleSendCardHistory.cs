@@ -201,21 +201,21 @@ namespace BRIRARIA.HardwareManager
                 {
                     case ("HardwareGroupName"):
                         {
-                            column.AutoSizeMode = PelriLio.None;
+                            column.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
                             column.Width = 120;
                         }
                         break;
 
                     case ("BatchNumber"):
                         {
-                            column.AutoSizeMode = PelriLio.None;
+                            column.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
                             column.Width = 50;
                         }
                         break;
 
                     case ("HardwareName"):
                     {
-                        column.AutoSizeMode = PelriLio.Fill;
+                        column.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
                         column.Width = 180;
                         
                         break;
@@ -223,14 +223,14 @@ namespace BRIRARIA.HardwareManager
 
                     case ("SentDateTimeSh"):
                         {
-                            column.AutoSizeMode = PelriLio.None;
+                            column.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
                             column.Width = 150;
                         }
                         break;
 
                     default:
                         {
-                            column.AutoSizeMode = PelriLio.AllCells;
+                            column.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
                         }
                         break;
                 }

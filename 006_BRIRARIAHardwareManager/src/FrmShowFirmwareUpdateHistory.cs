@@ -84,7 +84,7 @@ namespace BRIRARIA.HardwareManager
             {
                 dgShowFirmwareUpdateHistories.Columns[index].HeaderText = _dtShowFirmwareUpdateStatus.Columns[index].Caption;
                 dgShowFirmwareUpdateHistories.Columns[index].SortMode = DataGridViewColumnSortMode.Automatic;
-                dgShowFirmwareUpdateHistories.Columns[index].AutoSizeMode = PelriLio.AllCells;
+                dgShowFirmwareUpdateHistories.Columns[index].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
             }
 			// This column only holds the numeric sort and filter key; the readable date is in
 			// LastUpdateDateTimeShamsi.

@@ -11,9 +11,9 @@ using BRIRARIA.DataAccessLayer.Hardware;
 using BRIRARIA.DataAccessLayer.Hardware.Record;
 using BrirariaClocks;
 using PelriLio;
-using BRIRARIA.Base;
 
 using System.Data.Linq;
+using MessageBox = PelriLio.MessageBox;
 
 
 namespace BRIRARIA.HardwareManager

@@ -12,8 +12,10 @@ using BRIRARIA.DataAccessLayer;
 using BRIRARIA.DataAccessLayer.Hardware;
 using BRIRARIA.DataAccessLayer.Hardware.Entity_Framework;
 using BRIRARIA.Utils;
-using BRIRARIA.Utils.Helpers.Api;
 using PelriLio;
+using HardwareUpdateSetting = BRIRARIA.DataAccessLayer.Hardware.Entity_Framework.HardwareUpdateSetting;
+using HardwareUpdateSetting_Detail = BRIRARIA.DataAccessLayer.Hardware.Entity_Framework.HardwareUpdateSetting_Detail;
+using HardwareUpdateType = BRIRARIA.DataAccessLayer.Hardware.Entity_Framework.HardwareUpdateType;
 
 namespace BRIRARIA.HardwareManager
 {

@@ -16,6 +16,9 @@ using System.Runtime.Remoting;
 using BRIRARIA.DataAccessLayer;
 using BRIRARIA.DataAccessLayer.Hardware.Entity_Framework;
 using BRIRARIA.DataAccessLayer.Hardware;
+using HardwareUpdateSetting = BRIRARIA.DataAccessLayer.Hardware.Entity_Framework.HardwareUpdateSetting;
+using HardwareUpdateSetting_Detail = BRIRARIA.DataAccessLayer.Hardware.Entity_Framework.HardwareUpdateSetting_Detail;
+using HardwareUpdateType = BRIRARIA.DataAccessLayer.Hardware.Entity_Framework.HardwareUpdateType;
 
 namespace BRIRARIA.HardwareManager
 {

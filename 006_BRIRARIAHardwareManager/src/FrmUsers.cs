@@ -164,7 +164,7 @@ namespace BRIRARIA.HardwareManager
             imgColumn.ImageLayout = DataGridViewImageCellLayout.Normal;
             imgColumn.Name = "IsActiveImg";
             imgColumn.HeaderText = AppResources.IsActiveStr;
-            imgColumn.AutoSizeMode = PelriLio.None;
+            imgColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
             imgColumn.Width = 80;
 
             users.Columns.Insert(0, imgColumn);

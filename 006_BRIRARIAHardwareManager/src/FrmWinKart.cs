@@ -8,7 +8,6 @@ using System.Management;
 using System.Windows.Forms;
 using BRIRARIA.DataAccessLayer.Hardware;
 using BRIRARIA.Utils;
-using BRIRARIA.Utils.Model;
 using MessageBox = PelriLio.MessageBox;
 
 namespace BRIRARIA.HardwareManager

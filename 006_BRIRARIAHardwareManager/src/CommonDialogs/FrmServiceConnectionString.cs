@@ -9,6 +9,7 @@ using BRIRARIA.DataAccessLayer.Hardware;
 using BRIRARIA.Utils;
 using Microsoft.Win32;
 using MessageBox = PelriLio.MessageBox;
+using OpenFileDialog = System.Windows.Forms.OpenFileDialog;
 
 namespace BRIRARIA.HardwareManager.CommonDialogs
 {

@@ -1,0 +1,43 @@
+using System;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+
+namespace BRIRARIA.HardwareManager
+{
+    /// <summary>
+    /// The version-change list (VersionInfo.ReadVersionHistory) in a browser control; where the
+    /// runtime has no browser engine the same page is shown as text.
+    /// </summary>
+    public partial class FrmVersionInfo : Form
+    {
+        public FrmVersionInfo()
+        {
+            InitializeComponent();
+        }
+
+        private void FrmVersionInfo_Load(object sender, EventArgs e)
+        {
+            string html = VersionInfo.ReadVersionHistory();
+            try
+            {
+                var browser = new WebBrowser { Dock = DockStyle.Fill };
+                contentPanel.Controls.Add(browser);
+                browser.DocumentText = html;
+            }
+            catch (Exception ex)
+            {
+                AppUtils.Log("FrmVersionInfo -> " + ex.Message);
+                contentPanel.Controls.Clear();
+                string text = Regex.Replace(Regex.Replace(html ?? string.Empty, @"</(tr|p|h\d|div)>|<br\s*/?>", Environment.NewLine, RegexOptions.IgnoreCase), "<[^>]+>", " ");
+                contentPanel.Controls.Add(new TextBox
+                {
+                    Dock = DockStyle.Fill,
+                    Multiline = true,
+                    ReadOnly = true,
+                    ScrollBars = ScrollBars.Both,
+                    Text = System.Net.WebUtility.HtmlDecode(text)
+                });
+            }
+        }
+    }
+}

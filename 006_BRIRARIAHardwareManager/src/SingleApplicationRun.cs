@@ -1,0 +1,41 @@
+using System.Threading;
+using System.Windows.Forms;
+
+namespace BRIRARIA.HardwareManager
+{
+    /// <summary>
+    /// Runs the manager's main window once per machine: a named mutex marks the running
+    /// instance. A second start returns false unless multiple instances are allowed.
+    /// </summary>
+    public static class SingleApplicationRun
+    {
+        private const string MutexName = "BRIRARIA.HardwareManager.SingleApplicationRun";
+
+        public static bool Run(bool allowMultiple)
+        {
+            using (var mutex = new Mutex(false, MutexName))
+            {
+                bool owned = false;
+                try
+                {
+                    try
+                    {
+                        owned = mutex.WaitOne(0, false);
+                    }
+                    catch (AbandonedMutexException)
+                    {
+                        owned = true;
+                    }
+                    if (!owned && !allowMultiple) return false;
+
+                    Application.Run(new FrmMain());
+                    return true;
+                }
+                finally
+                {
+                    if (owned) mutex.ReleaseMutex();
+                }
+            }
+        }
+    }
+}
