@@ -203,7 +203,7 @@ namespace BRIRARIA.Hardware.WinService
                         SendingGroupId = item.SendingGroupId;
                         // The clock groups are read into memory first so that the filter below
                         // runs in process against every row of the group.
-                        foreach (var m in model.SendValidCardClockGroups.ToList().Where(m => m.SendingGroupId == SendingGroupId))
+                        foreach (var m in model.SendValidCardClockGroups.ToList().Where(m => m.ClockGroupId == SendingGroupId))
                         {
                             if (m != null)
                             {

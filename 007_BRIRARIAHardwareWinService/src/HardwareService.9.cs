@@ -859,13 +859,13 @@ namespace BRIRARIA.Hardware.WinService
                             {
                                 var deviceRecord = new DeviceRecords()
                                 {
-                                    DateTime = item.DateTime.Value,
+                                    DateTime = item.DateTime,
                                     Deliverd = false,
                                     HardwareSerial = Common.GetNumericChars(item.HardwareSerial).ToString(),
-                                    Event = item.Event.Value,
-                                    IoType = (IOType)item.IoType.Value,
-                                    VerifyMode = item.VerifyMode.Value,
-                                    ID = item.RecordId.Value,
+                                    Event = item.Event,
+                                    IoType = (IOType)item.IoType,
+                                    VerifyMode = item.VerifyMode,
+                                    ID = item.RecordId,
                                     RecordImage = item.RecordImage,
                                     DumpingRangeFlag = item.DumpingRangeFlag
                                 };

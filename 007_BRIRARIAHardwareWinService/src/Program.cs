@@ -18,6 +18,10 @@ namespace BRIRARIA.Hardware.WinService
             BRIRARIA.Utils.Common.ServiceId = serviceId;
             CommonService.ServiceName = HardwareWinService.BaseServiceName + CommonService.GetServiceId(serviceId);
 
+            // The valid-employee ranges of the ETS web service come as objects of a proxy type
+            // built at run time, so their map to Common.ValidEmployeeRange is made when first used.
+            AutoMapper.Mapper.Initialize(cfg => cfg.CreateMissingTypeMaps = true);
+
             new WinServiceBootstrapper().Run(true);
         }
 

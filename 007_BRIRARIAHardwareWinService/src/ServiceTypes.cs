@@ -68,6 +68,16 @@ namespace BRIRARIA.Hardware.WinService
         DeleteCardList = 2
     }
 
+    /// <summary>
+    /// The programs a licence's hardware type mask (ApplicationLock.HardwareType) may allow.
+    /// </summary>
+    [Flags]
+    public enum ApplicationLockHardwareTypes
+    {
+        HardwareWinService = 1,
+        ClockTools = 2
+    }
+
     public static class ServiceExtensions
     {
         /// <summary>
