@@ -12,7 +12,15 @@ namespace SqlServer
         public uint Oid;
         public string Schema, Name, Identity;
         public readonly Dictionary<string, (string name, string type, short num)> Columns = new(StringComparer.OrdinalIgnoreCase);
-        public string Quoted => Schema + "." + Translator.Q(Name);
+        public string Quoted => (Schema == "dbo" || Schema == "tsql" || Schema == "pg_temp" ? Schema : Translator.Q(Schema)) + "." + Translator.Q(Name);
+
+        // The same table under another schema (a foreign table of another database).
+        public Relation In(string schema)
+        {
+            var r = new Relation { Oid = 0, Schema = schema, Name = Name, Identity = Identity };
+            foreach (var c in Columns) r.Columns[c.Key] = c.Value;
+            return r;
+        }
     }
 
     sealed class Catalog

@@ -69,7 +69,10 @@ namespace SqlServer
                 case "sp_addextendedproperty": case "sp_updateextendedproperty": case "sp_dropextendedproperty": return; // descriptions only
                 case "sp_tablecollations_100": case "sp_tablecollations_90": TableCollations(Arg(0)); return;
             }
+            name = name.Replace("[", "").Replace("]", "").Split('.').Last();
             var conn = Conn(db);
+            var definition = ProcedureText(name, conn);
+            if (definition != null) { RunProcedure(definition, args); return; }
             var cat = Catalog.Get(PgName(db), conn, TxFor(conn));
             if (!cat.Functions.TryGetValue(name, out var real)) throw new SqlError(2812, $"Could not find stored procedure '{name}'.");
             var t = new Translator(cat, IsVar);
@@ -81,6 +84,58 @@ namespace SqlServer
                 using var cmd = Command("SELECT * FROM dbo." + Translator.Q(real) + "(" + string.Join(", ", args.Select((a, i) => "@a" + i)) + ")", t, conn);
                 SendRows(cmd, new PgStep { Query = true }, db);
             }
+            finally { vars = saved; }
+        }
+
+        // ---- stored procedures: their T-SQL text is kept in tsql.procedures and run here
+
+        string ProcedureText(string name, NpgsqlConnection conn)
+        {
+            using var cmd = new NpgsqlCommand("SELECT definition FROM tsql.procedures WHERE name = @n", conn, TxFor(conn));
+            cmd.Parameters.AddWithValue("n", NpgsqlTypes.NpgsqlDbType.Citext, name);
+            return cmd.ExecuteScalar() as string;
+        }
+
+        void SaveProcedure(string name, string definition, bool replace)
+        {
+            var conn = Conn(db);
+            using var cmd = new NpgsqlCommand("INSERT INTO tsql.procedures (name, definition) VALUES (@n, @d)" + (replace ? " ON CONFLICT (name) DO UPDATE SET definition = EXCLUDED.definition" : ""), conn, TxFor(conn));
+            cmd.Parameters.AddWithValue("n", NpgsqlTypes.NpgsqlDbType.Citext, name);
+            cmd.Parameters.AddWithValue("d", definition);
+            try { cmd.ExecuteNonQuery(); }
+            catch (PostgresException e) when (e.SqlState == "23505") { throw new SqlError(2714, $"There is already an object named '{name}' in the database."); }
+        }
+
+        void DropProcedure(string name, bool ifExists)
+        {
+            var conn = Conn(db);
+            using var cmd = new NpgsqlCommand("DELETE FROM tsql.procedures WHERE name = @n", conn, TxFor(conn));
+            cmd.Parameters.AddWithValue("n", NpgsqlTypes.NpgsqlDbType.Citext, name);
+            if (cmd.ExecuteNonQuery() == 0 && !ifExists)
+                throw new SqlError(3701, $"Cannot drop the procedure '{name}', because it does not exist or you do not have permission.");
+        }
+
+        void RunProcedure(string definition, List<(string name, Var value)> args)
+        {
+            TSqlFragment script;
+            lock (parser) script = parser.Parse(new System.IO.StringReader(definition), out _);
+            var body = ((TSqlScript)script).Batches[0].Statements[0] as ProcedureStatementBody ?? throw new SqlError(50000, "Stored procedure text cannot be read");
+            var pars = new List<(string, Var)>();
+            for (int i = 0; i < body.Parameters.Count; i++)
+            {
+                var p = body.Parameters[i];
+                var given = args.FirstOrDefault(a => a.name != null && a.name.Equals(p.VariableName.Value, StringComparison.OrdinalIgnoreCase));
+                if (given.value == null && i < args.Count && args[i].name == null) given = args[i];
+                if (given.value == null && p.Value == null)
+                    throw new SqlError(201, $"Procedure or function '{body.ProcedureReference.Name.BaseIdentifier.Value}' expects parameter '{p.VariableName.Value}', which was not supplied.");
+                pars.Add((p.VariableName.Value, new Var { Type = Translator.TsqlTypeName(p.DataType), Value = given.value != null ? given.value.Value : Scalar(p.Value) }));
+            }
+            var saved = vars;
+            vars = new Dictionary<string, Var>(StringComparer.OrdinalIgnoreCase);
+            foreach (var (n, v) in pars) vars[n] = v;
+            vars["@__procedure"] = new Var { Type = "int" };
+            try { foreach (var s in body.StatementList.Statements) Statement(s); }
+            catch (ProcedureReturn) { }
             finally { vars = saved; }
         }
 

@@ -18,6 +18,8 @@ namespace SqlServer
         public SqlError(int number, string message) : base(message) { Number = number; }
     }
 
+    sealed class ProcedureReturn : Exception { }
+
     sealed class Var
     {
         public string Type;   // T-SQL type, e.g. "int", "nvarchar(128)"
@@ -359,6 +361,11 @@ namespace SqlServer
                 case CreateDatabaseStatement cd: CreateDatabase(cd.DatabaseName.Value); return;
                 case DropDatabaseStatement dd: foreach (var n in dd.Databases) DropDatabase(n.Value, dd.IsIfExists); return;
                 case ExecuteStatement ex: Execute(ex); return;
+                case CreateProcedureStatement cp: SaveProcedure(cp.ProcedureReference.Name.BaseIdentifier.Value, Translator.FullText(cp), false); return;
+                case CreateOrAlterProcedureStatement cap: SaveProcedure(cap.ProcedureReference.Name.BaseIdentifier.Value, Translator.FullText(cap), true); return;
+                case AlterProcedureStatement ap: SaveProcedure(ap.ProcedureReference.Name.BaseIdentifier.Value, Translator.FullText(ap), true); return;
+                case DropProcedureStatement dp: foreach (var o in dp.Objects) DropProcedure(o.BaseIdentifier.Value, dp.IsIfExists); return;
+                case ReturnStatement when vars.ContainsKey("@__procedure"): throw new ProcedureReturn();
                 case BeginTransactionStatement: Begin(); return;
                 case CommitTransactionStatement: Commit(); return;
                 case RollbackTransactionStatement: Rollback(); return;
@@ -368,7 +375,11 @@ namespace SqlServer
             }
             var target = StatementDb(s);
             var conn = Conn(target);
-            var t = new Translator(Catalog.Get(PgName(target), conn, TxFor(conn)), IsVar, n => Catalog.Temp(conn, TxFor(conn), n));
+            var t = new Translator(Catalog.Get(PgName(target), conn, TxFor(conn)), IsVar, n => Catalog.Temp(conn, TxFor(conn), n))
+            {
+                Database = target,
+                Foreign = other => Foreign(target, conn, other)
+            };
             var steps = t.Statement(s);
             string saved = null;
             if (TxFor(conn) is NpgsqlTransaction inTx) { saved = "s" + Environment.TickCount64; inTx.Save(saved); }
@@ -417,22 +428,50 @@ namespace SqlServer
             return last.StartsWith("#") ? Catalog.Temp(conn, TxFor(conn), last) : Catalog.Get(PgName(db), conn, TxFor(conn)).Find("dbo", last);
         }
 
-        // The database a statement works in: the current one, or the one its three-part names name.
+        // The database a statement works in: the current one, or the other one that all its tables name
+        // (BRIRARIAPics..SrvIOPics). Tables of other databases beside the current one's are reached through
+        // postgres_fdw (see Foreign).
         string StatementDb(TSqlStatement s)
         {
-            var names = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            var names = new List<string>();
             s.Accept(new DbVisitor(names));
-            names.Remove(db);
-            names.Remove("tempdb");   // temporary tables live in the session's own database
-            if (names.Count > 1) throw new SqlError(50000, "The stand-in cannot join tables of several databases in one statement");
-            return names.Count == 1 ? names.First() : db;
+            var other = names.Where(n => !string.IsNullOrEmpty(n) && !n.Equals(db, StringComparison.OrdinalIgnoreCase) && !n.Equals("tempdb", StringComparison.OrdinalIgnoreCase))
+                .Distinct(StringComparer.OrdinalIgnoreCase).ToList();
+            return other.Count == 1 && names.All(n => other[0].Equals(n, StringComparison.OrdinalIgnoreCase)) ? other[0] : db;
         }
 
         sealed class DbVisitor : TSqlFragmentVisitor
         {
-            readonly HashSet<string> names;
-            public DbVisitor(HashSet<string> names) { this.names = names; }
-            public override void Visit(SchemaObjectName node) { if (!string.IsNullOrEmpty(node.DatabaseIdentifier?.Value)) names.Add(node.DatabaseIdentifier.Value); }
+            readonly List<string> names;
+            public DbVisitor(List<string> names) { this.names = names; }
+            public override void Visit(NamedTableReference node) => names.Add(node.SchemaObject.DatabaseIdentifier?.Value);
+        }
+
+        static readonly Dictionary<(string, string), Catalog> imported = new();
+
+        // The tables of database `other` as foreign tables in schema fdw_<other> of the current database.
+        (Catalog, string) Foreign(string current, NpgsqlConnection conn, string other)
+        {
+            var otherConn = Conn(other);
+            var otherCat = Catalog.Get(PgName(other), otherConn, TxFor(otherConn));
+            var schema = "fdw_" + PgName(other);
+            lock (imported)
+            {
+                if (imported.TryGetValue((PgName(current), PgName(other)), out var seen) && seen == otherCat) return (otherCat, schema);
+                var pg = new NpgsqlConnectionStringBuilder(PgBase);
+                var types = new List<string>();
+                using (var cmd = new NpgsqlCommand("SELECT t.typname FROM pg_type t JOIN pg_namespace n ON n.oid = t.typnamespace WHERE n.nspname = 'tsql' AND t.typtype = 'd'", otherConn, TxFor(otherConn)))
+                using (var r = cmd.ExecuteReader()) while (r.Read()) types.Add(r.GetString(0));
+                var sql = "CREATE EXTENSION IF NOT EXISTS postgres_fdw; " +
+                    $"DO $$ BEGIN CREATE SERVER {Translator.Q(schema)} FOREIGN DATA WRAPPER postgres_fdw OPTIONS (host {Translator.Lit(pg.Host)}, port '{pg.Port}', dbname {Translator.Lit(PgName(other))}); EXCEPTION WHEN duplicate_object THEN NULL; END $$; " +
+                    $"DO $$ BEGIN CREATE USER MAPPING FOR CURRENT_USER SERVER {Translator.Q(schema)} OPTIONS (user {Translator.Lit(pg.Username)}, password {Translator.Lit(pg.Password)}); EXCEPTION WHEN duplicate_object THEN NULL; END $$; " +
+                    $"DROP SCHEMA IF EXISTS {Translator.Q(schema)} CASCADE; CREATE SCHEMA {Translator.Q(schema)}; " +
+                    string.Concat(types.Select(t => "SELECT tsql.ensure_type(" + Translator.Lit(t) + "); ")) +
+                    $"IMPORT FOREIGN SCHEMA dbo FROM SERVER {Translator.Q(schema)} INTO {Translator.Q(schema)};";
+                using (var cmd = new NpgsqlCommand(sql, conn, TxFor(conn))) cmd.ExecuteNonQuery();
+                imported[(PgName(current), PgName(other))] = otherCat;
+                return (otherCat, schema);
+            }
         }
 
         NpgsqlCommand Command(string sql, Translator t, NpgsqlConnection conn)

@@ -7,6 +7,8 @@ CREATE SCHEMA IF NOT EXISTS tsql;
 
 -- DEFAULT constraints are named objects in SQL Server, not in PostgreSQL.
 CREATE TABLE IF NOT EXISTS tsql.default_constraints (id serial PRIMARY KEY, name citext NOT NULL, relid oid NOT NULL, attnum int2 NOT NULL);
+-- Stored procedures are kept as their T-SQL text and run by the stand-in itself.
+CREATE TABLE IF NOT EXISTS tsql.procedures (id serial PRIMARY KEY, name citext NOT NULL UNIQUE, definition text NOT NULL);
 
 -- T-SQL types that PostgreSQL lacks become domains named by their T-SQL spelling, e.g. tsql."nvarchar(50)".
 -- Character types compare case-insensitively (citext), as under Arabic_CI_AS.
@@ -71,10 +73,11 @@ CREATE OR REPLACE VIEW tsql.sys_objects AS
   UNION ALL SELECT k.oid::int, k.conname::citext, (CASE k.contype WHEN 'p' THEN 'PK' WHEN 'f' THEN 'F' WHEN 'u' THEN 'UQ' ELSE 'C' END)::citext, k.conrelid::int, k.connamespace::int
     FROM pg_constraint k JOIN pg_namespace n ON n.oid = k.connamespace WHERE n.nspname = 'dbo'
   UNION ALL SELECT object_id, name, type, parent_object_id, schema_id FROM tsql.sys_default_constraints
-  UNION ALL SELECT c.oid::int, c.relname::citext, 'U'::citext, 0, c.relnamespace::int FROM pg_class c WHERE c.relnamespace = pg_my_temp_schema() AND c.relkind = 'r';
+  UNION ALL SELECT c.oid::int, c.relname::citext, 'U'::citext, 0, c.relnamespace::int FROM pg_class c WHERE c.relnamespace = pg_my_temp_schema() AND c.relkind = 'r'
+  UNION ALL SELECT (p.id + 1500000000)::int, p.name, 'P'::citext, 0, (SELECT oid::int FROM pg_namespace WHERE nspname = 'dbo') FROM tsql.procedures p;
 CREATE OR REPLACE VIEW tsql.sys_tables AS SELECT object_id, name, type, schema_id FROM tsql.sys_objects WHERE type = 'U';
 CREATE OR REPLACE VIEW tsql.sys_views AS SELECT object_id, name, type, schema_id FROM tsql.sys_objects WHERE type = 'V';
-CREATE OR REPLACE VIEW tsql.sys_procedures AS SELECT object_id, name, type, schema_id FROM tsql.sys_objects WHERE 1 = 0;
+CREATE OR REPLACE VIEW tsql.sys_procedures AS SELECT object_id, name, type, schema_id FROM tsql.sys_objects WHERE type = 'P';
 CREATE OR REPLACE VIEW tsql.sys_columns AS
   SELECT a.attrelid::int AS object_id, a.attname::citext AS name, a.attnum::int AS column_id, (NOT a.attnotnull)::int AS is_nullable,
     (a.attidentity <> '')::int AS is_identity
@@ -93,6 +96,9 @@ CREATE OR REPLACE FUNCTION tsql.object_name(id int) RETURNS citext LANGUAGE sql 
 CREATE OR REPLACE FUNCTION tsql.col_name(id int, col int) RETURNS citext LANGUAGE sql STABLE AS $$ SELECT attname::citext FROM pg_attribute WHERE attrelid = id::oid AND attnum = col $$;
 CREATE OR REPLACE FUNCTION tsql.db_id(name text DEFAULT NULL) RETURNS int LANGUAGE sql STABLE AS $$ 
   SELECT oid::int FROM pg_database WHERE datname = CASE WHEN name IS NULL THEN current_database() ELSE coalesce(current_setting('tsql.prefix', true), '') || lower(name) END $$;
+CREATE OR REPLACE FUNCTION tsql.db_name() RETURNS citext LANGUAGE sql STABLE AS $$
+  SELECT coalesce(shobj_description(d.oid, 'pg_database'), substr(d.datname, length(coalesce(current_setting('tsql.prefix', true), '')) + 1))::citext
+  FROM pg_database d WHERE d.datname = current_database() $$;
 CREATE OR REPLACE FUNCTION tsql.isnumeric(v text) RETURNS int LANGUAGE sql IMMUTABLE AS $$ SELECT CASE WHEN v ~ '^\s*[-+]?(\d+\.?\d*|\.\d+)([eE][-+]?\d+)?\s*$' THEN 1 ELSE 0 END $$;
 CREATE OR REPLACE FUNCTION tsql.quotename(v text, q text DEFAULT '[') RETURNS citext LANGUAGE sql IMMUTABLE AS $$
   SELECT CASE WHEN q = '[' OR q = ']' THEN '[' || replace(v, ']', ']]') || ']' ELSE q || replace(v, q, q || q) || q END $$;

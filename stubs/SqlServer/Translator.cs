@@ -35,9 +35,14 @@ namespace SqlServer
         public Translator(Catalog cat, Func<string, bool> isVariable, Func<string, Relation> temp = null) { this.cat = cat; this.isVariable = isVariable; this.temp = temp; }
 
         static bool IsTemp(string name) => name.StartsWith("#");
+        public string Database;                                   // the SQL Server database the statement runs in
+        public Func<string, (Catalog, string)> Foreign;           // another database: its catalog and local schema
 
         public static string Q(string name) => "\"" + name.Replace("\"", "\"\"") + "\"";
         static NotSupportedException No(TSqlFragment f) => new NotSupportedException("The SQL Server stand-in does not support " + f.GetType().Name + ": " + Text(f));
+        public static string FullText(TSqlFragment f) =>
+            string.Concat(Enumerable.Range(f.FirstTokenIndex, f.LastTokenIndex - f.FirstTokenIndex + 1).Select(i => f.ScriptTokenStream[i].Text));
+
         public static string Text(TSqlFragment f)
         {
             if (f?.ScriptTokenStream == null || f.FirstTokenIndex < 0) return "";
@@ -64,6 +69,13 @@ namespace SqlServer
         public Relation Resolve(SchemaObjectName o)
         {
             if (IsTemp(o.BaseIdentifier.Value)) return temp?.Invoke(o.BaseIdentifier.Value);
+            var dbName = o.DatabaseIdentifier?.Value;
+            if (!string.IsNullOrEmpty(dbName) && Foreign != null && !dbName.Equals(Database, StringComparison.OrdinalIgnoreCase) && !dbName.Equals("tempdb", StringComparison.OrdinalIgnoreCase))
+            {
+                var (other, schemaName) = Foreign(dbName);
+                var found = other.Find("dbo", o.BaseIdentifier.Value);
+                return found == null ? null : found.In(schemaName);
+            }
             var schema = o.SchemaIdentifier?.Value;
             if (schema != null && (schema.Equals("sys", StringComparison.OrdinalIgnoreCase) || schema.Equals("INFORMATION_SCHEMA", StringComparison.OrdinalIgnoreCase)))
                 return cat.Find("tsql", (schema.Equals("sys", StringComparison.OrdinalIgnoreCase) ? "sys_" : "is_") + o.BaseIdentifier.Value.ToLowerInvariant());
@@ -655,7 +667,14 @@ namespace SqlServer
                         return Expr(b.FirstExpression) + " " + op + " " + Expr(b.SecondExpression);
                     }
                 case CastCall cc: return "CAST(" + Expr(cc.Parameter) + " AS " + CastType(cc.DataType, out _) + ")";
-                case ConvertCall cv: return "CAST(" + Expr(cv.Parameter) + " AS " + CastType(cv.DataType, out _) + ")";
+                case ConvertCall cv:
+                    {
+                        var target = CastType(cv.DataType, out _);
+                        // CONVERT(char, date, style): the date styles the code uses
+                        if (target == "public.citext" && cv.Style is IntegerLiteral style && DateStyles.TryGetValue(style.Value, out var format))
+                            return Ci("to_char(CAST(" + Expr(cv.Parameter) + " AS timestamp), '" + format + "')");
+                        return "CAST(" + Expr(cv.Parameter) + " AS " + target + ")";
+                    }
                 case TryCastCall tc: return "CAST(" + Expr(tc.Parameter) + " AS " + CastType(tc.DataType, out _) + ")";
                 case SearchedCaseExpression sc:
                     return "CASE " + string.Concat(sc.WhenClauses.Select(w => "WHEN " + Bool(w.WhenExpression) + " THEN " + Expr(w.ThenExpression) + " ")) + (sc.ElseExpression != null ? "ELSE " + Expr(sc.ElseExpression) + " " : "") + "END";
@@ -679,6 +698,13 @@ namespace SqlServer
             UsedVariables.Add(name);
             return name;
         }
+
+        static readonly Dictionary<string, string> DateStyles = new()
+        {
+            ["8"] = "HH24:MI:SS", ["108"] = "HH24:MI:SS", ["14"] = "HH24:MI:SS:MS", ["114"] = "HH24:MI:SS:MS",
+            ["20"] = "YYYY-MM-DD HH24:MI:SS", ["120"] = "YYYY-MM-DD HH24:MI:SS", ["21"] = "YYYY-MM-DD HH24:MI:SS.MS", ["121"] = "YYYY-MM-DD HH24:MI:SS.MS",
+            ["23"] = "YYYY-MM-DD", ["101"] = "MM/DD/YYYY", ["103"] = "DD/MM/YYYY", ["111"] = "YYYY/MM/DD", ["112"] = "YYYYMMDD", ["126"] = "YYYY-MM-DD\"T\"HH24:MI:SS.MS"
+        };
 
         public static string Lit(string s) => "'" + s.Replace("'", "''") + "'";
 
@@ -747,7 +773,7 @@ namespace SqlServer
                 case "OBJECT_NAME": return "tsql.object_name(" + Arg(0) + ")";
                 case "COL_NAME": return "tsql.col_name(" + Arg(0) + ", " + Arg(1) + ")";
                 case "DB_ID": return "tsql.db_id(" + (p.Count > 0 ? Txt(p[0]) : "") + ")";
-                case "DB_NAME": return "CAST(current_database() AS public.citext)";
+                case "DB_NAME": return "tsql.db_name()";
                 case "SCHEMA_NAME": return "'dbo'";
                 case "SCHEMA_ID": return "(SELECT schema_id FROM tsql.sys_schemas)";
                 case "SERVERPROPERTY": return "NULL";
