@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using WebApiHelper.Dalnotro;
+using Xunit;
+
+namespace Clients.Tests
+{
+    [Collection("WebServices")]
+    public class DalnotroWebApiTests
+    {
+        private const string Api = "http://127.0.0.1:18082/";
+
+        private static WebApiHelper_Dalnotro Helper(string secret = "Clock-Export-2024") =>
+            new WebApiHelper_Dalnotro(new WebApiParamDto
+            {
+                TokenUrl = Api + "connect/token",
+                PostDataUrl = Api + "api/records",
+                UserName = "hardware-manager",
+                Password = secret,
+                Scope = "records",
+                GrantType = "client_credentials"
+            });
+
+        private static ApiDataModel Records(string card) => new ApiDataModel
+        {
+            DataRecords = new List<DataRecord> { new DataRecord { CardNo = card, Time = "2026/12/13 07:58:00", DeviceCode = 12, IoType = 1 } }
+        };
+
+        private static string Call(string path, string token, string form = null)
+        {
+            using (var client = new WebClient())
+            {
+                client.Headers[HttpRequestHeader.Authorization] = "Bearer " + token;
+                if (form == null) return client.DownloadString(Api + path);
+                client.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
+                return client.UploadString(Api + path, form);
+            }
+        }
+
+        [Fact]
+        public void GetToken_ThenSendRecordDataToApi_TheServiceKeepsTheRecords()
+        {
+            var helper = Helper();
+            var card = Guid.NewGuid().ToString("N");
+
+            Assert.Equal(HttpStatusCode.OK, helper.GetToken());
+            Assert.Equal(HttpStatusCode.OK, helper.SendRecordDataToApi(Records(card)));
+            Assert.Contains(card, Call("api/records", helper.ApiTokenResponse.access_token));
+        }
+
+        [Fact]
+        public void GetToken_WithAnotherSecret_IsUnauthorized()
+        {
+            var helper = Helper("wrong");
+
+            Assert.Equal(HttpStatusCode.Unauthorized, helper.GetToken());
+            Assert.Contains("invalid_client", helper.ErrorMessageStr);
+        }
+
+        [Fact]
+        public void SendRecordDataToApi_AfterA401_SendsAgainOnceANewTokenIsTaken()
+        {
+            var helper = Helper();
+            helper.GetToken();
+            Call("connect/revocation", "", "token=" + helper.ApiTokenResponse.access_token);
+
+            // The 401 comes back as an exception of GetResponse, so the helper reports it without a
+            // retry of its own; the callers take a new token once IsTokenExpired says so.
+            Assert.Equal(HttpStatusCode.Unauthorized, helper.SendRecordDataToApi(Records("1")));
+            helper.ApiTokenResponse.Expiry = DateTime.Now;
+            Assert.True(helper.IsTokenExpired);
+            Assert.Equal(HttpStatusCode.OK, helper.GetToken());
+            Assert.Equal(HttpStatusCode.OK, helper.SendRecordDataToApi(Records("1")));
+        }
+    }
+}
