@@ -3,13 +3,14 @@
 #   bash stubs/services.sh start | stop
 # - PostgreSQL (Debian's cluster) and the SQL Server stand-in (stubs/SqlServer) on 127.0.0.1:1433;
 #   a missing EOSDB is created and given 005's base-table script.
+# - The outside web-service stand-ins (stubs/WebServices) on 127.0.0.1:18081-18089.
 # To add a stand-in: write start_<name>/stop_<name> and add <name> to SERVICES.
 set -uo pipefail
 cd "$(dirname "$0")/.."
 ROOT=$(pwd)
 RUN=${SERVICES_RUN_DIR:-/tmp/standin-services}
 mkdir -p "$RUN"
-SERVICES="postgres sqlserver"
+SERVICES="postgres sqlserver webservices"
 
 SQL_PORT=${SQLSERVER_PORT:-1433}
 SQL_TEST_PORT=${SQLSERVER_TEST_PORT:-14331}   # a second instance for the database tests (its databases are test_*)
@@ -61,6 +62,21 @@ start_sqlserver() {
 
 stop_sqlserver() {
   if [ -f "$RUN/sqlserver.pid" ]; then kill "$(cat "$RUN/sqlserver.pid")" 2>/dev/null; rm -f "$RUN/sqlserver.pid"; sleep 0.5; fi
+}
+
+start_webservices() {
+  # Built into a folder of its own, like the SQL Server stand-in; updates it serves go in bin/serve/updates.
+  dotnet build stubs/WebServices/WebServices.csproj -o "$ROOT/stubs/WebServices/bin/serve" -nologo -v q >"$RUN/webservices-build.log" 2>&1 ||
+    { cat "$RUN/webservices-build.log"; return 1; }
+  stop_webservices
+  (cd "$ROOT/stubs/WebServices/bin/serve" && exec nohup mono WebServices.exe >"$RUN/webservices.log" 2>&1) &
+  echo $! >"$RUN/webservices.pid"
+  wait_port 18081 30 || { cat "$RUN/webservices.log"; return 1; }
+  echo "web-service stand-ins on 127.0.0.1:18081-18089 (log $RUN/webservices.log)"
+}
+
+stop_webservices() {
+  if [ -f "$RUN/webservices.pid" ]; then kill "$(cat "$RUN/webservices.pid")" 2>/dev/null; rm -f "$RUN/webservices.pid"; sleep 0.5; fi
 }
 
 case "${1:-}" in
