@@ -376,7 +376,9 @@ namespace WebApiHelper.Dalnotro
                     streamWriter.Write(jsonData);
                 }
 
-                var httpResponse = (HttpWebResponse)httpWebRequest.GetResponse();
+                HttpWebResponse httpResponse;
+                try { httpResponse = (HttpWebResponse)httpWebRequest.GetResponse(); }
+                catch (WebException ex) when ((ex.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.Unauthorized) { httpResponse = (HttpWebResponse)ex.Response; }
 
                 if (httpResponse.StatusCode == HttpStatusCode.Unauthorized)
                 {

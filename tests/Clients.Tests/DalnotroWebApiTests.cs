@@ -59,19 +59,18 @@ namespace Clients.Tests
         }
 
         [Fact]
-        public void SendRecordDataToApi_AfterA401_SendsAgainOnceANewTokenIsTaken()
+        public void SendRecordDataToApi_AfterA401_TakesANewTokenAndSendsAgain()
         {
             var helper = Helper();
+            var card = Guid.NewGuid().ToString("N");
             helper.GetToken();
-            Call("connect/revocation", "", "token=" + helper.ApiTokenResponse.access_token);
-
-            // The 401 comes back as an exception of GetResponse, so the helper reports it without a
-            // retry of its own; the callers take a new token once IsTokenExpired says so.
-            Assert.Equal(HttpStatusCode.Unauthorized, helper.SendRecordDataToApi(Records("1")));
+            var revoked = helper.ApiTokenResponse.access_token;
+            Call("connect/revocation", "", "token=" + revoked);
             helper.ApiTokenResponse.Expiry = DateTime.Now;
-            Assert.True(helper.IsTokenExpired);
-            Assert.Equal(HttpStatusCode.OK, helper.GetToken());
-            Assert.Equal(HttpStatusCode.OK, helper.SendRecordDataToApi(Records("1")));
+
+            Assert.Equal(HttpStatusCode.OK, helper.SendRecordDataToApi(Records(card)));
+            Assert.NotEqual(revoked, helper.ApiTokenResponse.access_token);
+            Assert.Contains(card, Call("api/records", helper.ApiTokenResponse.access_token));
         }
     }
 }
