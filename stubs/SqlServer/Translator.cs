@@ -28,6 +28,7 @@ namespace SqlServer
         public bool Ddl;
         readonly Dictionary<string, Relation> aliases = new(StringComparer.OrdinalIgnoreCase);
         readonly HashSet<string> derived = new(StringComparer.OrdinalIgnoreCase);
+        readonly Dictionary<string, QueryDerivedTable> derivedNodes = new(StringComparer.OrdinalIgnoreCase);
         readonly List<Relation> scope = new();
 
         readonly Func<string, Relation> temp;
@@ -61,7 +62,7 @@ namespace SqlServer
                 if (rel != null) t.scope.Add(rel);
                 if (node.Alias != null) t.aliases[node.Alias.Value] = rel;
             }
-            public override void Visit(QueryDerivedTable node) { if (node.Alias != null) t.derived.Add(node.Alias.Value); }
+            public override void Visit(QueryDerivedTable node) { if (node.Alias != null) { t.derived.Add(node.Alias.Value); t.derivedNodes[node.Alias.Value] = node; } }
         }
 
         public void Scope(TSqlFragment f) => f.Accept(new ScopeVisitor(this));
@@ -543,11 +544,7 @@ namespace SqlServer
                         case SelectScalarExpression e:
                             {
                                 var x = Expr(e.Expression);
-                                if (hints != null && Unwrap(e.Expression) is var inner && (inner is CastCall || inner is ConvertCall))
-                                {
-                                    CastType(inner is CastCall cc ? cc.DataType : ((ConvertCall)inner).DataType, out var hint);
-                                    if (hint != null) hints[i] = hint;
-                                }
+                                if (hints != null && StaticType(e.Expression, 0) is string hint) hints[i] = hint;
                                 var alias = e.ColumnName?.Value;
                                 items.Add(alias != null ? x + " AS " + Q(alias) : x);
                                 break;
@@ -566,6 +563,33 @@ namespace SqlServer
                 sql += " GROUP BY " + string.Join(", ", s.GroupByClause.GroupingSpecifications.Select(g => g is ExpressionGroupingSpecification eg ? Expr(eg.Expression) : throw No(g)));
             if (s.HavingClause != null) sql += " HAVING " + Bool(s.HavingClause.SearchCondition);
             return sql;
+        }
+
+        // bit and tinyint, which PostgreSQL holds as smallint: the T-SQL type of a result column where the SQL shows it.
+        string StaticType(ScalarExpression e, int depth)
+        {
+            if (depth > 8) return null;
+            switch (Unwrap(e))
+            {
+                case CastCall c: { CastType(c.DataType, out var h); return h; }
+                case ConvertCall c: { CastType(c.DataType, out var h); return h; }
+                case SearchedCaseExpression sc: return sc.WhenClauses.Select(w => StaticType(w.ThenExpression, depth + 1)).FirstOrDefault(t => t != null) ?? (sc.ElseExpression != null ? StaticType(sc.ElseExpression, depth + 1) : null);
+                case SimpleCaseExpression sc: return sc.WhenClauses.Select(w => StaticType(w.ThenExpression, depth + 1)).FirstOrDefault(t => t != null) ?? (sc.ElseExpression != null ? StaticType(sc.ElseExpression, depth + 1) : null);
+                case CoalesceExpression co: return StaticType(co.Expressions[0], depth + 1);
+                case ColumnReferenceExpression c when c.ColumnType == Microsoft.SqlServer.TransactSql.ScriptDom.ColumnType.Regular:
+                    {
+                        var ids = c.MultiPartIdentifier.Identifiers;
+                        if (ids.Count == 2 && derivedNodes.TryGetValue(ids[0].Value, out var d) && d.QueryExpression is QuerySpecification q)
+                        {
+                            var item = q.SelectElements.OfType<SelectScalarExpression>().FirstOrDefault(x =>
+                                (x.ColumnName?.Value ?? (Unwrap(x.Expression) as ColumnReferenceExpression)?.MultiPartIdentifier.Identifiers.Last().Value)?.Equals(ids[1].Value, StringComparison.OrdinalIgnoreCase) == true);
+                            return item == null ? null : StaticType(item.Expression, depth + 1);
+                        }
+                        var t = ColumnType(c);
+                        return t == "bit" || t == "tinyint" ? t : null;
+                    }
+            }
+            return null;
         }
 
         static ScalarExpression Unwrap(ScalarExpression e) { while (e is ParenthesisExpression p) e = p.Expression; return e; }
