@@ -13,7 +13,10 @@ mkdir -p "$RUN"
 SERVICES="postgres sqlserver webservices"
 
 SQL_PORT=${SQLSERVER_PORT:-1433}
-SQL_TEST_PORT=${SQLSERVER_TEST_PORT:-14331}   # a second instance for the database tests (its databases are test_*)
+# Instances of their own for tests (their databases are test_* and dbtest_*), so that tests of different projects,
+# which run at the same time and each make a new EOSDB, do not meet: 14331 for the service's tests, 14332 for 005's.
+SQL_TEST_PORT=${SQLSERVER_TEST_PORT:-14331}
+SQL_TEST2_PORT=${SQLSERVER_TEST2_PORT:-14332}
 SQL_DLL="$ROOT/stubs/SqlServer/bin/serve/SqlServer.dll"
 PG_ROLE=sqlstandin
 
@@ -47,7 +50,7 @@ start_sqlserver() {
   dotnet publish stubs/SqlServer/SqlServer.csproj -c Debug -o "$ROOT/stubs/SqlServer/bin/serve" -nologo -v q >"$RUN/sqlserver-build.log" 2>&1 ||
     { cat "$RUN/sqlserver-build.log"; return 1; }
   stop_sqlserver
-  nohup dotnet "$SQL_DLL" --port "$SQL_PORT" --port "$SQL_TEST_PORT:test_" >"$RUN/sqlserver.log" 2>&1 &
+  nohup dotnet "$SQL_DLL" --port "$SQL_PORT" --port "$SQL_TEST_PORT:test_" --port "$SQL_TEST2_PORT:dbtest_" >"$RUN/sqlserver.log" 2>&1 &
   echo $! >"$RUN/sqlserver.pid"
   wait_port "$SQL_PORT" 60 && kill -0 "$(cat "$RUN/sqlserver.pid")" 2>/dev/null || { cat "$RUN/sqlserver.log"; return 1; }
   # A new EOSDB gets the base tables that CheckDatabaseStructure only alters.
@@ -56,8 +59,8 @@ start_sqlserver() {
     dotnet "$SQL_DLL" --script master "$RUN/create-eosdb.sql" &&
       dotnet "$SQL_DLL" --script EOSDB "$ROOT/005_BRIRARIADataAccessLayerHardware/Sql/EOSDB.BaseTables.sql" || return 1
   fi
-  wait_port "$SQL_TEST_PORT" 10 || return 1
-  echo "SQL Server stand-in on 127.0.0.1:$SQL_PORT, test instance on 127.0.0.1,$SQL_TEST_PORT (log $RUN/sqlserver.log)"
+  wait_port "$SQL_TEST_PORT" 10 && wait_port "$SQL_TEST2_PORT" 10 || return 1
+  echo "SQL Server stand-in on 127.0.0.1:$SQL_PORT, test instances on 127.0.0.1,$SQL_TEST_PORT and 127.0.0.1,$SQL_TEST2_PORT (log $RUN/sqlserver.log)"
 }
 
 stop_sqlserver() {

@@ -12,11 +12,11 @@ using Xunit;
 
 namespace DataAccess.Tests
 {
-    // A new EOSDB on the stand-in's test instance: 005's base-table script, then the structure check of the first
+    // A new EOSDB on the stand-in's test instance for 005 (services.sh): 005's base-table script, then the structure check of the first
     // EOSDB context, which swallows the errors of its batches; they are collected here from the connection.
     public sealed class NewDatabase
     {
-        public const string Server = "127.0.0.1,14331";
+        public const string Server = "127.0.0.1,14332";
         public static readonly string ConnectionString = $"Data Source={Server};Initial Catalog=EOSDB;User ID=sa;Password=standin";
         public readonly List<SqlError> StructureErrors = new List<SqlError>();
 
