@@ -224,7 +224,7 @@ namespace SqlServer
                 case ValuesInsertSource v when v.IsDefaultValues: sql += " DEFAULT VALUES"; break;
                 case ValuesInsertSource v:
                     sql += " VALUES " + string.Join(", ", v.RowValues.Select(r => "(" + string.Join(", ", r.ColumnValues.Select((x, i) =>
-                        Coerce(x, rel != null && i < ins.Columns.Count && rel.Columns.TryGetValue(ins.Columns[i].MultiPartIdentifier.Identifiers.Last().Value, out var c) ? c.type : null))) + ")"));
+                        Assign(x, rel != null && i < ins.Columns.Count && rel.Columns.TryGetValue(ins.Columns[i].MultiPartIdentifier.Identifiers.Last().Value, out var c) ? c.type : null))) + ")"));
                     break;
                 case SelectInsertSource s: sql += " " + Query(s.Select, null); break;
                 default: throw No(ins.InsertSource);
@@ -295,7 +295,7 @@ namespace SqlServer
             var a = s as AssignmentSetClause ?? throw No(s);
             if (a.Variable != null || a.AssignmentKind != AssignmentKind.Equals) throw No(s);
             var ids = a.Column.MultiPartIdentifier.Identifiers;
-            return Column(ids[ids.Count - 1].Value, rel) + " = " + Coerce(a.NewValue, rel != null && rel.Columns.TryGetValue(ids[ids.Count - 1].Value, out var c) ? c.type : null);
+            return Column(ids[ids.Count - 1].Value, rel) + " = " + Assign(a.NewValue, rel != null && rel.Columns.TryGetValue(ids[ids.Count - 1].Value, out var c) ? c.type : null);
         }));
 
         string Delete(DeleteSpecification d)
@@ -460,9 +460,11 @@ namespace SqlServer
             return name;
         }
 
-        public string Type(DataTypeReference t)
+        public string Type(DataTypeReference t) => TypeFromName(TsqlTypeName(t)) ?? throw No(t);
+
+        // The PostgreSQL type of a T-SQL type name ("int", "nvarchar(50)", "decimal(18,2)").
+        public string TypeFromName(string name)
         {
-            var name = TsqlTypeName(t);
             var baseName = name.Split('(')[0];
             switch (baseName)
             {
@@ -488,7 +490,7 @@ namespace SqlServer
                     Types.Add(name);
                     return "tsql." + Q(name);
             }
-            throw No(t);
+            return null;
         }
 
         // A type for CAST/CONVERT; strings and binaries without their length.
@@ -840,6 +842,15 @@ namespace SqlServer
         // A string literal compared with or stored in a number column is converted as SQL Server converts it ('' is 0).
         string Operand(ScalarExpression e, ScalarExpression other) =>
             Unwrap(other) is ColumnReferenceExpression c ? Coerce(e, ColumnType(c)) : Expr(e);
+
+        // A value stored in a column is converted to the column's type, as SQL Server converts it on assignment.
+        string Assign(ScalarExpression e, string type)
+        {
+            var u = Unwrap(e);
+            if (type == null || u is Literal) return Coerce(e, type);
+            var pg = TypeFromName(type);
+            return pg == null ? Expr(e) : "CAST(" + Expr(e) + " AS " + pg + ")";
+        }
 
         string Coerce(ScalarExpression e, string type)
         {
