@@ -81,6 +81,7 @@ namespace Service.Tests
                     lockService.Kill();
                 if (Directory.Exists(logDir))
                     Directory.Delete(logDir, true);
+                File.Delete(logDir + ".lock");
             }
         }
     }
