@@ -867,9 +867,8 @@ namespace BRIRARIA.Hardware.WinService
 
         private string GetStartupPath()
         {
-            // Substring(6) removes the "file:/" style prefix left by the CodeBase URI once the
-            // directory name is taken.
-            return System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).Substring(6);
+            // The CodeBase URI is turned into a local path first, so no "file:" prefix is left.
+            return System.IO.Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
         }
 
         private string GetALLCustomerItems()

@@ -426,7 +426,7 @@ namespace BRIRARIA.Hardware.WinService
 
         private static string GetStartupPath()
         {
-            return System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).Substring(6);
+            return System.IO.Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
         }
 
         /// <summary>
@@ -441,8 +441,10 @@ namespace BRIRARIA.Hardware.WinService
             string badRecordsLogFileName = string.Format("BadRecordsLog{0}.txt", HardwareId);
             string hardwareThreadLogFileName = string.Format("HardwareThreadLog{0}.txt", HardwareId);
 
+            // The folder is created with the platform's separators (Mono's IOMAP maps them for
+            // file access, not for CreateDirectory).
             if (!System.IO.Directory.Exists(logPath))
-                System.IO.Directory.CreateDirectory(logPath);
+                System.IO.Directory.CreateDirectory(logPath.Replace('\\', System.IO.Path.DirectorySeparatorChar));
             // If the log folder still cannot be created, logs go to the C: root instead.
             if (!System.IO.Directory.Exists(logPath)) logPath = @"C:\";
             try
