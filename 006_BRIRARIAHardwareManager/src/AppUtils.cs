@@ -148,12 +148,25 @@ namespace BRIRARIA.HardwareManager
         public static bool HasEClock() => CustomerHas("ECLOCK");
         public static bool HasDonyayePardazesh() => CustomerHas("PW1500");
 
-        /// <summary>The serial prefix of a clock family, taken from its type name (e.g. "St-Shine" -> "ST").</summary>
-        public static string GetHardwareStartSerialWith(string hardwareTypeName)
+        /// <summary>
+        /// The serial prefix of a clock family: SerialStartWith of its HardwareUpdateTypes row (the
+        /// firmware form passes the family as its type id - 1).
+        /// </summary>
+        public static string GetHardwareStartSerialWith(HardwareTypesName hardwareTypeName)
         {
-            if (string.IsNullOrEmpty(hardwareTypeName)) return string.Empty;
-            string letters = new string(hardwareTypeName.Where(char.IsLetter).ToArray()).ToUpper();
-            return letters.Length >= 2 ? letters.Substring(0, 2) : letters;
+            try
+            {
+                using (EOSDB brirariaDb = DALUtils.CreateNewEOSDB())
+                {
+                    int typeId = (int)hardwareTypeName + 1;
+                    return brirariaDb.HardwareUpdateTypes.FirstOrDefault(n => n.HardwareTypeId == typeId)?.SerialStartWith?.Trim() ?? string.Empty;
+                }
+            }
+            catch (Exception ex)
+            {
+                Log("GetHardwareStartSerialWith() -> " + ex.Message);
+                return string.Empty;
+            }
         }
         #endregion
 
@@ -412,11 +425,13 @@ namespace BRIRARIA.HardwareManager
         #endregion
 
         #region Validation and conversion
-        public static bool IsValidIPAddress(string ipAddress)
+        /// <summary>The address in dotted form when it is a valid IPv4 address, otherwise empty.</summary>
+        public static string IsValidIPAddress(string ipAddress)
         {
-            if (string.IsNullOrEmpty(ipAddress)) return false;
+            if (string.IsNullOrEmpty(ipAddress)) return string.Empty;
             string[] parts = ipAddress.Trim().Split('.');
-            return parts.Length == 4 && parts.All(p => byte.TryParse(p, out _));
+            if (parts.Length != 4 || !parts.All(p => byte.TryParse(p.Trim(), out _))) return string.Empty;
+            return string.Join(".", parts.Select(p => byte.Parse(p.Trim()).ToString()));
         }
 
         /// <summary>True when the address belongs to this computer (loopback or one of its own).</summary>

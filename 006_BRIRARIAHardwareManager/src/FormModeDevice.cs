@@ -8,6 +8,12 @@ namespace BRIRARIA.HardwareManager
         Add = 1, 
         Edit = 2, 
         Delete = 3,
-        View = 4
+        View = 4,
+
+        // The names the two firmware-update forms use for the same modes.
+        New = Add,
+        CreateClock = Add,
+        UpdateClock = Edit,
+        Browse = View
     }
 }

@@ -29,8 +29,8 @@ namespace BRIRARIA.HardwareManager
         }
 
         /// <summary>
-        /// A database without users gets the default administrator, as FrmShowEvent creates it
-        /// (the admin name of the resources, password 123).
+        /// A database without users gets the default administrator, named and with the password
+        /// that FrmShowEvent gives it (the admin name of the resources, password 123).
         /// </summary>
         private void CreateDefaultAdmin()
         {
@@ -41,9 +41,18 @@ namespace BRIRARIA.HardwareManager
                 {
                     UserName = AppResources.AdminUserNameStr,
                     UserType = UserType.Admin,
-                    UserServicePerms = 0,
+                    // The administrator holds every manager right (the codes DoLogin checks); the
+                    // licence-gated table-dump right is not among them.
+                    UserServicePerms = ServicePermissions.ManageUsers | ServicePermissions.ManageApplicationSettings |
+                                       ServicePermissions.ManageHardwares | ServicePermissions.ChangeHardwareDateTime |
+                                       ServicePermissions.ManageDBExport | ServicePermissions.ManageWinKartExport |
+                                       ServicePermissions.ManageApplicationExport | ServicePermissions.AllowStartAndStopService |
+                                       ServicePermissions.ServiceManageETSExport | ServicePermissions.ServiceManageChargonExport,
                     LastLoginDateTime = DateTime.Now,
-                    IsActive = true
+                    IsActive = true,
+                    // Both columns are NOT NULL; the structure check fills old rows with 1 and ''.
+                    MultiServiceSettingId = 1,
+                    ManagerLastVersion = string.Empty
                 };
                 adminUser.UserPass = Crypto.RijndaelEncrypt("123", "BRIRARIA.HardwareManager" + adminUser.UserType.ToString());
                 _brirariaDb.Users.InsertOnSubmit(adminUser);

@@ -162,6 +162,25 @@ namespace BRIRARIA.HardwareManager
             }
             this.Refresh();
         }
+        /// <summary>
+        /// The clocks that are already in the firmware-update setting being edited (its detail
+        /// rows) start in the selected list.
+        /// </summary>
+        private void LoadSelectedHardwareFirmwareUpdate()
+        {
+            if (_selectedMasterEntityId <= 0) return;
+            var hardwareIds = _serviceModel.HardwareUpdateSetting_Detail
+                .Where(d => d.HardwareUpdateSetting_Id == _selectedMasterEntityId && d.HardwareId != null)
+                .Select(d => d.HardwareId.Value).ToList();
+            foreach (var hw in _allClocks.Where(h => hardwareIds.Contains(h.HardwareId)).ToList())
+            {
+                if (!_selectedClocks.Any(item => item.HardwareId == hw.HardwareId))
+                    _selectedClocks.Add(hw);
+            }
+            this.FinishButton.Enabled = _selectedClocks.Count > 0;
+            this.lblSelectedHardwareCount.Text = _selectedClocks.Count.ToString();
+        }
+
         private void FillInvalidZkSerialForUpdate()
         {
             const string FileName = "InvalidZKSerialsForUpdate.txt";

@@ -671,7 +671,7 @@ namespace BRIRARIA.HardwareManager
         }
         private object GetUpdateItemsFromDB(DownLoadTypeFromDB type)
         {
-            using (EOSDB brirariaDB = DALUtils.CreateNewEOSDB(isReadOnly: false))
+            using (EOSDB brirariaDB = DALUtils.CreateNewEOSDB(false))
             {
                 string serviceVersion;
                 if (type == DownLoadTypeFromDB.ManagerVersion)
@@ -1828,7 +1828,7 @@ namespace BRIRARIA.HardwareManager
                                 int hardwareId = (int)_dtIOs.Rows[i]["HardwareId"];
                                 // WinKart settings are cached per hardware id. Passing true adds a
                                 // newly loaded entry, which is why the cache is checked first.
-                                WinKart winKart = _loadedWinkartData.ContainsKey(hardwareId) ? _loadedWinkartData[hardwareId] : GetWinKartInfo(hardwareId, true);//boolean value indicates to doAddToLoaded
+                                DataAccessLayer.Hardware.WinKart winKart = _loadedWinkartData.ContainsKey(hardwareId) ? _loadedWinkartData[hardwareId] : GetWinKartInfo(hardwareId, true);//boolean value indicates to doAddToLoaded
                                 if (AppUtils.UserDataConnectionTypeMode == AppUtils.UserDataConnectionMode.WinKartMode && winKart != null && winKart.IsActiveFiltering)
                                 {
                                     if (!GetHasUserAccessForViewRecord(DALUtils.ApplicationUserId, userData.UserNo?.Replace("\r\n", string.Empty), cardDateTime))

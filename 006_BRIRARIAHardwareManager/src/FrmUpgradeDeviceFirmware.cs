@@ -386,6 +386,23 @@ namespace BRIRARIA.HardwareManager
             SetMode();
         }
 
+        /// <summary>
+        /// Reads the clocks of the setting being edited (_CurrentRowId) from its detail rows into
+        /// the selected-clock list and its serials.
+        /// </summary>
+        private void LoadSelectedHardware()
+        {
+            using (var brirariaDbEntities = EntityContextModel.CreateBrirariaServiceModel(AppUtils.ApplicationConnectionStr))
+            {
+                var hardwareIds = brirariaDbEntities.HardwareUpdateSetting_Detail
+                    .Where(d => d.HardwareUpdateSetting_Id == _CurrentRowId && d.HardwareId != null)
+                    .Select(d => d.HardwareId.Value).ToList();
+                _selectedClock = new SortableBindingList<vwHardware>(
+                    brirariaDbEntities.vwHardwares.Where(h => hardwareIds.Contains(h.HardwareId)).ToList());
+            }
+            _selectedClockSerials = _selectedClock.Select(n => n.HardwareSerialNumber.Trim()).ToList();
+        }
+
         private void btnEdit_Click(object sender, EventArgs e)
         {
             if (bindingSourcedgGrid.Count == 0)

@@ -5,8 +5,8 @@ using System.Windows.Forms;
 namespace BRIRARIA.HardwareManager
 {
     /// <summary>
-    /// The version-change list (VersionInfo.ReadVersionHistory) in a browser control; where the
-    /// runtime has no browser engine the same page is shown as text.
+    /// The version-change list (VersionInfo.ReadVersionHistory) in a browser control; under Mono,
+    /// which has no browser engine here, the same page is shown as text.
     /// </summary>
     public partial class FrmVersionInfo : Form
     {
@@ -20,6 +20,8 @@ namespace BRIRARIA.HardwareManager
             string html = VersionInfo.ReadVersionHistory();
             try
             {
+                // Mono's WebBrowser has no engine on these machines and stays blank.
+                if (Type.GetType("Mono.Runtime") != null) throw new PlatformNotSupportedException("WebBrowser");
                 var browser = new WebBrowser { Dock = DockStyle.Fill };
                 contentPanel.Controls.Add(browser);
                 browser.DocumentText = html;

@@ -297,7 +297,7 @@ namespace BRIRARIA.HardwareManager
                 int hardwareGroupsId = _hardwareGroupsId[hardwareGroups.SelectedIndex];
                 using (EOSDB brirariaDBAnsor = DALUtils.CreateNewEOSDB())
                 {
-                    WinKart winKart;
+                    DataAccessLayer.Hardware.WinKart winKart;
                     // In edit mode the record is read again in this context so LINQ to SQL tracks
                     // the edits. A new record is queued with InsertOnSubmit further down.
                     if (_inEditMode)
@@ -307,7 +307,7 @@ namespace BRIRARIA.HardwareManager
                     else
                     {
                         winKart =
-                            new WinKart
+                            new DataAccessLayer.Hardware.WinKart
                                 {
                                     HardwareGroupId = hardwareGroupsId
                                 };

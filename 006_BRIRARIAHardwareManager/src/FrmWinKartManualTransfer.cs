@@ -89,7 +89,7 @@ namespace BRIRARIA.HardwareManager
             public bool Equals(ClockRecord x, ClockRecord y) => x.ID == y.ID && x.DateTime == y.DateTime;
             public int GetHashCode(ClockRecord obj) => obj.ID.GetHashCode();
         }
-        public FrmWinKartManualTransfer(AppUtils.ManualTransferMode manualTransferMode, bool fileTransferRequired)
+        public FrmWinKartManualTransfer(AppUtils.ManualTransferMode manualTransferMode, bool fileTransferRequired = false)
         {
             _manualTransferMode = manualTransferMode;
             InitializeComponent();

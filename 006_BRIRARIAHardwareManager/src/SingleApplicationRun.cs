@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -28,7 +29,16 @@ namespace BRIRARIA.HardwareManager
                     }
                     if (!owned && !allowMultiple) return false;
 
-                    Application.Run(new FrmMain());
+                    var mainForm = new FrmMain();
+                    try
+                    {
+                        Application.Run(mainForm);
+                    }
+                    catch (ObjectDisposedException) when (mainForm.IsDisposed)
+                    {
+                        // FrmMain ends the program from its Load (no database, login cancelled);
+                        // Mono then still tries to show the disposed form.
+                    }
                     return true;
                 }
                 finally

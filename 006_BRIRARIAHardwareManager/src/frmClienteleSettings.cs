@@ -254,7 +254,7 @@ namespace BRIRARIA.HardwareManager
         {
             string mess = string.Empty;
             lblTestConnection.ForeColor = SystemColors.ControlText;
-            bool result = WebserviceHelper.WsHelper.CallWebServiceWithAddress(txtProviderAddress.Text.Trim(), "TestConnection", "TestConnectionResult", ref mess);
+            bool result = WebserviceHelper.WsHelper.CallWebServiceWithAddress(txtProviderAddress.Text.Trim(), "TestConnection", "TestConnectionResult", out mess);
             lblTestConnection.ForeColor = result ? Color.Green : Color.Red;
             lblTestConnection.Text = mess;
             // OK follows the last test result, so a failed test disables it until a later test

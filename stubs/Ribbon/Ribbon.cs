@@ -516,11 +516,9 @@ namespace System.Windows.Forms
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw |
                      ControlStyles.UserPaint, true);
             Dock = DockStyle.Top;
-            Tabs = new RibbonTabCollection(t =>
-            {
-                t.SetOwner(this);
-                if (_activeTab == null) _activeTab = t;
-            }, TabsChanged);
+            // No tab is active until the owner sets ActiveTab, so that first setting raises the
+            // tab-change event like every later one.
+            Tabs = new RibbonTabCollection(t => t.SetOwner(this), TabsChanged);
             Height = 24 + 100;
         }
 

@@ -8,7 +8,7 @@ using EtsTimeAttendanceExport.EtsTimeAttendanceServiceReference;
 
 namespace BRIRARIA.HardwareManager.DataProviderServiceClient
 {
-    [DataContract(Name = "CalendarDayTypeDetail")]
+    [DataContract(Name = "CalendarDayTypeDetail", Namespace = "http://schemas.datacontract.org/2004/07/DataProviderService.Models")]
     public class CalendarDayTypeDetail
     {
         [DataMember]
