@@ -218,7 +218,7 @@ namespace BRIRARIA.HardwareManager
 
             string host = Settings.Default.LockServiceIp;
             int defLockPort = 17590;
-            int.TryParse(Settings.Default.LockServiceIp, out defLockPort);
+            int.TryParse(Settings.Default.LockServicePort, out defLockPort);
 
             // When the timeout setting does not parse, TryParse sets the value to 0, not the 10000
             // default.

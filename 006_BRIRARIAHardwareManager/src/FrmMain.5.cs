@@ -48,8 +48,8 @@ namespace BRIRARIA.HardwareManager
             string serviceName = _selectedServiceName;
             if (string.IsNullOrEmpty(_selectedServiceName))
                 serviceName = "WinService";
-            else if (_selectedServiceName.Trim().Length > 11)
-                serviceName = _selectedServiceName.Substring(11);
+            else if (_selectedServiceName.Trim().Length > "BRIRARIAHardware".Length)
+                serviceName = _selectedServiceName.Substring("BRIRARIAHardware".Length);
             return serviceName;
         }
 

@@ -60,6 +60,14 @@ namespace BRIRARIA.HardwareManager.Properties
         }
 
         [ApplicationScopedSetting]
+        [DefaultSettingValue("17590")]
+        public string LockServicePort
+        {
+            get => (string)this["LockServicePort"];
+            set => this["LockServicePort"] = value;
+        }
+
+        [ApplicationScopedSetting]
         [DefaultSettingValue("5000")]
         public string LockServiceTimeOut
         {
