@@ -47,6 +47,7 @@ namespace BRIRARIA.HardwareManager
             this.txtLockServiceIp.Name = "txtLockServiceIp";
             this.txtLockServiceIp.Size = new System.Drawing.Size(150, 22);
             this.txtLockServiceIp.TabIndex = 1;
+            this.txtLockServiceIp.ReadOnly = true;
             this.txtLockServiceIp.RightToLeft = System.Windows.Forms.RightToLeft.No;
             // 
             // lblTimeOut
@@ -67,6 +68,7 @@ namespace BRIRARIA.HardwareManager
             this.numTimeOut.Maximum = new decimal(new int[] { 120000, 0, 0, 0 });
             this.numTimeOut.Minimum = new decimal(new int[] { 1000, 0, 0, 0 });
             this.numTimeOut.Value = new decimal(new int[] { 10000, 0, 0, 0 });
+            this.numTimeOut.Enabled = false;
             this.numTimeOut.RightToLeft = System.Windows.Forms.RightToLeft.No;
             // 
             // lblComputerId

@@ -14,7 +14,7 @@ namespace BRIRARIA.HardwareManager
     /// over TCP, as Dongle sends them). Activation shows the computer id the service reports and
     /// sends the activation code; it counts as done only when the service answers with lock data
     /// that verifies. Deactivation counts as done only on ApplicationLicenseDeactivationOk. The
-    /// lock service address and timeout are the ones in the settings and are saved back.
+    /// lock service's address, port and timeout are those of the (application-scoped) settings.
     /// </summary>
     public partial class LockServiceSettingsForm : Form
     {
@@ -23,8 +23,8 @@ namespace BRIRARIA.HardwareManager
         /// </summary>
         public static string ReleaseDate = "2021/12/27";
 
-        private const int LockServicePort = 17590;
         private readonly ActivationFormMode _mode;
+        private readonly int _lockServicePort;
 
         public LockServiceSettingsForm(ActivationFormMode mode)
         {
@@ -38,7 +38,9 @@ namespace BRIRARIA.HardwareManager
             lblComputerId.Visible = isActivation;
             txtComputerId.Visible = isActivation;
             btnGetComputerId.Visible = isActivation;
-            txtLockServiceIp.Text = string.IsNullOrEmpty(Settings.Default.LockServiceIp) ? "127.0.0.1" : Settings.Default.LockServiceIp;
+            int port;
+            _lockServicePort = int.TryParse(Settings.Default.LockServicePort, out port) ? port : 17590;
+            txtLockServiceIp.Text = Settings.Default.LockServiceIp + ":" + _lockServicePort;
             int timeOut;
             numTimeOut.Value = int.TryParse(Settings.Default.LockServiceTimeOut, out timeOut) && timeOut >= numTimeOut.Minimum && timeOut <= numTimeOut.Maximum
                 ? timeOut
@@ -96,10 +98,6 @@ namespace BRIRARIA.HardwareManager
                 AppUtils.RegisterLog(Text + " -> " + message);
             ShowStatus(message, !success);
             if (!success) return;
-            Settings.Default.LockServiceIp = txtLockServiceIp.Text.Trim();
-            Settings.Default.LockServiceTimeOut = ((int)numTimeOut.Value).ToString();
-            Settings.Default.LockServiceActivate = _mode == ActivationFormMode.Activation;
-            Settings.Default.Save();
             PelriLio.MessageBox.Show(message + Environment.NewLine + AppResources.RunProgramAgain, AppResources.SystemMessage,
                 MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1, AppUtils.MessageBoxOption, false);
             Close();
@@ -129,8 +127,8 @@ namespace BRIRARIA.HardwareManager
             var answerArrived = new AutoResetEvent(false);
             var socket = new AsynchronousSocket
             {
-                IpAddress = txtLockServiceIp.Text.Trim(),
-                Port = LockServicePort,
+                IpAddress = Settings.Default.LockServiceIp,
+                Port = _lockServicePort,
                 SocketMode = AsynchronousSocketMode.Client,
                 ConnectTimeout = timeOut
             };
