@@ -34,39 +34,37 @@ namespace BRIRARIA.HardwareManager
             // 
             // lblPortNumber
             // 
-            this.lblPortNumber.Location = new System.Drawing.Point(200, 20);
+            this.lblPortNumber.Location = new System.Drawing.Point(20, 20);
             this.lblPortNumber.Name = "lblPortNumber";
             this.lblPortNumber.Size = new System.Drawing.Size(140, 20);
             this.lblPortNumber.TabIndex = 0;
-            this.lblPortNumber.Text = "شماره پورت :";
+            this.lblPortNumber.Text = "Port number:";
             // 
             // numPortNumber
             // 
-            this.numPortNumber.Location = new System.Drawing.Point(20, 18);
+            this.numPortNumber.Location = new System.Drawing.Point(180, 18);
             this.numPortNumber.Name = "numPortNumber";
             this.numPortNumber.Size = new System.Drawing.Size(160, 22);
             this.numPortNumber.TabIndex = 1;
             this.numPortNumber.Maximum = new decimal(new int[] { 65535, 0, 0, 0 });
             this.numPortNumber.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
             this.numPortNumber.Value = new decimal(new int[] { 1001, 0, 0, 0 });
-            this.numPortNumber.RightToLeft = System.Windows.Forms.RightToLeft.No;
             // 
             // lblModuleType
             // 
-            this.lblModuleType.Location = new System.Drawing.Point(200, 54);
+            this.lblModuleType.Location = new System.Drawing.Point(20, 54);
             this.lblModuleType.Name = "lblModuleType";
             this.lblModuleType.Size = new System.Drawing.Size(140, 20);
             this.lblModuleType.TabIndex = 2;
-            this.lblModuleType.Text = "نوع ماژول شبکه :";
+            this.lblModuleType.Text = "Network module:";
             // 
             // cmbModuleType
             // 
-            this.cmbModuleType.Location = new System.Drawing.Point(20, 52);
+            this.cmbModuleType.Location = new System.Drawing.Point(180, 52);
             this.cmbModuleType.Name = "cmbModuleType";
             this.cmbModuleType.Size = new System.Drawing.Size(160, 22);
             this.cmbModuleType.TabIndex = 3;
             this.cmbModuleType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbModuleType.RightToLeft = System.Windows.Forms.RightToLeft.No;
             // 
             // chkIsProtected
             // 
@@ -74,59 +72,57 @@ namespace BRIRARIA.HardwareManager
             this.chkIsProtected.Name = "chkIsProtected";
             this.chkIsProtected.Size = new System.Drawing.Size(320, 22);
             this.chkIsProtected.TabIndex = 4;
-            this.chkIsProtected.Text = "ماژول دارای رمز است";
+            this.chkIsProtected.Text = "Module is password protected";
             this.chkIsProtected.CheckedChanged += new System.EventHandler(this.ChkIsProtectedCheckedChanged);
             // 
             // lblLogin
             // 
-            this.lblLogin.Location = new System.Drawing.Point(200, 122);
+            this.lblLogin.Location = new System.Drawing.Point(20, 122);
             this.lblLogin.Name = "lblLogin";
             this.lblLogin.Size = new System.Drawing.Size(140, 20);
             this.lblLogin.TabIndex = 5;
-            this.lblLogin.Text = "نام کاربری :";
+            this.lblLogin.Text = "User name:";
             // 
             // txtLogin
             // 
-            this.txtLogin.Location = new System.Drawing.Point(20, 120);
+            this.txtLogin.Location = new System.Drawing.Point(180, 120);
             this.txtLogin.Name = "txtLogin";
             this.txtLogin.Size = new System.Drawing.Size(160, 22);
             this.txtLogin.TabIndex = 6;
-            this.txtLogin.RightToLeft = System.Windows.Forms.RightToLeft.No;
             // 
             // lblPassword
             // 
-            this.lblPassword.Location = new System.Drawing.Point(200, 154);
+            this.lblPassword.Location = new System.Drawing.Point(20, 154);
             this.lblPassword.Name = "lblPassword";
             this.lblPassword.Size = new System.Drawing.Size(140, 20);
             this.lblPassword.TabIndex = 7;
-            this.lblPassword.Text = "رمز عبور :";
+            this.lblPassword.Text = "Password:";
             // 
             // txtPassword
             // 
-            this.txtPassword.Location = new System.Drawing.Point(20, 152);
+            this.txtPassword.Location = new System.Drawing.Point(180, 152);
             this.txtPassword.Name = "txtPassword";
             this.txtPassword.Size = new System.Drawing.Size(160, 22);
             this.txtPassword.TabIndex = 8;
             this.txtPassword.PasswordChar = '*';
-            this.txtPassword.RightToLeft = System.Windows.Forms.RightToLeft.No;
             // 
             // btnOk
             // 
-            this.btnOk.Location = new System.Drawing.Point(250, 190);
+            this.btnOk.Location = new System.Drawing.Point(20, 190);
             this.btnOk.Name = "btnOk";
             this.btnOk.Size = new System.Drawing.Size(90, 28);
             this.btnOk.TabIndex = 9;
-            this.btnOk.Text = "تایید";
+            this.btnOk.Text = "OK";
             this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOk.UseVisualStyleBackColor = true;
             // 
             // btnCancel
             // 
-            this.btnCancel.Location = new System.Drawing.Point(150, 190);
+            this.btnCancel.Location = new System.Drawing.Point(120, 190);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(90, 28);
             this.btnCancel.TabIndex = 10;
-            this.btnCancel.Text = "انصراف";
+            this.btnCancel.Text = "Cancel";
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.UseVisualStyleBackColor = true;
             // 
@@ -145,11 +141,10 @@ namespace BRIRARIA.HardwareManager
             this.Controls.Add(this.btnOk);
             this.Controls.Add(this.btnCancel);
             this.Name = "FrmCIpAdvancedSettings";
-            this.Text = "تنظیمات پیشرفته TCP/IP";
+            this.Text = "TCP/IP advanced settings";
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.AcceptButton = this.btnOk;

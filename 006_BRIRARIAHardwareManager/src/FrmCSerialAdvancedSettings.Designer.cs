@@ -28,55 +28,53 @@ namespace BRIRARIA.HardwareManager
             // 
             // lblBaudRate
             // 
-            this.lblBaudRate.Location = new System.Drawing.Point(180, 20);
+            this.lblBaudRate.Location = new System.Drawing.Point(20, 20);
             this.lblBaudRate.Name = "lblBaudRate";
             this.lblBaudRate.Size = new System.Drawing.Size(120, 20);
             this.lblBaudRate.TabIndex = 0;
-            this.lblBaudRate.Text = "سرعت (Baud) :";
+            this.lblBaudRate.Text = "Baud rate:";
             // 
             // cmbBaudRate
             // 
-            this.cmbBaudRate.Location = new System.Drawing.Point(20, 18);
+            this.cmbBaudRate.Location = new System.Drawing.Point(150, 18);
             this.cmbBaudRate.Name = "cmbBaudRate";
             this.cmbBaudRate.Size = new System.Drawing.Size(150, 22);
             this.cmbBaudRate.TabIndex = 1;
             this.cmbBaudRate.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbBaudRate.RightToLeft = System.Windows.Forms.RightToLeft.No;
             // 
             // lblParity
             // 
-            this.lblParity.Location = new System.Drawing.Point(180, 54);
+            this.lblParity.Location = new System.Drawing.Point(20, 54);
             this.lblParity.Name = "lblParity";
             this.lblParity.Size = new System.Drawing.Size(120, 20);
             this.lblParity.TabIndex = 2;
-            this.lblParity.Text = "توازن (Parity) :";
+            this.lblParity.Text = "Parity:";
             // 
             // cmbParity
             // 
-            this.cmbParity.Location = new System.Drawing.Point(20, 52);
+            this.cmbParity.Location = new System.Drawing.Point(150, 52);
             this.cmbParity.Name = "cmbParity";
             this.cmbParity.Size = new System.Drawing.Size(150, 22);
             this.cmbParity.TabIndex = 3;
             this.cmbParity.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbParity.RightToLeft = System.Windows.Forms.RightToLeft.No;
             // 
             // btnOk
             // 
-            this.btnOk.Location = new System.Drawing.Point(210, 90);
+            this.btnOk.Location = new System.Drawing.Point(20, 90);
             this.btnOk.Name = "btnOk";
             this.btnOk.Size = new System.Drawing.Size(90, 28);
             this.btnOk.TabIndex = 4;
-            this.btnOk.Text = "تایید";
+            this.btnOk.Text = "OK";
             this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOk.UseVisualStyleBackColor = true;
             // 
             // btnCancel
             // 
-            this.btnCancel.Location = new System.Drawing.Point(110, 90);
+            this.btnCancel.Location = new System.Drawing.Point(120, 90);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(90, 28);
             this.btnCancel.TabIndex = 5;
-            this.btnCancel.Text = "انصراف";
+            this.btnCancel.Text = "Cancel";
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.UseVisualStyleBackColor = true;
             // 
@@ -90,11 +88,10 @@ namespace BRIRARIA.HardwareManager
             this.Controls.Add(this.btnOk);
             this.Controls.Add(this.btnCancel);
             this.Name = "FrmCSerialAdvancedSettings";
-            this.Text = "تنظیمات پیشرفته پورت سریال";
+            this.Text = "Serial port advanced settings";
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.AcceptButton = this.btnOk;

@@ -35,90 +35,86 @@ namespace BRIRARIA.HardwareManager
             // 
             // lblReadTimeout
             // 
-            this.lblReadTimeout.Location = new System.Drawing.Point(150, 20);
+            this.lblReadTimeout.Location = new System.Drawing.Point(20, 20);
             this.lblReadTimeout.Name = "lblReadTimeout";
             this.lblReadTimeout.Size = new System.Drawing.Size(230, 20);
-            this.lblReadTimeout.Text = "مهلت خواندن (میلی‌ثانیه) :";
+            this.lblReadTimeout.Text = "Read timeout (ms):";
             // 
             // numReadTimeout
             // 
             this.numReadTimeout.Increment = new decimal(new int[] { 100, 0, 0, 0 });
-            this.numReadTimeout.Location = new System.Drawing.Point(20, 18);
+            this.numReadTimeout.Location = new System.Drawing.Point(260, 18);
             this.numReadTimeout.Maximum = new decimal(new int[] { 600000, 0, 0, 0 });
             this.numReadTimeout.Name = "numReadTimeout";
-            this.numReadTimeout.RightToLeft = System.Windows.Forms.RightToLeft.No;
             this.numReadTimeout.Size = new System.Drawing.Size(120, 22);
             this.numReadTimeout.TabIndex = 0;
             // 
             // lblWriteTimeout
             // 
-            this.lblWriteTimeout.Location = new System.Drawing.Point(150, 54);
+            this.lblWriteTimeout.Location = new System.Drawing.Point(20, 54);
             this.lblWriteTimeout.Name = "lblWriteTimeout";
             this.lblWriteTimeout.Size = new System.Drawing.Size(230, 20);
-            this.lblWriteTimeout.Text = "مهلت نوشتن (میلی‌ثانیه) :";
+            this.lblWriteTimeout.Text = "Write timeout (ms):";
             // 
             // numWriteTimeout
             // 
             this.numWriteTimeout.Increment = new decimal(new int[] { 100, 0, 0, 0 });
-            this.numWriteTimeout.Location = new System.Drawing.Point(20, 52);
+            this.numWriteTimeout.Location = new System.Drawing.Point(260, 52);
             this.numWriteTimeout.Maximum = new decimal(new int[] { 600000, 0, 0, 0 });
             this.numWriteTimeout.Name = "numWriteTimeout";
-            this.numWriteTimeout.RightToLeft = System.Windows.Forms.RightToLeft.No;
             this.numWriteTimeout.Size = new System.Drawing.Size(120, 22);
             this.numWriteTimeout.TabIndex = 1;
             // 
             // lblWaitBeforRead
             // 
-            this.lblWaitBeforRead.Location = new System.Drawing.Point(150, 88);
+            this.lblWaitBeforRead.Location = new System.Drawing.Point(20, 88);
             this.lblWaitBeforRead.Name = "lblWaitBeforRead";
             this.lblWaitBeforRead.Size = new System.Drawing.Size(230, 20);
-            this.lblWaitBeforRead.Text = "انتظار پیش از خواندن (میلی‌ثانیه) :";
+            this.lblWaitBeforRead.Text = "Wait before read (ms):";
             // 
             // numWaitBeforRead
             // 
             this.numWaitBeforRead.Increment = new decimal(new int[] { 100, 0, 0, 0 });
-            this.numWaitBeforRead.Location = new System.Drawing.Point(20, 86);
+            this.numWaitBeforRead.Location = new System.Drawing.Point(260, 86);
             this.numWaitBeforRead.Maximum = new decimal(new int[] { 600000, 0, 0, 0 });
             this.numWaitBeforRead.Name = "numWaitBeforRead";
-            this.numWaitBeforRead.RightToLeft = System.Windows.Forms.RightToLeft.No;
             this.numWaitBeforRead.Size = new System.Drawing.Size(120, 22);
             this.numWaitBeforRead.TabIndex = 2;
             // 
             // lblWaitForReadHardware
             // 
-            this.lblWaitForReadHardware.Location = new System.Drawing.Point(150, 122);
+            this.lblWaitForReadHardware.Location = new System.Drawing.Point(20, 122);
             this.lblWaitForReadHardware.Name = "lblWaitForReadHardware";
             this.lblWaitForReadHardware.Size = new System.Drawing.Size(230, 20);
-            this.lblWaitForReadHardware.Text = "انتظار برای خواندن دستگاه (میلی‌ثانیه) :";
+            this.lblWaitForReadHardware.Text = "Wait for device read (ms):";
             // 
             // numWaitForReadHardware
             // 
             this.numWaitForReadHardware.Increment = new decimal(new int[] { 100, 0, 0, 0 });
-            this.numWaitForReadHardware.Location = new System.Drawing.Point(20, 120);
+            this.numWaitForReadHardware.Location = new System.Drawing.Point(260, 120);
             this.numWaitForReadHardware.Maximum = new decimal(new int[] { 600000, 0, 0, 0 });
             this.numWaitForReadHardware.Name = "numWaitForReadHardware";
-            this.numWaitForReadHardware.RightToLeft = System.Windows.Forms.RightToLeft.No;
             this.numWaitForReadHardware.Size = new System.Drawing.Size(120, 22);
             this.numWaitForReadHardware.TabIndex = 3;
             // 
             // btnOk
             // 
             this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.btnOk.Location = new System.Drawing.Point(290, 164);
+            this.btnOk.Location = new System.Drawing.Point(20, 164);
             this.btnOk.Name = "btnOk";
             this.btnOk.Size = new System.Drawing.Size(90, 28);
             this.btnOk.TabIndex = 10;
-            this.btnOk.Text = "تایید";
+            this.btnOk.Text = "OK";
             this.btnOk.UseVisualStyleBackColor = true;
             // 
             // btnCancel
             // 
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.btnCancel.Location = new System.Drawing.Point(190, 164);
+            this.btnCancel.Location = new System.Drawing.Point(120, 164);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(90, 28);
             this.btnCancel.TabIndex = 11;
-            this.btnCancel.Text = "انصراف";
+            this.btnCancel.Text = "Cancel";
             this.btnCancel.UseVisualStyleBackColor = true;
             // 
             // FrmConnectionAdvancedSettings
@@ -140,10 +136,9 @@ namespace BRIRARIA.HardwareManager
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "FrmConnectionAdvancedSettings";
-            this.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "تنظیمات پیشرفته ارتباط";
+            this.Text = "Connection advanced settings";
             ((System.ComponentModel.ISupportInitialize)(this.numReadTimeout)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.numWriteTimeout)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.numWaitBeforRead)).EndInit();

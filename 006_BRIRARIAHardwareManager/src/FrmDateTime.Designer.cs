@@ -27,25 +27,24 @@ namespace BRIRARIA.HardwareManager
             // 
             // lblDate
             // 
-            this.lblDate.Location = new System.Drawing.Point(190, 18);
+            this.lblDate.Location = new System.Drawing.Point(20, 18);
             this.lblDate.Name = "lblDate";
             this.lblDate.Size = new System.Drawing.Size(70, 20);
-            this.lblDate.Text = "تاریخ :";
+            this.lblDate.Text = "Date:";
             // 
             // lblTime
             // 
-            this.lblTime.Location = new System.Drawing.Point(190, 52);
+            this.lblTime.Location = new System.Drawing.Point(20, 52);
             this.lblTime.Name = "lblTime";
             this.lblTime.Size = new System.Drawing.Size(70, 20);
-            this.lblTime.Text = "ساعت :";
+            this.lblTime.Text = "Time:";
             // 
             // datePicker
             // 
             this.datePicker.CustomFormat = "yyyy/MM/dd";
             this.datePicker.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
-            this.datePicker.Location = new System.Drawing.Point(20, 15);
+            this.datePicker.Location = new System.Drawing.Point(100, 15);
             this.datePicker.Name = "datePicker";
-            this.datePicker.RightToLeft = System.Windows.Forms.RightToLeft.No;
             this.datePicker.Size = new System.Drawing.Size(160, 22);
             this.datePicker.TabIndex = 0;
             // 
@@ -53,9 +52,8 @@ namespace BRIRARIA.HardwareManager
             // 
             this.timePicker.CustomFormat = "HH:mm:ss";
             this.timePicker.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
-            this.timePicker.Location = new System.Drawing.Point(20, 49);
+            this.timePicker.Location = new System.Drawing.Point(100, 49);
             this.timePicker.Name = "timePicker";
-            this.timePicker.RightToLeft = System.Windows.Forms.RightToLeft.No;
             this.timePicker.ShowUpDown = true;
             this.timePicker.Size = new System.Drawing.Size(160, 22);
             this.timePicker.TabIndex = 1;
@@ -63,21 +61,21 @@ namespace BRIRARIA.HardwareManager
             // btnOk
             // 
             this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.btnOk.Location = new System.Drawing.Point(150, 90);
+            this.btnOk.Location = new System.Drawing.Point(40, 90);
             this.btnOk.Name = "btnOk";
             this.btnOk.Size = new System.Drawing.Size(90, 28);
             this.btnOk.TabIndex = 2;
-            this.btnOk.Text = "تایید";
+            this.btnOk.Text = "OK";
             this.btnOk.UseVisualStyleBackColor = true;
             // 
             // btnCancel
             // 
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.btnCancel.Location = new System.Drawing.Point(40, 90);
+            this.btnCancel.Location = new System.Drawing.Point(150, 90);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(90, 28);
             this.btnCancel.TabIndex = 3;
-            this.btnCancel.Text = "انصراف";
+            this.btnCancel.Text = "Cancel";
             this.btnCancel.UseVisualStyleBackColor = true;
             // 
             // FrmDateTime
@@ -95,10 +93,9 @@ namespace BRIRARIA.HardwareManager
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "FrmDateTime";
-            this.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "تاریخ و ساعت";
+            this.Text = "Date and time";
             this.ResumeLayout(false);
         }
 

@@ -35,19 +35,19 @@ namespace BRIRARIA.HardwareManager
             this.chkUsePcCheck.Name = "chkUsePcCheck";
             this.chkUsePcCheck.Size = new System.Drawing.Size(340, 22);
             this.chkUsePcCheck.TabIndex = 0;
-            this.chkUsePcCheck.Text = "استفاده از PC Check";
+            this.chkUsePcCheck.Text = "Use PC check";
             // 
             // lblIoState
             // 
-            this.lblIoState.Location = new System.Drawing.Point(230, 52);
+            this.lblIoState.Location = new System.Drawing.Point(20, 52);
             this.lblIoState.Name = "lblIoState";
             this.lblIoState.Size = new System.Drawing.Size(130, 20);
             this.lblIoState.TabIndex = 1;
-            this.lblIoState.Text = "وضعیت دستگاه :";
+            this.lblIoState.Text = "Device state:";
             // 
             // cmbIoState
             // 
-            this.cmbIoState.Location = new System.Drawing.Point(20, 50);
+            this.cmbIoState.Location = new System.Drawing.Point(160, 50);
             this.cmbIoState.Name = "cmbIoState";
             this.cmbIoState.Size = new System.Drawing.Size(200, 22);
             this.cmbIoState.TabIndex = 2;
@@ -55,15 +55,15 @@ namespace BRIRARIA.HardwareManager
             // 
             // lblEntranceType
             // 
-            this.lblEntranceType.Location = new System.Drawing.Point(230, 86);
+            this.lblEntranceType.Location = new System.Drawing.Point(20, 86);
             this.lblEntranceType.Name = "lblEntranceType";
             this.lblEntranceType.Size = new System.Drawing.Size(130, 20);
             this.lblEntranceType.TabIndex = 3;
-            this.lblEntranceType.Text = "نوع ورود :";
+            this.lblEntranceType.Text = "Entrance type:";
             // 
             // cmbEntranceType
             // 
-            this.cmbEntranceType.Location = new System.Drawing.Point(20, 84);
+            this.cmbEntranceType.Location = new System.Drawing.Point(160, 84);
             this.cmbEntranceType.Name = "cmbEntranceType";
             this.cmbEntranceType.Size = new System.Drawing.Size(200, 22);
             this.cmbEntranceType.TabIndex = 4;
@@ -71,15 +71,15 @@ namespace BRIRARIA.HardwareManager
             // 
             // lblExitType
             // 
-            this.lblExitType.Location = new System.Drawing.Point(230, 120);
+            this.lblExitType.Location = new System.Drawing.Point(20, 120);
             this.lblExitType.Name = "lblExitType";
             this.lblExitType.Size = new System.Drawing.Size(130, 20);
             this.lblExitType.TabIndex = 5;
-            this.lblExitType.Text = "نوع خروج :";
+            this.lblExitType.Text = "Exit type:";
             // 
             // cmbExitType
             // 
-            this.cmbExitType.Location = new System.Drawing.Point(20, 118);
+            this.cmbExitType.Location = new System.Drawing.Point(160, 118);
             this.cmbExitType.Name = "cmbExitType";
             this.cmbExitType.Size = new System.Drawing.Size(200, 22);
             this.cmbExitType.TabIndex = 6;
@@ -87,21 +87,21 @@ namespace BRIRARIA.HardwareManager
             // 
             // btnOk
             // 
-            this.btnOk.Location = new System.Drawing.Point(270, 160);
+            this.btnOk.Location = new System.Drawing.Point(20, 160);
             this.btnOk.Name = "btnOk";
             this.btnOk.Size = new System.Drawing.Size(90, 28);
             this.btnOk.TabIndex = 7;
-            this.btnOk.Text = "تایید";
+            this.btnOk.Text = "OK";
             this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOk.UseVisualStyleBackColor = true;
             // 
             // btnCancel
             // 
-            this.btnCancel.Location = new System.Drawing.Point(170, 160);
+            this.btnCancel.Location = new System.Drawing.Point(120, 160);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(90, 28);
             this.btnCancel.TabIndex = 8;
-            this.btnCancel.Text = "انصراف";
+            this.btnCancel.Text = "Cancel";
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.UseVisualStyleBackColor = true;
             // 
@@ -118,11 +118,10 @@ namespace BRIRARIA.HardwareManager
             this.Controls.Add(this.btnOk);
             this.Controls.Add(this.btnCancel);
             this.Name = "FrmParkingHardwareSettings";
-            this.Text = "تنظیمات پارکینگ";
+            this.Text = "Parking settings";
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.AcceptButton = this.btnOk;

@@ -13,9 +13,9 @@ namespace BRIRARIA.HardwareManager
         public FrmParkingHardwareSettings()
         {
             InitializeComponent();
-            cmbIoState.Items.AddRange(new object[] { "ورود", "خروج", "ورود و خروج" });
-            cmbEntranceType.Items.AddRange(new object[] { "فقط اعضا", "فقط غیر اعضا", "همه به صورت خودکار", "همه با اطلاعات تکمیلی" });
-            cmbExitType.Items.AddRange(new object[] { "اعضا با محاسبه", "اعضا رایگان", "همه رایگان", "همه با محاسبه" });
+            cmbIoState.Items.AddRange(new object[] { "Entrance", "Exit", "Entrance and exit" });
+            cmbEntranceType.Items.AddRange(new object[] { "Members only", "Non-members only", "All automatically", "All with additional data" });
+            cmbExitType.Items.AddRange(new object[] { "Members with calculation", "Members free", "All free", "All with calculation" });
             cmbIoState.SelectedIndex = 0;
             cmbEntranceType.SelectedIndex = 0;
             cmbExitType.SelectedIndex = 0;

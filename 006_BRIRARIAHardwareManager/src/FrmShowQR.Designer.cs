@@ -32,7 +32,7 @@ namespace BRIRARIA.HardwareManager
             this.lblDescription.Name = "lblDescription";
             this.lblDescription.Size = new System.Drawing.Size(396, 40);
             this.lblDescription.TabIndex = 0;
-            this.lblDescription.Text = "ارتباط با سرویس ثبت برقرار نشد. کد زیر را با تلفن همراه اسکن کنید و پس از ثبت، تایید را بزنید.";
+            this.lblDescription.Text = "The registration service could not be reached. Scan this code with a phone and press OK once the clocks are registered.";
             // 
             // qrPicture
             // 
@@ -52,25 +52,24 @@ namespace BRIRARIA.HardwareManager
             this.txtUrl.Multiline = true;
             this.txtUrl.ReadOnly = true;
             this.txtUrl.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-            this.txtUrl.RightToLeft = System.Windows.Forms.RightToLeft.No;
             // 
             // btnOk
             // 
-            this.btnOk.Location = new System.Drawing.Point(318, 480);
+            this.btnOk.Location = new System.Drawing.Point(12, 480);
             this.btnOk.Name = "btnOk";
             this.btnOk.Size = new System.Drawing.Size(90, 28);
             this.btnOk.TabIndex = 3;
-            this.btnOk.Text = "تایید";
+            this.btnOk.Text = "OK";
             this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOk.UseVisualStyleBackColor = true;
             // 
             // btnCancel
             // 
-            this.btnCancel.Location = new System.Drawing.Point(218, 480);
+            this.btnCancel.Location = new System.Drawing.Point(112, 480);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(90, 28);
             this.btnCancel.TabIndex = 4;
-            this.btnCancel.Text = "انصراف";
+            this.btnCancel.Text = "Cancel";
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.UseVisualStyleBackColor = true;
             // 
@@ -83,11 +82,10 @@ namespace BRIRARIA.HardwareManager
             this.Controls.Add(this.btnOk);
             this.Controls.Add(this.btnCancel);
             this.Name = "FrmShowQR";
-            this.Text = "ثبت سریال ساعت‌ها";
+            this.Text = "Register clock serials";
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.AcceptButton = this.btnOk;

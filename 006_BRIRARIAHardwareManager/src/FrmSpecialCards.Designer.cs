@@ -36,22 +36,22 @@ namespace BRIRARIA.HardwareManager
             // 
             // btnSave
             // 
-            this.btnSave.Location = new System.Drawing.Point(358, 340);
+            this.btnSave.Location = new System.Drawing.Point(12, 340);
             this.btnSave.Name = "btnSave";
             this.btnSave.Size = new System.Drawing.Size(90, 28);
             this.btnSave.TabIndex = 1;
-            this.btnSave.Text = "ذخیره";
+            this.btnSave.Text = "Save";
             this.btnSave.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.btnSave.Click += new System.EventHandler(this.BtnSaveClick);
             this.btnSave.UseVisualStyleBackColor = true;
             // 
             // btnClose
             // 
-            this.btnClose.Location = new System.Drawing.Point(258, 340);
+            this.btnClose.Location = new System.Drawing.Point(112, 340);
             this.btnClose.Name = "btnClose";
             this.btnClose.Size = new System.Drawing.Size(90, 28);
             this.btnClose.TabIndex = 2;
-            this.btnClose.Text = "بستن";
+            this.btnClose.Text = "Close";
             this.btnClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnClose.UseVisualStyleBackColor = true;
@@ -63,10 +63,9 @@ namespace BRIRARIA.HardwareManager
             this.Controls.Add(this.btnSave);
             this.Controls.Add(this.btnClose);
             this.Name = "FrmSpecialCards";
-            this.Text = "کارت‌های ویژه";
+            this.Text = "Special cards";
             this.CancelButton = this.btnClose;
             this.MinimizeBox = false;
-            this.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Load += new System.EventHandler(this.FrmSpecialCardsLoad);

@@ -49,9 +49,9 @@ namespace BRIRARIA.HardwareManager
                 _specialCards.Columns["CardNumber"].AllowDBNull = false;
                 specialCards.DataSource = _specialCards;
                 specialCards.Columns["Id"].Visible = false;
-                specialCards.Columns["CardNumber"].HeaderText = AppResources.CardNoStr ?? "شماره کارت";
-                specialCards.Columns["CardType"].HeaderText = "نوع کارت";
-                specialCards.Columns["KeyNumber"].HeaderText = "شماره کلید";
+                specialCards.Columns["CardNumber"].HeaderText = AppResources.CardNoStr ?? "Card number";
+                specialCards.Columns["CardType"].HeaderText = "Card type";
+                specialCards.Columns["KeyNumber"].HeaderText = "Key number";
             }
             catch (Exception ex)
             {

@@ -29,15 +29,15 @@ namespace BRIRARIA.HardwareManager
             // 
             // lblFields
             // 
-            this.lblFields.Location = new System.Drawing.Point(410, 10);
+            this.lblFields.Location = new System.Drawing.Point(20, 10);
             this.lblFields.Name = "lblFields";
             this.lblFields.Size = new System.Drawing.Size(210, 20);
             this.lblFields.TabIndex = 0;
-            this.lblFields.Text = "فیلدهای رکورد :";
+            this.lblFields.Text = "Record fields:";
             // 
             // lstFields
             // 
-            this.lstFields.Location = new System.Drawing.Point(410, 32);
+            this.lstFields.Location = new System.Drawing.Point(20, 32);
             this.lstFields.Name = "lstFields";
             this.lstFields.Size = new System.Drawing.Size(210, 300);
             this.lstFields.TabIndex = 1;
@@ -46,25 +46,25 @@ namespace BRIRARIA.HardwareManager
             // 
             // btnInsertField
             // 
-            this.btnInsertField.Location = new System.Drawing.Point(410, 338);
+            this.btnInsertField.Location = new System.Drawing.Point(20, 338);
             this.btnInsertField.Name = "btnInsertField";
             this.btnInsertField.Size = new System.Drawing.Size(210, 28);
             this.btnInsertField.TabIndex = 2;
-            this.btnInsertField.Text = "درج فیلد در اسکریپت";
+            this.btnInsertField.Text = "Insert field into script";
             this.btnInsertField.Click += new System.EventHandler(this.BtnInsertFieldClick);
             this.btnInsertField.UseVisualStyleBackColor = true;
             // 
             // lblSqlScript
             // 
-            this.lblSqlScript.Location = new System.Drawing.Point(20, 10);
+            this.lblSqlScript.Location = new System.Drawing.Point(240, 10);
             this.lblSqlScript.Name = "lblSqlScript";
             this.lblSqlScript.Size = new System.Drawing.Size(380, 20);
             this.lblSqlScript.TabIndex = 3;
-            this.lblSqlScript.Text = "اسکریپت :";
+            this.lblSqlScript.Text = "Script:";
             // 
             // txtSqlScript
             // 
-            this.txtSqlScript.Location = new System.Drawing.Point(20, 32);
+            this.txtSqlScript.Location = new System.Drawing.Point(240, 32);
             this.txtSqlScript.Name = "txtSqlScript";
             this.txtSqlScript.Size = new System.Drawing.Size(380, 334);
             this.txtSqlScript.TabIndex = 4;
@@ -74,25 +74,24 @@ namespace BRIRARIA.HardwareManager
             this.txtSqlScript.AcceptsReturn = true;
             this.txtSqlScript.AcceptsTab = true;
             this.txtSqlScript.Font = new System.Drawing.Font("Courier New", 9F);
-            this.txtSqlScript.RightToLeft = System.Windows.Forms.RightToLeft.No;
             // 
             // btnOk
             // 
-            this.btnOk.Location = new System.Drawing.Point(530, 368);
+            this.btnOk.Location = new System.Drawing.Point(20, 368);
             this.btnOk.Name = "btnOk";
             this.btnOk.Size = new System.Drawing.Size(90, 28);
             this.btnOk.TabIndex = 5;
-            this.btnOk.Text = "تایید";
+            this.btnOk.Text = "OK";
             this.btnOk.Click += new System.EventHandler(this.BtnOkClick);
             this.btnOk.UseVisualStyleBackColor = true;
             // 
             // btnCancel
             // 
-            this.btnCancel.Location = new System.Drawing.Point(430, 368);
+            this.btnCancel.Location = new System.Drawing.Point(120, 368);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(90, 28);
             this.btnCancel.TabIndex = 6;
-            this.btnCancel.Text = "انصراف";
+            this.btnCancel.Text = "Cancel";
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.UseVisualStyleBackColor = true;
             // 
@@ -107,11 +106,10 @@ namespace BRIRARIA.HardwareManager
             this.Controls.Add(this.btnOk);
             this.Controls.Add(this.btnCancel);
             this.Name = "FrmSqlScriptCreator";
-            this.Text = "ایجاد اسکریپت SQL";
+            this.Text = "SQL script";
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.CancelButton = this.btnCancel;

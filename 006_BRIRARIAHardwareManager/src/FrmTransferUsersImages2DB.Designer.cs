@@ -30,23 +30,22 @@ namespace BRIRARIA.HardwareManager
             // 
             // lblFolder
             // 
-            this.lblFolder.Location = new System.Drawing.Point(400, 16);
+            this.lblFolder.Location = new System.Drawing.Point(12, 16);
             this.lblFolder.Name = "lblFolder";
             this.lblFolder.Size = new System.Drawing.Size(108, 20);
             this.lblFolder.TabIndex = 0;
-            this.lblFolder.Text = "پوشه تصاویر :";
+            this.lblFolder.Text = "Pictures folder:";
             // 
             // txtFolder
             // 
-            this.txtFolder.Location = new System.Drawing.Point(50, 14);
+            this.txtFolder.Location = new System.Drawing.Point(126, 14);
             this.txtFolder.Name = "txtFolder";
             this.txtFolder.Size = new System.Drawing.Size(344, 22);
             this.txtFolder.TabIndex = 1;
-            this.txtFolder.RightToLeft = System.Windows.Forms.RightToLeft.No;
             // 
             // btnBrowse
             // 
-            this.btnBrowse.Location = new System.Drawing.Point(12, 13);
+            this.btnBrowse.Location = new System.Drawing.Point(476, 13);
             this.btnBrowse.Name = "btnBrowse";
             this.btnBrowse.Size = new System.Drawing.Size(32, 24);
             this.btnBrowse.TabIndex = 2;
@@ -60,7 +59,7 @@ namespace BRIRARIA.HardwareManager
             this.lblHint.Name = "lblHint";
             this.lblHint.Size = new System.Drawing.Size(496, 20);
             this.lblHint.TabIndex = 3;
-            this.lblHint.Text = "نام هر فایل تصویر باید شماره پرسنلی همان شخص باشد (مانند 1024.jpg).";
+            this.lblHint.Text = "Each picture file is named by the person's number (e.g. 1024.jpg).";
             // 
             // log
             // 
@@ -79,21 +78,21 @@ namespace BRIRARIA.HardwareManager
             // 
             // btnTransfer
             // 
-            this.btnTransfer.Location = new System.Drawing.Point(418, 360);
+            this.btnTransfer.Location = new System.Drawing.Point(12, 360);
             this.btnTransfer.Name = "btnTransfer";
             this.btnTransfer.Size = new System.Drawing.Size(90, 28);
             this.btnTransfer.TabIndex = 6;
-            this.btnTransfer.Text = "انتقال";
+            this.btnTransfer.Text = "Transfer";
             this.btnTransfer.Click += new System.EventHandler(this.BtnTransferClick);
             this.btnTransfer.UseVisualStyleBackColor = true;
             // 
             // btnClose
             // 
-            this.btnClose.Location = new System.Drawing.Point(318, 360);
+            this.btnClose.Location = new System.Drawing.Point(112, 360);
             this.btnClose.Name = "btnClose";
             this.btnClose.Size = new System.Drawing.Size(90, 28);
             this.btnClose.TabIndex = 7;
-            this.btnClose.Text = "بستن";
+            this.btnClose.Text = "Close";
             this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnClose.UseVisualStyleBackColor = true;
             // 
@@ -109,11 +108,10 @@ namespace BRIRARIA.HardwareManager
             this.Controls.Add(this.btnTransfer);
             this.Controls.Add(this.btnClose);
             this.Name = "FrmTransferUsersImages2DB";
-            this.Text = "انتقال تصاویر پرسنل به پایگاه داده";
+            this.Text = "Transfer personnel pictures to database";
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.CancelButton = this.btnClose;

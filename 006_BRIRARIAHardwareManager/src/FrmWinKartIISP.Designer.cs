@@ -29,19 +29,17 @@ namespace BRIRARIA.HardwareManager
             this.groups.View = System.Windows.Forms.View.Details;
             this.groups.FullRowSelect = true;
             this.groups.GridLines = true;
-            this.groups.RightToLeftLayout = true;
-            this.groups.Columns.Add("گروه دستگاه", 220);
-            this.groups.Columns.Add("پیشرفت", 90);
-            this.groups.Columns.Add("وضعیت", 130);
+            this.groups.Columns.Add("Hardware group", 220);
+            this.groups.Columns.Add("Progress", 90);
+            this.groups.Columns.Add("State", 130);
             // 
             // FrmWinKartIISP
             // 
             this.ClientSize = new System.Drawing.Size(460, 300);
             this.Controls.Add(this.groups);
             this.Name = "FrmWinKartIISP";
-            this.Text = "پردازش هوشمند وضعیت تردد WinKart";
+            this.Text = "WinKart intelligent IO state processing";
             this.MinimizeBox = false;
-            this.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FrmWinKartIISPFormClosing);

@@ -59,7 +59,7 @@ namespace BRIRARIA.HardwareManager
             {
                 var item = new ListViewItem(state.Value.Key);
                 item.SubItems.Add(state.Value.Value + " %");
-                item.SubItems.Add(state.Value.Value < 100 ? "در حال پردازش" : "پایان یافته");
+                item.SubItems.Add(state.Value.Value < 100 ? "Processing" : "Finished");
                 groups.Items.Add(item);
             }
             groups.EndUpdate();

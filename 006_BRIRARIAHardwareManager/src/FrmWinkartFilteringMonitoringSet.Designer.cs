@@ -28,15 +28,15 @@ namespace BRIRARIA.HardwareManager
             // 
             // lblUsers
             // 
-            this.lblUsers.Location = new System.Drawing.Point(330, 10);
+            this.lblUsers.Location = new System.Drawing.Point(12, 10);
             this.lblUsers.Name = "lblUsers";
             this.lblUsers.Size = new System.Drawing.Size(178, 20);
             this.lblUsers.TabIndex = 0;
-            this.lblUsers.Text = "کاربران :";
+            this.lblUsers.Text = "Users:";
             // 
             // users
             // 
-            this.users.Location = new System.Drawing.Point(330, 32);
+            this.users.Location = new System.Drawing.Point(12, 32);
             this.users.Name = "users";
             this.users.Size = new System.Drawing.Size(178, 318);
             this.users.TabIndex = 1;
@@ -45,15 +45,15 @@ namespace BRIRARIA.HardwareManager
             // 
             // lblSections
             // 
-            this.lblSections.Location = new System.Drawing.Point(12, 10);
+            this.lblSections.Location = new System.Drawing.Point(198, 10);
             this.lblSections.Name = "lblSections";
             this.lblSections.Size = new System.Drawing.Size(310, 20);
             this.lblSections.TabIndex = 2;
-            this.lblSections.Text = "بخش‌های مجاز برای کاربر انتخاب شده :";
+            this.lblSections.Text = "Sections the selected user may watch:";
             // 
             // sections
             // 
-            this.sections.Location = new System.Drawing.Point(12, 32);
+            this.sections.Location = new System.Drawing.Point(198, 32);
             this.sections.Name = "sections";
             this.sections.Size = new System.Drawing.Size(310, 318);
             this.sections.TabIndex = 3;
@@ -62,21 +62,21 @@ namespace BRIRARIA.HardwareManager
             // 
             // btnSave
             // 
-            this.btnSave.Location = new System.Drawing.Point(418, 360);
+            this.btnSave.Location = new System.Drawing.Point(12, 360);
             this.btnSave.Name = "btnSave";
             this.btnSave.Size = new System.Drawing.Size(90, 28);
             this.btnSave.TabIndex = 4;
-            this.btnSave.Text = "ذخیره";
+            this.btnSave.Text = "Save";
             this.btnSave.Click += new System.EventHandler(this.BtnSaveClick);
             this.btnSave.UseVisualStyleBackColor = true;
             // 
             // btnClose
             // 
-            this.btnClose.Location = new System.Drawing.Point(318, 360);
+            this.btnClose.Location = new System.Drawing.Point(112, 360);
             this.btnClose.Name = "btnClose";
             this.btnClose.Size = new System.Drawing.Size(90, 28);
             this.btnClose.TabIndex = 5;
-            this.btnClose.Text = "بستن";
+            this.btnClose.Text = "Close";
             this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnClose.UseVisualStyleBackColor = true;
             // 
@@ -90,11 +90,10 @@ namespace BRIRARIA.HardwareManager
             this.Controls.Add(this.btnSave);
             this.Controls.Add(this.btnClose);
             this.Name = "FrmWinkartFilteringMonitoringSet";
-            this.Text = "فیلتر نمایش ترددها بر اساس بخش";
+            this.Text = "Monitoring filter by section";
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.CancelButton = this.btnClose;

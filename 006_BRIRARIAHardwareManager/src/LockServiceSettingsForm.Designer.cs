@@ -35,32 +35,31 @@ namespace BRIRARIA.HardwareManager
             // 
             // lblLockServiceIp
             // 
-            this.lblLockServiceIp.Location = new System.Drawing.Point(330, 18);
+            this.lblLockServiceIp.Location = new System.Drawing.Point(12, 18);
             this.lblLockServiceIp.Name = "lblLockServiceIp";
             this.lblLockServiceIp.Size = new System.Drawing.Size(158, 20);
             this.lblLockServiceIp.TabIndex = 0;
-            this.lblLockServiceIp.Text = "آدرس سرویس قفل :";
+            this.lblLockServiceIp.Text = "Lock service address:";
             // 
             // txtLockServiceIp
             // 
-            this.txtLockServiceIp.Location = new System.Drawing.Point(170, 16);
+            this.txtLockServiceIp.Location = new System.Drawing.Point(180, 16);
             this.txtLockServiceIp.Name = "txtLockServiceIp";
             this.txtLockServiceIp.Size = new System.Drawing.Size(150, 22);
             this.txtLockServiceIp.TabIndex = 1;
             this.txtLockServiceIp.ReadOnly = true;
-            this.txtLockServiceIp.RightToLeft = System.Windows.Forms.RightToLeft.No;
             // 
             // lblTimeOut
             // 
-            this.lblTimeOut.Location = new System.Drawing.Point(330, 50);
+            this.lblTimeOut.Location = new System.Drawing.Point(12, 50);
             this.lblTimeOut.Name = "lblTimeOut";
             this.lblTimeOut.Size = new System.Drawing.Size(158, 20);
             this.lblTimeOut.TabIndex = 2;
-            this.lblTimeOut.Text = "مهلت پاسخ (میلی‌ثانیه) :";
+            this.lblTimeOut.Text = "Answer timeout (ms):";
             // 
             // numTimeOut
             // 
-            this.numTimeOut.Location = new System.Drawing.Point(170, 48);
+            this.numTimeOut.Location = new System.Drawing.Point(180, 48);
             this.numTimeOut.Name = "numTimeOut";
             this.numTimeOut.Size = new System.Drawing.Size(150, 22);
             this.numTimeOut.TabIndex = 3;
@@ -69,52 +68,49 @@ namespace BRIRARIA.HardwareManager
             this.numTimeOut.Minimum = new decimal(new int[] { 1000, 0, 0, 0 });
             this.numTimeOut.Value = new decimal(new int[] { 10000, 0, 0, 0 });
             this.numTimeOut.Enabled = false;
-            this.numTimeOut.RightToLeft = System.Windows.Forms.RightToLeft.No;
             // 
             // lblComputerId
             // 
-            this.lblComputerId.Location = new System.Drawing.Point(330, 84);
+            this.lblComputerId.Location = new System.Drawing.Point(12, 84);
             this.lblComputerId.Name = "lblComputerId";
             this.lblComputerId.Size = new System.Drawing.Size(158, 20);
             this.lblComputerId.TabIndex = 4;
-            this.lblComputerId.Text = "شناسه رایانه :";
+            this.lblComputerId.Text = "Computer id:";
             // 
             // txtComputerId
             // 
-            this.txtComputerId.Location = new System.Drawing.Point(12, 82);
+            this.txtComputerId.Location = new System.Drawing.Point(180, 82);
             this.txtComputerId.Name = "txtComputerId";
             this.txtComputerId.Size = new System.Drawing.Size(308, 22);
             this.txtComputerId.TabIndex = 5;
             this.txtComputerId.ReadOnly = true;
-            this.txtComputerId.RightToLeft = System.Windows.Forms.RightToLeft.No;
             // 
             // btnGetComputerId
             // 
-            this.btnGetComputerId.Location = new System.Drawing.Point(170, 110);
+            this.btnGetComputerId.Location = new System.Drawing.Point(180, 110);
             this.btnGetComputerId.Name = "btnGetComputerId";
             this.btnGetComputerId.Size = new System.Drawing.Size(150, 26);
             this.btnGetComputerId.TabIndex = 6;
-            this.btnGetComputerId.Text = "دریافت شناسه رایانه";
+            this.btnGetComputerId.Text = "Get computer id";
             this.btnGetComputerId.Click += new System.EventHandler(this.BtnGetComputerIdClick);
             this.btnGetComputerId.UseVisualStyleBackColor = true;
             // 
             // lblActivationCode
             // 
-            this.lblActivationCode.Location = new System.Drawing.Point(330, 146);
+            this.lblActivationCode.Location = new System.Drawing.Point(12, 146);
             this.lblActivationCode.Name = "lblActivationCode";
             this.lblActivationCode.Size = new System.Drawing.Size(158, 20);
             this.lblActivationCode.TabIndex = 7;
-            this.lblActivationCode.Text = "کد فعال سازی :";
+            this.lblActivationCode.Text = "Activation code:";
             // 
             // txtActivationCode
             // 
-            this.txtActivationCode.Location = new System.Drawing.Point(12, 144);
+            this.txtActivationCode.Location = new System.Drawing.Point(180, 144);
             this.txtActivationCode.Name = "txtActivationCode";
             this.txtActivationCode.Size = new System.Drawing.Size(308, 90);
             this.txtActivationCode.TabIndex = 8;
             this.txtActivationCode.Multiline = true;
             this.txtActivationCode.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-            this.txtActivationCode.RightToLeft = System.Windows.Forms.RightToLeft.No;
             // 
             // lblStatus
             // 
@@ -126,7 +122,7 @@ namespace BRIRARIA.HardwareManager
             // 
             // btnRun
             // 
-            this.btnRun.Location = new System.Drawing.Point(378, 290);
+            this.btnRun.Location = new System.Drawing.Point(12, 290);
             this.btnRun.Name = "btnRun";
             this.btnRun.Size = new System.Drawing.Size(110, 28);
             this.btnRun.TabIndex = 10;
@@ -136,11 +132,11 @@ namespace BRIRARIA.HardwareManager
             // 
             // btnClose
             // 
-            this.btnClose.Location = new System.Drawing.Point(278, 290);
+            this.btnClose.Location = new System.Drawing.Point(132, 290);
             this.btnClose.Name = "btnClose";
             this.btnClose.Size = new System.Drawing.Size(90, 28);
             this.btnClose.TabIndex = 11;
-            this.btnClose.Text = "بستن";
+            this.btnClose.Text = "Close";
             this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnClose.Click += new System.EventHandler(this.BtnCloseClick);
             this.btnClose.UseVisualStyleBackColor = true;
@@ -166,7 +162,6 @@ namespace BRIRARIA.HardwareManager
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Shown += new System.EventHandler(this.LockServiceSettingsFormShown);
             ((System.ComponentModel.ISupportInitialize)(this.numTimeOut)).EndInit();

@@ -31,8 +31,8 @@ namespace BRIRARIA.HardwareManager
             InitializeComponent();
             _mode = mode;
             var isActivation = mode == ActivationFormMode.Activation;
-            Text = isActivation ? "فعال سازی مجوز" : "غیر فعال سازی مجوز";
-            btnRun.Text = isActivation ? (AppResources.ActivateStr ?? "فعال سازی") : (AppResources.DeactivateStr ?? "غیر فعال سازی");
+            Text = isActivation ? "Licence activation" : "Licence deactivation";
+            btnRun.Text = isActivation ? (AppResources.ActivateStr ?? "Activate") : (AppResources.DeactivateStr ?? "Deactivate");
             lblActivationCode.Visible = isActivation;
             txtActivationCode.Visible = isActivation;
             lblComputerId.Visible = isActivation;
@@ -81,13 +81,13 @@ namespace BRIRARIA.HardwareManager
                 if (!Request(LockRecordType.ApplicationLicenseActiveRequest, txtActivationCode.Text.Trim(), out answer)) return;
                 var activated = answer.LockRecordType == LockRecordType.ApplicationLockData
                                 && new WinServiceLockAdaptor(answer.Data).IsSigned;
-                Done(activated, activated ? "مجوز فعال شد" : answer.LockRecordType.ToString());
+                Done(activated, activated ? "The licence was activated" : answer.LockRecordType.ToString());
             }
             else
             {
                 if (!Request(LockRecordType.ApplicationLicenseDeactiveRequest, string.Empty, out answer)) return;
                 var deactivated = answer.LockRecordType == LockRecordType.ApplicationLicenseDeactivationOk;
-                Done(deactivated, deactivated ? "مجوز غیر فعال شد" : answer.LockRecordType.ToString());
+                Done(deactivated, deactivated ? "The licence was deactivated" : answer.LockRecordType.ToString());
             }
         }
 

@@ -40,21 +40,21 @@ namespace BRIRARIA.HardwareManager
             // 
             // btnSend
             // 
-            this.btnSend.Location = new System.Drawing.Point(418, 322);
+            this.btnSend.Location = new System.Drawing.Point(12, 322);
             this.btnSend.Name = "btnSend";
             this.btnSend.Size = new System.Drawing.Size(90, 28);
             this.btnSend.TabIndex = 1;
-            this.btnSend.Text = "ارسال";
+            this.btnSend.Text = "Send";
             this.btnSend.Click += new System.EventHandler(this.BtnSendClick);
             this.btnSend.UseVisualStyleBackColor = true;
             // 
             // btnClose
             // 
-            this.btnClose.Location = new System.Drawing.Point(318, 322);
+            this.btnClose.Location = new System.Drawing.Point(112, 322);
             this.btnClose.Name = "btnClose";
             this.btnClose.Size = new System.Drawing.Size(90, 28);
             this.btnClose.TabIndex = 2;
-            this.btnClose.Text = "بستن";
+            this.btnClose.Text = "Close";
             this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnClose.UseVisualStyleBackColor = true;
             // 
@@ -65,11 +65,10 @@ namespace BRIRARIA.HardwareManager
             this.Controls.Add(this.btnSend);
             this.Controls.Add(this.btnClose);
             this.Name = "SendValidListForm";
-            this.Text = "ارسال لیست کارت‌های مجاز به ساعت‌ها";
+            this.Text = "Send valid card list to clocks";
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.CancelButton = this.btnClose;

@@ -34,10 +34,10 @@ namespace BRIRARIA.HardwareManager
                 }
                 sendJobs.DataSource = jobs;
                 sendJobs.Columns["SendJobId"].Visible = false;
-                sendJobs.Columns["Name"].HeaderText = "عنوان";
-                sendJobs.Columns["CreateOn"].HeaderText = AppResources.CreationDateTimeStr ?? "تاریخ ایجاد";
-                sendJobs.Columns["ExecuteOn"].HeaderText = "تاریخ اجرا";
-                sendJobs.Columns["Status"].HeaderText = "وضعیت";
+                sendJobs.Columns["Name"].HeaderText = "Title";
+                sendJobs.Columns["CreateOn"].HeaderText = AppResources.CreationDateTimeStr ?? "Created on";
+                sendJobs.Columns["ExecuteOn"].HeaderText = "Executed on";
+                sendJobs.Columns["Status"].HeaderText = "State";
             }
             catch (Exception ex)
             {

@@ -72,7 +72,7 @@ namespace BRIRARIA.HardwareManager
                 var fontSize = Settings.Default.DMUserEndJobDateFontSize > 0 ? Settings.Default.DMUserEndJobDateFontSize : 12;
                 lblEndJobDate.Font = new Font(lblEndJobDate.Font.FontFamily, fontSize, FontStyle.Bold);
                 lblEndJobDate.ForeColor = value.Date < DateTime.Today ? Color.Red : Color.DarkGreen;
-                lblEndJobDate.Text = "پایان همکاری: " + AppUtils.FormatDateTime(value, false, false);
+                lblEndJobDate.Text = "Job end date: " + AppUtils.FormatDateTime(value, false, false);
                 lblEndJobDate.Visible = true;
             }
         }
