@@ -203,7 +203,14 @@ namespace BRIRARIA.DataAccessLayer.Hardware
         Permitted,
         ServiceClerk,
         SupportAdmin,
-        Unknown
+        Unknown,
+
+        /// <summary>
+        /// The type FrmMain.4.cs offers the clientele card history to. A value of its own: an alias
+        /// would change the name ToString gives an existing value, and the user passwords are
+        /// encrypted with that name.
+        /// </summary>
+        Normal
     }
 
     /// <summary>

@@ -11,6 +11,9 @@ namespace BRIRARIA.DataAccessLayer.Hardware
         Error,
         Repeated,
         Vacation,
-        Mission
+        Mission,
+
+        // The manager's name for Repeated (its manual ETS transfer).
+        RepeatedRecord = Repeated
     }
 }

@@ -39,6 +39,10 @@ namespace BrirariaClocks
         public long ReadPointer { get; set; }
         public string HardwareSerial { get; set; }
 
+        /// <summary>The same, with the flag as the manager passes it (a byte, non-zero for set).</summary>
+        public static ClockRecord Parse(string rawData, DateTime dateTime, DateType dateType, bool checkChecksum, byte isIssph) =>
+            Parse(rawData, dateTime, dateType, checkChecksum, isIssph != 0);
+
         /// <summary>Parses the raw text form; the record's time is the given one when it is set, else it comes from the raw MMddhhmm.</summary>
         public static ClockRecord Parse(string rawData, DateTime dateTime, DateType dateType, bool checkChecksum, bool isIssph = false)
         {

@@ -12,6 +12,8 @@ using System.Globalization;
 using System.Net;
 using System.Text;
 using Newtonsoft.Json;
+using BRIRARIA.DataAccessLayer.Hardware;
+using BrirariaClocks;
 
 namespace EtsTimeAttendanceExport
 {
@@ -119,6 +121,38 @@ namespace EtsTimeAttendanceExport
                 HardwareName = hardwareName
             });
             return JsonConvert.DeserializeObject<bool>(Call("POST", "api/Records", body));
+        }
+
+        /// <summary>
+        /// The person of a card as the manager shows it: the service's "PerNo - FullName - Section"
+        /// text split into number, name and the extra field; null for an unknown card.
+        /// </summary>
+        public Models.EtsUserData GetUserData(int regionId, long cardNo, DateTime cardDateTime)
+        {
+            var text = GetUserData(regionId, cardNo.ToString(CultureInfo.InvariantCulture), cardDateTime);
+            if (string.IsNullOrEmpty(text)) return null;
+            var parts = text.Split(new[] { " - " }, 3, StringSplitOptions.None);
+            return new Models.EtsUserData
+            {
+                UserNo = parts[0].Trim(),
+                UserName = parts.Length > 1 ? parts[1].Trim() : string.Empty,
+                ExData1 = parts.Length > 2 ? parts[2].Trim() : string.Empty
+            };
+        }
+
+        /// <summary>
+        /// Sends one clock record as the manager's manual transfer does: RepeatedRecord when the
+        /// service had it already, Enter or Exit (by the record's direction, else Unknown) when kept.
+        /// </summary>
+        public PersistIoRecordReturnTypes SaveRecord(int regionId, int recordId, int hardwareCode, BrirariaClocks.ClockRecord record, HardwareTypes hardwareType)
+        {
+            if (!SaveRecord(record.ID.ToString(CultureInfo.InvariantCulture), record.DateTime, (int)record.IOType, hardwareCode, hardwareType.ToString()))
+                return PersistIoRecordReturnTypes.RepeatedRecord;
+            if (record.IOType == IOType.Enter || record.IOType == IOType.IN || record.IOType == IOType.In)
+                return PersistIoRecordReturnTypes.Enter;
+            if (record.IOType == IOType.Exit || record.IOType == IOType.OUT || record.IOType == IOType.Out)
+                return PersistIoRecordReturnTypes.Exit;
+            return PersistIoRecordReturnTypes.Unknown;
         }
 
         private string Call(string method, string path, string body)
