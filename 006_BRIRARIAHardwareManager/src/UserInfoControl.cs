@@ -1,6 +1,6 @@
 using System;
 using System.Drawing;
-using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using BRIRARIA.HardwareManager.Properties;
 
@@ -8,13 +8,14 @@ namespace BRIRARIA.HardwareManager
 {
     /// <summary>
     /// One thumbnail of the service form's record view: the person's picture, the record's own
-    /// picture in a corner, and a caption. Caption is an RTF fragment whose \cf codes pick from
-    /// the colour table below (\cf2 blue for the extra data, \cf3 green for entry, \cf4 red for
-    /// exit). The newest thumbnail is marked with Active; a double click raises OnDbClick.
+    /// picture in a corner, and a caption. Caption is an RTF fragment (\cf, \b and \rtlch codes
+    /// between the parts); it is shown as plain text, because Mono's RichTextBox scrambles
+    /// right-to-left text split into formatted runs. The newest thumbnail is marked with Active;
+    /// a double click raises OnDbClick.
     /// </summary>
     public partial class UserInfoControl : UserControl
     {
-        private const string RtfColorTable = @"{\colortbl ;\red0\green0\blue0;\red0\green0\blue192;\red0\green128\blue0;\red192\green0\blue0;}";
+        private static readonly Regex RtfCodes = new Regex(@"\\[a-z]+-?\d* ?");
         private string _caption = string.Empty;
         private DateTime? _endJobDate;
 
@@ -39,8 +40,7 @@ namespace BRIRARIA.HardwareManager
             set
             {
                 _caption = value ?? string.Empty;
-                var rtl = RightToLeft == RightToLeft.Yes ? @"\rtlpar" : string.Empty;
-                caption.Rtf = @"{\rtf1\ansi\deff0{\fonttbl{\f0 Tahoma;}}" + RtfColorTable + @"\pard" + rtl + @"\f0\fs18 " + EscapeRtf(_caption) + "}";
+                caption.Text = RtfCodes.Replace(_caption, string.Empty).Trim();
             }
         }
 
@@ -102,23 +102,6 @@ namespace BRIRARIA.HardwareManager
         {
             base.OnDoubleClick(e);
             OnDbClick?.Invoke(this, e);
-        }
-
-        /// <summary>
-        /// Keeps the caption's own RTF codes and writes every other character as plain RTF text:
-        /// characters beyond ASCII become \uN? escapes.
-        /// </summary>
-        private static string EscapeRtf(string text)
-        {
-            var sb = new StringBuilder(text.Length);
-            foreach (var ch in text)
-            {
-                if (ch > 127)
-                    sb.Append(@"\u").Append((int)(short)ch).Append('?');
-                else
-                    sb.Append(ch);
-            }
-            return sb.ToString();
         }
     }
 }
