@@ -583,7 +583,20 @@ namespace System.Windows.Forms
                     foreach (RibbonPanel panel in tab.Panels)
                     {
                         int px = x + 4;
-                        int col = px, colWidth = 0, y = TabStripHeight + 4;
+                        int top = TabStripHeight + 4;
+                        int col = px, colWidth = 0, y = top;
+                        var column = new List<RibbonItem>();
+                        // A column of small items is centred in the panel's height.
+                        Action closeColumn = () =>
+                        {
+                            int shift = (itemsHeight - (y - top - 2)) / 2;
+                            foreach (RibbonItem small in column)
+                                small.Bounds = new Rectangle(small.Bounds.X, small.Bounds.Y + Math.Max(0, shift), small.Bounds.Width, small.Bounds.Height);
+                            column.Clear();
+                            col += colWidth;
+                            colWidth = 0;
+                            y = top;
+                        };
                         foreach (RibbonItem item in panel.Items)
                         {
                             if (item.Owner != this) item.SetOwner(this, panel);
@@ -596,27 +609,21 @@ namespace System.Windows.Forms
                             if (s.Height >= itemsHeight)
                             {
                                 // A large item takes a column of its own.
-                                col += colWidth;
-                                colWidth = 0;
-                                y = TabStripHeight + 4;
-                                item.Bounds = new Rectangle(col, y, s.Width, s.Height);
+                                closeColumn();
+                                item.Bounds = new Rectangle(col, top, s.Width, s.Height);
                                 col += s.Width + 2;
                             }
                             else
                             {
                                 // Small items stack three to a column.
-                                if (y + s.Height > TabStripHeight + 4 + itemsHeight)
-                                {
-                                    col += colWidth;
-                                    colWidth = 0;
-                                    y = TabStripHeight + 4;
-                                }
+                                if (y + s.Height > top + itemsHeight) closeColumn();
                                 item.Bounds = new Rectangle(col, y, s.Width, s.Height);
+                                column.Add(item);
                                 colWidth = Math.Max(colWidth, s.Width + 2);
                                 y += s.Height + 2;
                             }
                         }
-                        col += colWidth;
+                        closeColumn();
                         int captionWidth = TextRenderer.MeasureText(g, panel.Text ?? "", Font).Width + 8;
                         int right = Math.Max(col, px + captionWidth);
                         panel.Bounds = new Rectangle(x, TabStripHeight + 1, right - x + 4, Height - TabStripHeight - 3);
