@@ -141,7 +141,13 @@ namespace SqlServer
 
         NpgsqlConnection Conn(string name)
         {
-            if (conns.TryGetValue(name, out var c)) return c;
+            if (conns.TryGetValue(name, out var c))
+            {
+                if (c.FullState == System.Data.ConnectionState.Open) return c;
+                conns.Remove(name);   // broken, e.g. its database was dropped by another session
+                if (tx?.Connection == c) tx = null;
+                c.Dispose();
+            }
             var pgName = PgName(name);
             if (name.ToLowerInvariant() != "master")
             {
@@ -375,11 +381,7 @@ namespace SqlServer
             }
             var target = StatementDb(s);
             var conn = Conn(target);
-            var t = new Translator(Catalog.Get(PgName(target), conn, TxFor(conn)), IsVar, n => Catalog.Temp(conn, TxFor(conn), n))
-            {
-                Database = target,
-                Foreign = other => Foreign(target, conn, other)
-            };
+            var t = NewTranslator(target, conn);
             var steps = t.Statement(s);
             string saved = null;
             if (TxFor(conn) is NpgsqlTransaction inTx) { saved = "s" + Environment.TickCount64; inTx.Save(saved); }
@@ -618,10 +620,17 @@ namespace SqlServer
         (NpgsqlConnection, Translator) Translate(TSqlFragment f)
         {
             var conn = Conn(db);
-            var t = new Translator(Catalog.Get(PgName(db), conn, TxFor(conn)), IsVar, n => Catalog.Temp(conn, TxFor(conn), n));
+            var t = NewTranslator(db, conn);
             t.Scope(f);
             return (conn, t);
         }
+
+        Translator NewTranslator(string target, NpgsqlConnection conn) =>
+            new Translator(Catalog.Get(PgName(target), conn, TxFor(conn)), IsVar, n => Catalog.Temp(conn, TxFor(conn), n))
+            {
+                Database = target,
+                Foreign = other => Foreign(target, conn, other)
+            };
 
         // SELECT @a = x, @b = y FROM ...: the last row's values are kept.
         void AssignSelect(SelectStatement sel, QuerySpecification q)

@@ -14,8 +14,17 @@ namespace DataAccess.Tests
 {
     // A new EOSDB on the stand-in's test instance for 005 (services.sh): 005's base-table script, then the structure check of the first
     // EOSDB context, which swallows the errors of its batches; they are collected here from the connection.
-    public sealed class NewDatabase
+    public sealed class NewDatabase : IDisposable
     {
+        readonly SqlConnection structureConnection;
+        readonly EOSDB structureContext;
+
+        public void Dispose()
+        {
+            structureContext.Dispose();
+            structureConnection.Dispose();
+        }
+
         public const string Server = "127.0.0.1,14332";
         public static readonly string ConnectionString = $"Data Source={Server};Initial Catalog=EOSDB;User ID=sa;Password=standin";
         public readonly List<SqlError> StructureErrors = new List<SqlError>();
@@ -37,12 +46,11 @@ namespace DataAccess.Tests
                 foreach (var batch in Regex.Split(script, @"^\s*GO\s*$", RegexOptions.Multiline).Where(b => b.Trim().Length > 0))
                     new SqlCommand(batch, db).ExecuteNonQuery();
             }
-            // Errors arrive as messages instead of exceptions that the structure check would swallow.
-            using (var connection = new SqlConnection(ConnectionString) { FireInfoMessageEventOnUserErrors = true })
-            {
-                connection.InfoMessage += (s, e) => StructureErrors.AddRange(e.Errors.Cast<SqlError>().Where(x => x.Class > 10));
-                new EOSDB(connection).Dispose();
-            }
+            // Errors arrive as messages instead of exceptions that the structure check would swallow. The context and
+            // its connection stay open: the check's last step still runs on them in the background.
+            structureConnection = new SqlConnection(ConnectionString) { FireInfoMessageEventOnUserErrors = true };
+            structureConnection.InfoMessage += (s, e) => { lock (StructureErrors) StructureErrors.AddRange(e.Errors.Cast<SqlError>().Where(x => x.Class > 10)); };
+            structureContext = new EOSDB(structureConnection);
         }
     }
 
@@ -58,7 +66,8 @@ namespace DataAccess.Tests
             // Only the refusals SQL Server itself gives here: dropping a default constraint by a name it never had
             // (26), a column a default still binds (27), columns the base tables already have (103), and a second
             // default on PersistOnDateTime (156, 157).
-            Assert.Equal(new[] { 1781, 1781, 2705, 3728, 5074 }, database.StructureErrors.Select(e => e.Number).OrderBy(n => n));
+            lock (database.StructureErrors)
+                Assert.Equal(new[] { 1781, 1781, 2705, 3728, 5074 }, database.StructureErrors.Select(e => e.Number).OrderBy(n => n));
             using (var db = new EOSDB(NewDatabase.ConnectionString))
             {
                 // every mapped table and view reads with every mapped column
