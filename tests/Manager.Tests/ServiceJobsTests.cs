@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using System.Linq;
+using BRIRARIA.DataAccessLayer.Hardware;
+using BRIRARIA.HardwareManager;
+using Xunit;
+using static BRIRARIA.Utils.Common;
+
+namespace Manager.Tests
+{
+    /// <summary>
+    /// The live monitor (FrmService) as FrmMain.ShowFrmService builds it, on the clocks the service
+    /// keeps in EOSDB: it lists them with their states, and its commands reach the service through
+    /// the database (the service's CheckForHardwareAction reads them).
+    /// </summary>
+    [Collection("Manager jobs database")]
+    public class ServiceJobsTests
+    {
+        private readonly JobsDatabase _db;
+
+        public ServiceJobsTests(JobsDatabase db)
+        {
+            _db = db;
+        }
+
+        [Fact]
+        public void MonitorListsTheClocksAndAsksTheServiceForTheirTime()
+        {
+            var online = _db.AddClock("Front door", 41001, true);
+            var offline = _db.AddClock("Back door", 41002, false);
+            DALUtils.ApplicationUser = new User { UserType = UserType.Unknown };
+            var services = new List<ServiceItems> { new ServiceItems { Id = 1, Port = 15960, ServiceName = "WinService", IpAddress = "127.0.0.1", IsActive = true } };
+            using (var form = new FrmService(services))
+            {
+                Assert.True(form.ProcessHardwareListDB());
+                Assert.Equal(new[] { online, offline }.OrderBy(i => i), form.GetHardwareIds.OrderBy(i => i));
+
+                form.GetDateTime(true);
+            }
+            Assert.True((bool)_db.Scalar($"SELECT GetDateTimeAction FROM Hardware WHERE HardwareId = {online}"));
+            Assert.True((bool)_db.Scalar($"SELECT GetDateTimeAction FROM Hardware WHERE HardwareId = {offline}"));
+        }
+    }
+}
