@@ -18,7 +18,7 @@ namespace BRIRARIA.HardwareManager
         public void UpdateUserData()
         {
             userName.Text = DALUtils.ApplicationUserName ?? string.Empty;
-            userType.Text = DALUtils.ApplicationUserType.ToString();
+            userType.Text = DALUtils.ApplicationUser == null ? string.Empty : DALUtils.ApplicationUserType.ToString();
             lastLogin.Text = DALUtils.ApplicationUserLastLoginDateTime == DateTime.MinValue
                 ? string.Empty
                 : AppUtils.FormatDateTime(DALUtils.ApplicationUserLastLoginDateTime);
