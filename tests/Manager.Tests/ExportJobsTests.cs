@@ -1,0 +1,64 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BRIRARIA.HardwareManager;
+using Xunit;
+
+namespace Manager.Tests
+{
+    /// <summary>
+    /// A group's export to a database (FrmExportDatabase): the user picks SQL Server, a
+    /// connection, a new table and a field (the field-name dialog), and saves; the export is kept
+    /// in EOSDB and the form shows it again when opened.
+    /// </summary>
+    [Collection("Manager jobs database")]
+    public class ExportJobsTests
+    {
+        private readonly JobsDatabase _db;
+
+        public ExportJobsTests(JobsDatabase db)
+        {
+            _db = db;
+        }
+
+        internal static T Get<T>(object form, string name) =>
+            (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
+
+        internal static void Call(object form, string name) =>
+            form.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(form, new object[] { form, EventArgs.Empty });
+
+        [Fact]
+        public void GroupExportToSqlServerIsSavedAndShownAgain()
+        {
+            _db.AddClock("Export clock", 41010, true);
+            var target = _db.ConnectionString.Replace("EOSDB", "Punches");
+            using (var form = new FrmExportDatabase())
+            using (new Dialogs(d => d.DialogResult = DialogResult.OK))
+            {
+                var groups = Get<ComboBox>(form, "hardwareGroups");
+                groups.SelectedIndex = groups.Items.IndexOf("Gate");
+                Get<RadioButton>(form, "msSQLServer").Checked = true;
+                var connection = Get<TextBox>(form, "connectionString");
+                connection.Tag = target;
+                connection.Text = "127.0.0.1 / Punches";
+                Get<CheckBox>(form, "isEnable").Checked = true;
+                Get<RadioButton>(form, "newTable").Checked = true;
+                Get<TextBox>(form, "newTableName").Text = "ClockPunches";
+                Call(form, "btnNewField_Click");
+                Assert.Equal(1, Get<ListBox>(form, "fields").Items.Count);
+
+                Assert.Equal(RibbonTabFormSaveState.Saved, form.Save());
+            }
+
+            Assert.Equal("ClockPunches", _db.Scalar("SELECT TableName FROM DBExport"));
+            Assert.Equal(1, Convert.ToInt32(_db.Scalar("SELECT COUNT(*) FROM DBExportField")));
+            using (var form = new FrmExportDatabase())
+            {
+                Assert.True(Get<CheckBox>(form, "isEnable").Checked);
+                Assert.True(Get<RadioButton>(form, "msSQLServer").Checked);
+                Assert.Equal(1, Get<ListBox>(form, "fields").Items.Count);
+            }
+        }
+    }
+}
