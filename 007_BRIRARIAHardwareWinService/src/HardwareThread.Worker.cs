@@ -703,7 +703,10 @@ namespace BRIRARIA.Hardware.WinService
                     {
                         if (_isScheduled)
                             CheckHardwareScheduleState(true, ref isClockEmptyCounter);
-                        Thread.Sleep(_waitForReadHardware > 0 ? _waitForReadHardware : MinSleepTime);
+                        // An empty clock is read again after WaitForReadHardware, or at once when
+                        // a job is queued.
+                        _waitForEventAction.WaitOne(_waitForReadHardware > 0 ? _waitForReadHardware : MinSleepTime);
+                        _waitForEventAction.Reset();
                         continue;
                     }
 

@@ -627,6 +627,8 @@ namespace BRIRARIA.Hardware.WinService
         public void AddJob(HardwareJob hardwareJob)
         {
             _jobs.AddJob(hardwareJob);
+            // Wakes the device loop if it waits between reads of an empty clock.
+            _waitForEventAction.Set();
         }
 
         public int GetHardwareState()

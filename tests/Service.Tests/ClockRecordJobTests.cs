@@ -23,7 +23,31 @@ namespace Service.Tests
     /// instance), behind the licence check: the lock is not verified, so the worker has only what
     /// an unlicensed lock grants.
     /// </summary>
-    public class ClockRecordJobTests
+    public sealed class ServiceDatabase : IDisposable
+    {
+        private readonly Process _server;
+
+        public ServiceDatabase()
+        {
+            _server = ClockRecordJobTests.StartDatabaseServer();
+            ClockRecordJobTests.CreateDatabase();
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                ClockRecordJobTests.DropDatabases();
+            }
+            finally
+            {
+                if (!_server.HasExited)
+                    _server.Kill();
+            }
+        }
+    }
+
+    public class ClockRecordJobTests : IClassFixture<ServiceDatabase>
     {
         private static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
         private static string Server;
@@ -33,7 +57,7 @@ namespace Service.Tests
         /// An instance of the SQL Server stand-in of its own (its PostgreSQL databases are named
         /// svctest_*), because the service's database must be named EOSDB.
         /// </summary>
-        private static Process StartDatabaseServer()
+        internal static Process StartDatabaseServer()
         {
             var port = FreePort();
             Server = "127.0.0.1," + port;
@@ -63,13 +87,24 @@ namespace Service.Tests
             }
         }
 
-        private static void CreateDatabase()
+        internal static void DropDatabases()
         {
+            SqlConnection.ClearAllPools();
             using (var master = new SqlConnection($"Data Source={Server};Initial Catalog=master;User ID=sa;Password=standin"))
             {
                 master.Open();
-                foreach (var sql in new[] { "IF DB_ID('EOSDB') IS NOT NULL DROP DATABASE EOSDB", "CREATE DATABASE EOSDB" })
+                foreach (var sql in new[] { "IF DB_ID('EOSDB') IS NOT NULL DROP DATABASE EOSDB", "IF DB_ID('BRIRARIAPics') IS NOT NULL DROP DATABASE BRIRARIAPics" })
                     new SqlCommand(sql, master).ExecuteNonQuery();
+            }
+        }
+
+        internal static void CreateDatabase()
+        {
+            DropDatabases();
+            using (var master = new SqlConnection($"Data Source={Server};Initial Catalog=master;User ID=sa;Password=standin"))
+            {
+                master.Open();
+                new SqlCommand("CREATE DATABASE EOSDB", master).ExecuteNonQuery();
             }
 
             string script;
@@ -144,22 +179,24 @@ namespace Service.Tests
                     IPAddress = "127.0.0.1",
                     PortNumber = port,
                     ReadTimeout = 3000,
-                    WriteTimeout = 3000
+                    WriteTimeout = 3000,
+                    WaitForReadHardware = 1000
                 });
                 db.SubmitChanges();
                 hardwareId = hd.HardwareId;
 
                 var device = HardwareFactory.CreateHardware(hd);
-                return new HardwareThread(group, hd, device, ConnectionString, false, true, DateTime.Now, null,
+                var worker = new HardwareThread(group, hd, device, ConnectionString, false, true, DateTime.Now, null,
                     new List<SpecialCard>(), new ApplicationLock(null), BrirariaClocks.DateType.Gregorian);
+                // The service always listens to its workers (CreateHardwareThread).
+                worker.OnHardwareStateChanged += (s, e) => { };
+                return worker;
             }
         }
 
         [Fact]
         public void PunchesOfAClockReachTheDatabaseOnce()
         {
-            var database = StartDatabaseServer();
-            CreateDatabase();
             var port = FreePort();
             var clock = StartClock(port, "ST-300 SIM", "42,2026-12-13 07:58:00,IN", "43,2026-12-13 17:02:30,OUT");
             HardwareThread worker = null;
@@ -200,8 +237,47 @@ namespace Service.Tests
                 worker?.Stop();
                 if (!clock.HasExited)
                     clock.Kill();
-                if (!database.HasExited)
-                    database.Kill();
+            }
+        }
+
+        [Fact]
+        public void ClockTimeIsSetOnRequest()
+        {
+            var port = FreePort();
+            var clock = StartClock(port, "ST-300 SIM");
+            HardwareThread worker = null;
+            try
+            {
+                int hardwareId;
+                worker = CreateWorker(port, out hardwareId);
+                worker.Start();
+                var wanted = new DateTime(2027, 1, 2, 3, 4, 5);
+                worker.AddJob(new HardwareJob(System.Threading.ThreadPriority.Highest, HardwareJobKind.SetDateTime, wanted, DateTime.Now, 1));
+
+                DateTime stored = DateTime.MinValue;
+                for (var i = 0; i < 60 && Math.Abs((stored - wanted).TotalMinutes) > 1; i++)
+                {
+                    System.Threading.Thread.Sleep(500);
+                    using (var db = new SqlConnection(ConnectionString))
+                    {
+                        db.Open();
+                        var command = new SqlCommand("SELECT DateTime FROM Hardware WHERE HardwareId = @id", db);
+                        command.Parameters.AddWithValue("@id", hardwareId);
+                        stored = (DateTime)command.ExecuteScalar();
+                    }
+                }
+                Assert.True(Math.Abs((stored - wanted).TotalMinutes) <= 1, $"the clock's time in the database is {stored}");
+                using (var device = new BrirariaClocks.StClockH(new BrirariaClocks.TCPIPConnection("127.0.0.1", port, 3000, 3000), 1))
+                {
+                    device.Connect();
+                    Assert.True(Math.Abs((device.GetDateTime() - wanted).TotalMinutes) <= 1);
+                }
+            }
+            finally
+            {
+                worker?.Stop();
+                if (!clock.HasExited)
+                    clock.Kill();
             }
         }
     }
