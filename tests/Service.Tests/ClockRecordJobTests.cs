@@ -130,17 +130,28 @@ namespace Service.Tests
 
         private static Process StartClock(int port, string model, params string[] records)
         {
+            return StartClock(port, model, null, records);
+        }
+
+        private static Process StartClock(int port, string model, BlockingCollection<string> output, params string[] records)
+        {
             var args = $"ClockSimulator.exe --port {port} --serial 30000017 --model \"{model}\" " + string.Join(" ", records.Select(r => "\"" + r + "\""));
             var clock = Process.Start(new ProcessStartInfo("mono", args)
             {
                 WorkingDirectory = Path.Combine(Root, "stubs/ClockSimulator/bin/Debug"),
-                UseShellExecute = false
+                UseShellExecute = false,
+                RedirectStandardOutput = output != null
             });
+            if (output != null)
+            {
+                clock.OutputDataReceived += (s, e) => { if (e.Data != null) output.Add(e.Data); };
+                clock.BeginOutputReadLine();
+            }
             WaitForPort(port);
             return clock;
         }
 
-        private static HardwareThread CreateWorker(int port, out int hardwareId)
+        private static HardwareThread CreateWorker(int port, out int hardwareId, HardwareTypes hardwareType = HardwareTypes.St300)
         {
             using (var db = new EOSDB(ConnectionString, false))
             {
@@ -151,7 +162,7 @@ namespace Service.Tests
                 {
                     HardwareGroupId = group.HardwareGroupId,
                     HardwareName = "Gate clock",
-                    HardwareType = HardwareTypes.St300,
+                    HardwareType = hardwareType,
                     HardwareCode = 7,
                     IsActive = true,
                     MultiServiceSettingId = 1,
@@ -272,6 +283,40 @@ namespace Service.Tests
                     device.Connect();
                     Assert.True(Math.Abs((device.GetDateTime() - wanted).TotalMinutes) <= 1);
                 }
+            }
+            finally
+            {
+                worker?.Stop();
+                if (!clock.HasExited)
+                    clock.Kill();
+            }
+        }
+
+        [Fact]
+        public void ValidCardListReachesTheClock()
+        {
+            var port = FreePort();
+            var output = new BlockingCollection<string>();
+            var clock = StartClock(port, "ST-ELITE SIM", output);
+            HardwareThread worker = null;
+            try
+            {
+                int hardwareId;
+                worker = CreateWorker(port, out hardwareId, HardwareTypes.StElite);
+                worker.Start();
+                worker.AddJob(new HardwareJob(System.Threading.ThreadPriority.Highest, HardwareJobKind.SendValidCardsList,
+                    new List<string> { "1234", " 5678 ", "0", "ABCD1234" }, DateTime.Now, (int)ActionState.AddCardList));
+
+                string line = null;
+                var deadline = DateTime.Now.AddSeconds(40);
+                while (DateTime.Now < deadline && (line == null || !line.StartsWith("valid-card list")))
+                    output.TryTake(out line, 1000);
+                Assert.NotNull(line);
+                // The two cards, padded and sorted, then the list's end mark; "0" and the
+                // hexadecimal card are left out.
+                Assert.StartsWith("valid-card list received: 3 card(s)", line);
+                Assert.Matches("00001234.*00005678.*EEEEEEEE", line);
+                Assert.DoesNotContain("ABCD", line);
             }
             finally
             {
