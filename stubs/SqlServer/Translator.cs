@@ -635,7 +635,7 @@ namespace SqlServer
         {
             // [db.][schema.]table or alias
             var last = ids[count - 1].Value;
-            if (count == 1 && (aliases.ContainsKey(last) || derived.Contains(last))) return Q(last.ToLowerInvariant());
+            if (count == 1 && (aliases.ContainsKey(last) || derived.Contains(last) || IsTemp(last))) return Q(last.ToLowerInvariant());
             var schema = count >= 2 ? ids[count - 2].Value : null;
             if (schema != null && schema.Equals("sys", StringComparison.OrdinalIgnoreCase)) return "tsql.sys_" + last.ToLowerInvariant();
             var rel = cat.Find("dbo", last);
