@@ -41,7 +41,7 @@ namespace SqlServer
         Dictionary<string, Var> vars = new(StringComparer.OrdinalIgnoreCase);
         object lastIdentity;
         long lastRows;
-        bool noCount, fmtOnly, inRpc;
+        bool noCount, fmtOnly, inRpc, browse;
         TdsWriter w;
         (string table, string db) pendingBulk;
 
@@ -88,7 +88,7 @@ namespace SqlServer
             if (tx != null) { try { tx.Rollback(); } catch { } tx = null; }
             db = loginDb;
             vars.Clear();
-            noCount = fmtOnly = false;
+            noCount = fmtOnly = browse = false;
             lastIdentity = null;
         }
 
@@ -356,6 +356,7 @@ namespace SqlServer
                 case PredicateSetStatement ps:
                     if ((ps.Options & SetOptions.NoCount) != 0) noCount = ps.IsOn;
                     if ((ps.Options & SetOptions.FmtOnly) != 0) fmtOnly = ps.IsOn;
+                    if ((ps.Options & SetOptions.NoBrowsetable) != 0) browse = ps.IsOn;
                     return;
                 case SetTransactionIsolationLevelStatement: case SetIdentityInsertStatement: case SetRowCountStatement: case SetCommandStatement:
                     return;
@@ -522,7 +523,9 @@ namespace SqlServer
             if (fmtOnly) cmd.CommandText = "SELECT * FROM (" + cmd.CommandText + ") AS q LIMIT 0";
             var cols = new List<TdsColumn>();
             var rows = new List<object[]>();
-            using (var r = cmd.ExecuteReader())
+            var tables = new List<string>();
+            var info = new List<(int, int, string)>();
+            using (var r = cmd.ExecuteReader(browse ? System.Data.CommandBehavior.KeyInfo : System.Data.CommandBehavior.Default))
             {
                 var schema = r.GetColumnSchema();
                 while (r.Read())
@@ -545,9 +548,21 @@ namespace SqlServer
                     var c = Column(schema[i].ColumnName, type, r.GetFieldType(i), r.GetDataTypeName(i), rows, i);
                     c.Identity = identity;
                     cols.Add(c);
+                    if (browse)
+                    {
+                        int table = 0, status = 0x04;
+                        if (schema[i].TableOID is uint toid && toid != 0 && cat.ByOid.TryGetValue(toid, out var trel))
+                        {
+                            if (!tables.Contains(trel.Name)) tables.Add(trel.Name);
+                            table = tables.IndexOf(trel.Name) + 1;
+                            status = (schema[i].IsKey == true ? 0x08 : 0) | (schema[i].BaseColumnName != schema[i].ColumnName ? 0x20 : 0);
+                        }
+                        info.Add((table, status, schema[i].BaseColumnName));
+                    }
                 }
             }
             w.ColMetadata(cols);
+            if (browse) w.BrowseInfo(tables, info);
             foreach (var row in rows) w.Row(cols, row);
             lastRows = rows.Count;
             w.Done(inRpc ? (byte)0xFF : (byte)0xFD, 0x01 | (noCount ? 0 : 0x10), rows.Count, 0xC1);

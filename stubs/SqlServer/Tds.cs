@@ -188,6 +188,24 @@ namespace SqlServer
             }
         }
 
+        // Browse-mode information (SET NO_BROWSETABLE ON, CommandBehavior.KeyInfo): the tables of the result and, per
+        // column, its table (1-based, 0 for an expression), status (4 expression, 8 key, 0x20 other name) and base name.
+        public void BrowseInfo(IList<string> tables, IList<(int table, int status, string baseName)> columns)
+        {
+            Token(0xA4, bw =>
+            {
+                foreach (var t in tables) { bw.Write((byte)1); bw.Write((ushort)t.Length); bw.Write(Encoding.Unicode.GetBytes(t)); }
+            });
+            Token(0xA5, bw =>
+            {
+                for (int i = 0; i < columns.Count; i++)
+                {
+                    bw.Write((byte)(i + 1)); bw.Write((byte)columns[i].table); bw.Write((byte)columns[i].status);
+                    if ((columns[i].status & 0x20) != 0) BV(bw, columns[i].baseName);
+                }
+            });
+        }
+
         public void Row(IList<TdsColumn> cols, object[] values)
         {
             w.Write((byte)0xD1);
