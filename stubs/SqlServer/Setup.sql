@@ -55,7 +55,8 @@ CREATE OR REPLACE VIEW tsql.is_columns AS
 CREATE OR REPLACE VIEW tsql.is_routines AS
   SELECT current_database()::citext AS "ROUTINE_CATALOG", 'dbo'::citext AS "ROUTINE_SCHEMA", p.proname::citext AS "ROUTINE_NAME",
     (CASE p.prokind WHEN 'p' THEN 'PROCEDURE' ELSE 'FUNCTION' END)::citext AS "ROUTINE_TYPE"
-  FROM pg_proc p JOIN pg_namespace n ON n.oid = p.pronamespace WHERE n.nspname = 'dbo';
+  FROM pg_proc p JOIN pg_namespace n ON n.oid = p.pronamespace WHERE n.nspname = 'dbo'
+  UNION ALL SELECT current_database()::citext, 'dbo'::citext, name, 'PROCEDURE'::citext FROM tsql.procedures;
 
 -- sys.*
 CREATE OR REPLACE VIEW tsql.sys_schemas AS SELECT n.oid::int AS schema_id, n.nspname::citext AS name FROM pg_namespace n WHERE n.nspname = 'dbo';
