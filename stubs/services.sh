@@ -64,7 +64,12 @@ start_sqlserver() {
 }
 
 stop_sqlserver() {
-  if [ -f "$RUN/sqlserver.pid" ]; then kill "$(cat "$RUN/sqlserver.pid")" 2>/dev/null; rm -f "$RUN/sqlserver.pid"; sleep 0.5; fi
+  if [ -f "$RUN/sqlserver.pid" ]; then
+    local pid; pid=$(cat "$RUN/sqlserver.pid")
+    kill "$pid" 2>/dev/null
+    for _ in $(seq 1 50); do kill -0 "$pid" 2>/dev/null || break; sleep 0.2; done
+    rm -f "$RUN/sqlserver.pid"
+  fi
 }
 
 start_webservices() {
