@@ -14,7 +14,7 @@ SERVICES="postgres sqlserver webservices"
 
 SQL_PORT=${SQLSERVER_PORT:-1433}
 # Instances of their own for tests (their databases are test_* and dbtest_*), so that tests of different projects,
-# which run at the same time and each make a new EOSDB, do not meet: 14331 for the service's tests, 14332 for 005's.
+# which run at the same time and make new databases, do not meet: 14331 for others' tests, 14332 for 005's.
 SQL_TEST_PORT=${SQLSERVER_TEST_PORT:-14331}
 SQL_TEST2_PORT=${SQLSERVER_TEST2_PORT:-14332}
 SQL_DLL="$ROOT/stubs/SqlServer/bin/serve/SqlServer.dll"
