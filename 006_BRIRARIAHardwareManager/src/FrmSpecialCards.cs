@@ -46,7 +46,6 @@ namespace BRIRARIA.HardwareManager
                 // New rows start as card type 0 and key 0; the database gives the Id.
                 _specialCards.Columns["CardType"].DefaultValue = 0;
                 _specialCards.Columns["KeyNumber"].DefaultValue = 0;
-                _specialCards.Columns["CardNumber"].AllowDBNull = false;
                 specialCards.DataSource = _specialCards;
                 specialCards.Columns["Id"].Visible = false;
                 specialCards.Columns["CardNumber"].HeaderText = AppResources.CardNoStr ?? "Card number";

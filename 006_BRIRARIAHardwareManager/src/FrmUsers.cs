@@ -63,7 +63,7 @@ namespace BRIRARIA.HardwareManager
         void PrepareUserForm()
         {
             userType.Items.Clear();
-            foreach (int value in Enum.GetValues(typeof(UserType)))
+            foreach (int value in Enum.GetValues(typeof(UserType)).Cast<int>().Distinct())
                 userType.Items.Add(BRIRARIA.Utils.BRIRARIATypesToString.UserTypeToString((UserType)value));
             userType.SelectedIndex = 0;
 
