@@ -27,7 +27,7 @@ namespace WinServiceHelper
         {
             // validate first the command parameter
 
-            if ((args.Length == 0) || (!((args[0].ToLower()).Contains("eoshardwarewinservice"))))
+            if ((args.Length == 0) || (!((args[0].ToLower()).Contains("brirariahardwarewinservice"))))
             {
 
                 // end if no argument or empty argument
@@ -122,10 +122,10 @@ namespace WinServiceHelper
             
             }
 
-            // Only a trimmed name of exactly 22 characters adds its last character to the mutex
+            // Only a trimmed name of exactly 27 characters (the service name and its one-digit id) adds its last character to the mutex
             // name; every other name shares the plain "WinServiceHelper" mutex and so blocks the
             // others.
-            return "WinServiceHelper" + (serviceName.Trim().Length == 22 ? serviceName.Substring(serviceName.Trim().Length - 1, 1) : string.Empty);
+            return "WinServiceHelper" + (serviceName.Trim().Length == 27 ? serviceName.Substring(serviceName.Trim().Length - 1, 1) : string.Empty);
         }
 
         /// <summary>
@@ -257,7 +257,7 @@ namespace WinServiceHelper
                     {
 
                         FileName = "cmd.exe",
-                        Arguments = "/C taskkill /F /IM EoshardwareWinService.exe",
+                        Arguments = "/C taskkill /F /IM BRIRARIAHardwareWinService.exe",
                         Verb = "runas", // Run as administrator
                         RedirectStandardOutput = true,
                         RedirectStandardError = true,

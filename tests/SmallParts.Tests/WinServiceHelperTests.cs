@@ -11,7 +11,7 @@ public class WinServiceHelperTests
     public void InsideTheWindowItAsksTheServiceManager()
     {
         var dir = Run.CopyToNewFolder("WinServiceHelper.exe");
-        var p = Run.Start(dir, "WinServiceHelper.exe", "EOSHardwareWinService,00:00:00,23:59:59,60");
+        var p = Run.Start(dir, "WinServiceHelper.exe", "BRIRARIAHardwareWinService,00:00:00,23:59:59,60");
         var err = p.StandardError.ReadToEnd();
         Assert.True(p.WaitForExit(20000));
         // Mono has no Windows service manager: the status query throws and ends the watchdog.
@@ -26,16 +26,16 @@ public class WinServiceHelperTests
         Assert.True(p.WaitForExit(20000));
         Assert.False(File.Exists(Log(dir)));
 
-        p = Run.Start(dir, "WinServiceHelper.exe", "EOSHardwareWinService,00:00:00,60");
+        p = Run.Start(dir, "WinServiceHelper.exe", "BRIRARIAHardwareWinService,00:00:00,60");
         Assert.True(p.WaitForExit(20000));
-        Assert.Contains("Wrong number of input argument : EOSHardwareWinService,00:00:00,60", File.ReadAllText(Log(dir)));
+        Assert.Contains("Wrong number of input argument : BRIRARIAHardwareWinService,00:00:00,60", File.ReadAllText(Log(dir)));
     }
 
     [Fact]
     public void ABadTimeIsLoggedOnEachTick()
     {
         var dir = Run.CopyToNewFolder("WinServiceHelper.exe");
-        var p = Run.Start(dir, "WinServiceHelper.exe", "EOSHardwareWinService,06::00,23:59:59,1");
+        var p = Run.Start(dir, "WinServiceHelper.exe", "BRIRARIAHardwareWinService,06::00,23:59:59,1");
         try
         {
             for (var i = 0; i < 100 && CountIn(Log(dir), "not with valid numeric format") < 2; i++)
