@@ -888,7 +888,9 @@ namespace BRIRARIA.Hardware.WinService
                         }
                     }
                 };
-                var status = _webApiHelper_Dalnotro.SendRecordDataToApi(model);
+                var status = _webApiHelper_Dalnotro.GetToken();
+                if (status == System.Net.HttpStatusCode.OK)
+                    status = _webApiHelper_Dalnotro.SendRecordDataToApi(model);
                 if (RegisterExtraLogs)
                     LogHardwareThread($"Chargon web api SaveRecord {crec.ID} : {status}");
             }

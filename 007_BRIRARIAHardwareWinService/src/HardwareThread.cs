@@ -521,6 +521,7 @@ namespace BRIRARIA.Hardware.WinService
             InitializeLogs(false);
             RefreshDbExportManager();
             RefreshEtsTimeAtendanceManager();
+            RefreshChargonWebApi();
             RefreshMimezoWebApi();
             _workerThread = new Thread(ClockWorkerThreadMethod);
             // Date, model and firmware reads are queued at highest priority before the thread

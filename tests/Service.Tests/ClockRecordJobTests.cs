@@ -47,7 +47,7 @@ namespace Service.Tests
         }
     }
 
-    public class ClockRecordJobTests : IClassFixture<ServiceDatabase>
+    public partial class ClockRecordJobTests : IClassFixture<ServiceDatabase>
     {
         private static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
         private static string Server;
