@@ -1,0 +1,297 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using BRIRARIA.DataAccessLayer.Hardware;
+using BRIRARIA.Hardware.WinService;
+using BRIRARIA.Hardware.WinService.Facilities.Log;
+using BRIRARIA.Utils;
+using BRIRARIA.Utils.Service;
+using Microsoft.Win32;
+using Xunit;
+
+namespace Service.Tests
+{
+    /// <summary>
+    /// Tests that start HardwareService itself share its static state (service id and port, the
+    /// registry's connection string): they run one after another.
+    /// </summary>
+    [CollectionDefinition("HardwareService")]
+    public class HardwareServiceCollection
+    {
+    }
+
+    /// <summary>
+    /// The service as HardwareWinService.OnStart builds it behind the licence check: a new
+    /// HardwareService with the lock that the check left unverified (ApplicationLock without a
+    /// verified dongle grants nothing), its connection string in the registry where
+    /// SaveAppConnectionString keeps it, and StartService. Its database is EOSDB on an instance of
+    /// the SQL Server stand-in of its own, with the settings row, the service's MultiServiceSetting
+    /// row (127.0.0.1 and a free port) and one clock (a simulator).
+    /// </summary>
+    public sealed class StartedService : IDisposable, ILogProvider
+    {
+        private const string RegistryPath = @"SOFTWARE\BRIRARIA\BRIRARIAHardwareWinService";
+        private readonly Process _server;
+        private string _oldRegistryValue;
+        public readonly BlockingCollection<string> Lines = new BlockingCollection<string>();
+        public readonly string ConnectionString;
+        public int ServicePort { get; private set; }
+        public int ClockPort { get; private set; }
+        public Process Clock { get; private set; }
+        public HardwareService Service { get; private set; }
+
+        public StartedService()
+        {
+            var port = FreePort();
+            ConnectionString = $"Data Source=127.0.0.1,{port};Initial Catalog=EOSDB;User ID=sa;Password=standin";
+            _server = Process.Start(new ProcessStartInfo("dotnet", $"stubs/SqlServer/bin/serve/SqlServer.dll --port {port}:svcsock_")
+            {
+                WorkingDirectory = Root,
+                UseShellExecute = false
+            });
+            WaitForPort(port);
+            try
+            {
+                Start(port);
+            }
+            catch
+            {
+                Dispose();
+                throw;
+            }
+        }
+
+        private void Start(int port)
+        {
+            CreateDatabase(port);
+
+            ServicePort = FreePort();
+            ClockPort = FreePort();
+            Clock = Process.Start(new ProcessStartInfo("mono", $"ClockSimulator.exe --port {ClockPort} --serial 30000021 \"51,2026-12-13 08:01:00,IN\"")
+            {
+                WorkingDirectory = Path.Combine(Root, "stubs/ClockSimulator/bin/Debug"),
+                UseShellExecute = false
+            });
+            WaitForPort(ClockPort);
+            Execute("INSERT INTO Settings (DateType, UserDataConnString, ParkingDBConnString, LastDumpedVirtualId, PcCheckActivationDays) VALUES (0, '', '', 0, 0)");
+            Execute("UPDATE MultiServiceSetting SET IpAddress = '127.0.0.1', Port = @p0, IsActive = 1 WHERE Id = 1", ServicePort);
+            AddClock("Gate clock", 21, ClockPort);
+
+            using (var key = Registry.LocalMachine.CreateSubKey(RegistryPath))
+            {
+                _oldRegistryValue = key.GetValue("DBConnectionString") as string;
+                key.SetValue("DBConnectionString", Crypto.RijndaelEncrypt(ConnectionString, "BRIRARIAHardwareWinService"));
+            }
+            // What Program.Main sets before the service starts.
+            CommonService.ServiceId = 1;
+            Common.ServiceId = 1;
+
+            Service = new HardwareService(new ApplicationLock(this), this, null);
+            Service.StartService();
+        }
+
+        private static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
+
+        internal static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        private static void WaitForPort(int port)
+        {
+            for (var i = 0; i < 100; i++)
+            {
+                try
+                {
+                    using (new TcpClient("127.0.0.1", port))
+                        return;
+                }
+                catch (SocketException)
+                {
+                    System.Threading.Thread.Sleep(200);
+                }
+            }
+        }
+
+        private void CreateDatabase(int port)
+        {
+            using (var master = new SqlConnection($"Data Source=127.0.0.1,{port};Initial Catalog=master;User ID=sa;Password=standin"))
+            {
+                master.Open();
+                new SqlCommand("IF DB_ID('EOSDB') IS NOT NULL DROP DATABASE EOSDB", master).ExecuteNonQuery();
+                new SqlCommand("CREATE DATABASE EOSDB", master).ExecuteNonQuery();
+            }
+            string script;
+            using (var reader = new StreamReader(typeof(EOSDB).Assembly.GetManifestResourceStream("EOSDB.BaseTables.sql")))
+                script = reader.ReadToEnd();
+            foreach (var batch in Regex.Split(script, @"^\s*GO\s*$", RegexOptions.Multiline).Where(b => b.Trim().Length > 0))
+                Execute(batch);
+            new EOSDB(ConnectionString).Dispose();
+        }
+
+        public void Execute(string sql, params object[] values)
+        {
+            using (var db = new SqlConnection(ConnectionString))
+            {
+                db.Open();
+                var command = new SqlCommand(sql, db);
+                for (var i = 0; i < values.Length; i++)
+                    command.Parameters.AddWithValue("@p" + i, values[i]);
+                command.ExecuteNonQuery();
+            }
+        }
+
+        public object Scalar(string sql, params object[] values)
+        {
+            using (var db = new SqlConnection(ConnectionString))
+            {
+                db.Open();
+                var command = new SqlCommand(sql, db);
+                for (var i = 0; i < values.Length; i++)
+                    command.Parameters.AddWithValue("@p" + i, values[i]);
+                return command.ExecuteScalar();
+            }
+        }
+
+        public int AddClock(string name, int code, int port)
+        {
+            using (var db = new EOSDB(ConnectionString, false))
+            {
+                var group = db.HardwareGroups.FirstOrDefault() ?? new BRIRARIA.DataAccessLayer.Hardware.HardwareGroup { HardwareGroupName = "Gate", IsForHardware = true };
+                if (group.HardwareGroupId == 0)
+                {
+                    db.HardwareGroups.InsertOnSubmit(group);
+                    db.SubmitChanges();
+                }
+                var hd = new BRIRARIA.DataAccessLayer.Hardware.Hardware
+                {
+                    HardwareGroupId = group.HardwareGroupId, HardwareName = name, HardwareType = HardwareTypes.St300,
+                    HardwareCode = code, IsActive = true, MultiServiceSettingId = 1, DateTime = DateTime.Now, PersistUpdate = DateTime.Now,
+                    PersistDateTimeUpdate = DateTime.Now, HardwareSerialNumber = string.Empty, FirmwareVersion = string.Empty, Model = string.Empty,
+                    LastDumpDateTime = string.Empty, Status = string.Empty, LastError = string.Empty, RangeDumpingValueAction = string.Empty,
+                    PcCheckFailMessage = string.Empty, Face120_160DeleteRecTime = string.Empty, SetAutoRecorveryAction = string.Empty,
+                    ChangeHardwarePasswordAction = string.Empty, DaylighSavingStatusAction = string.Empty
+                };
+                db.Hardwares.InsertOnSubmit(hd);
+                db.SubmitChanges();
+                db.Connections.InsertOnSubmit(new BRIRARIA.DataAccessLayer.Hardware.TCPIPConnection
+                {
+                    Hardware = hd, IPAddress = "127.0.0.1", PortNumber = port, ReadTimeout = 3000, WriteTimeout = 3000, WaitForReadHardware = 1000
+                });
+                db.SubmitChanges();
+                return hd.HardwareId;
+            }
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                Service?.StopService();
+                if (Clock != null && !Clock.HasExited)
+                    Clock.Kill();
+                using (var key = Registry.LocalMachine.CreateSubKey(RegistryPath))
+                {
+                    if (_oldRegistryValue == null)
+                        key.DeleteValue("DBConnectionString", false);
+                    else
+                        key.SetValue("DBConnectionString", _oldRegistryValue);
+                }
+            }
+            finally
+            {
+                if (!_server.HasExited)
+                    _server.Kill();
+            }
+        }
+
+        public void Log(LogEntry logEntry, LogLevel logLevel) => Lines.Add(logEntry?.ToString());
+        public void Log(LogEntry logEntry) => Lines.Add(logEntry?.ToString());
+        public void Log(string message, LogLevel logLevel) => Lines.Add(message);
+        public void Log(string message) => Lines.Add(message);
+
+        /// <summary>Waits for a log line that holds the text.</summary>
+        public string WaitForLog(string text, int seconds)
+        {
+            var deadline = DateTime.Now.AddSeconds(seconds);
+            string line;
+            while (DateTime.Now < deadline)
+                if (Lines.TryTake(out line, 1000) && line != null && line.Contains(text))
+                    return line;
+            return null;
+        }
+    }
+
+    /// <summary>
+    /// Job 3: the manager's channel to the service (CommonService.ServicePort), with the client
+    /// socket the manager's service monitor uses.
+    /// </summary>
+    [Collection("HardwareService")]
+    public class ManagerSocketJobTests : IClassFixture<StartedService>
+    {
+        private readonly StartedService _service;
+
+        public ManagerSocketJobTests(StartedService service)
+        {
+            _service = service;
+        }
+
+        [Fact]
+        public void ManagerIsAnsweredAndItsLoginMeetsTheLicence()
+        {
+            var replies = new BlockingCollection<SocketRecord>();
+            var connected = new System.Threading.ManualResetEvent(false);
+            var client = new AsynchronousSocket { IPAddress = "127.0.0.1", Port = _service.ServicePort, SocketMode = AsynchronousSocketMode.Client };
+            client.OnConnected += s => connected.Set();
+            client.OnReceiveText += e =>
+            {
+                SocketRecord record;
+                if (SocketRecord.TryPars(e.Data, out record))
+                    replies.Add(record);
+            };
+            client.Start();
+            try
+            {
+                Assert.True(connected.WaitOne(20000), "the service does not listen on its port");
+                Func<SocketRecordType, string, SocketRecord> ask = (type, data) =>
+                {
+                    client.Send(new SocketRecord { SocketRecordType = type, Data = data, CipherData = string.Empty }.ToString());
+                    SocketRecord reply;
+                    Assert.True(replies.TryTake(out reply, 20000), "no reply to " + type);
+                    return reply;
+                };
+
+                // The monitor's login: a user of EOSDB, refused because the lock grants no clerk.
+                var login = ask(SocketRecordType.Login, new UserLoginRecord { UserName = "admin", UserPass = "123" }.ToString());
+                Assert.Equal(SocketRecordType.Login, login.SocketRecordType);
+                Assert.Equal("ERROR", login.Data);
+
+                // What the monitor asks right after its login is answered without one.
+                var logPath = ask(SocketRecordType.GetServiceLogPath, string.Empty);
+                Assert.Equal(SocketRecordType.GetServiceLogPath, logPath.SocketRecordType);
+                Assert.True(Directory.Exists(logPath.Data), logPath.Data);
+                Assert.Equal(SocketRecordType.GetCustomerItems, ask(SocketRecordType.GetCustomerItems, string.Empty).SocketRecordType);
+
+                // Without a login, requests that need one are not answered.
+                client.Send(new SocketRecord { SocketRecordType = SocketRecordType.RequestHardwareList, CipherData = string.Empty }.ToString());
+                SocketRecord unexpected;
+                Assert.False(replies.TryTake(out unexpected, 3000), "answered without a login: " + unexpected?.SocketRecordType);
+            }
+            finally
+            {
+                client.Stop();
+            }
+        }
+    }
+}
