@@ -680,6 +680,7 @@ namespace BRIRARIA.HardwareManager
                         case DownLoadTypeFromDB.Service:
                             query = "SELECT TOP 1 UpdateServiceData FROM Settings ORDER BY SetId";
                             break;
+                        case DownLoadTypeFromDB.ServerVersionNumber:
                         case DownLoadTypeFromDB.XmlPath:
                             query = "SELECT TOP 1 ServiceVersion FROM Settings ORDER BY SetId";
                             break;
@@ -714,6 +715,7 @@ namespace BRIRARIA.HardwareManager
                                     case DownLoadTypeFromDB.Service:
                                         result = reader["UpdateServiceData"] != DBNull.Value ? GetBinaryBlob("UpdateServiceData", reader) : null;
                                         break;
+                                    case DownLoadTypeFromDB.ServerVersionNumber:
                                     case DownLoadTypeFromDB.XmlPath:
                                         result = reader["ServiceVersion"] != DBNull.Value ? reader["ServiceVersion"].ToString() : "1401.1.0.0";
                                         break;

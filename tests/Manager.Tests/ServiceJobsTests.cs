@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Linq;
 using BRIRARIA.DataAccessLayer.Hardware;
 using BRIRARIA.HardwareManager;
@@ -38,6 +40,20 @@ namespace Manager.Tests
             }
             Assert.True((bool)_db.Scalar($"SELECT GetDateTimeAction FROM Hardware WHERE HardwareId = {online}"));
             Assert.True((bool)_db.Scalar($"SELECT GetDateTimeAction FROM Hardware WHERE HardwareId = {offline}"));
+        }
+
+        [Fact]
+        public void ConnectServerReadsTheVersionTheServiceWrote()
+        {
+            // The service writes its version at start (HardwareService, Settings.ServiceVersion).
+            _db.Run(_db.ConnectionString, "UPDATE Settings SET ServiceVersion = '1401.5.0.0'");
+            ServiceVersion = null;
+            using (var main = new FrmMain())
+            {
+                var handle = main.Handle;
+                typeof(FrmMain).GetMethod("RibbonBtnConnectServerClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { main, EventArgs.Empty });
+            }
+            Assert.Equal(new Version(1401, 5, 0, 0), ServiceVersion);
         }
     }
 }
