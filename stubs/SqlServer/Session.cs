@@ -290,7 +290,7 @@ namespace SqlServer
             catch (Exception e)
             {
                 var (number, message) = Describe(e);
-                Console.Error.WriteLine($"error {number}: {message}");
+                Console.WriteLine($"error {number}: {message}");   // an answer to the client, not a fault of the stand-in
                 w.Message(true, number, 1, 16, message, "127.0.0.1", 1);
                 return false;
             }
