@@ -20,10 +20,11 @@ namespace Service.Tests
 {
     /// <summary>
     /// Tests that start HardwareService itself share its static state (service id and port, the
-    /// registry's connection string): they run one after another.
+    /// registry's connection string, the structure check done once per process): they run one
+    /// after another, on one started service.
     /// </summary>
     [CollectionDefinition("HardwareService")]
-    public class HardwareServiceCollection
+    public class HardwareServiceCollection : ICollectionFixture<StartedService>
     {
     }
 
@@ -238,7 +239,7 @@ namespace Service.Tests
     /// socket the manager's service monitor uses.
     /// </summary>
     [Collection("HardwareService")]
-    public class ManagerSocketJobTests : IClassFixture<StartedService>
+    public class ManagerSocketJobTests
     {
         private readonly StartedService _service;
 
@@ -291,6 +292,116 @@ namespace Service.Tests
             finally
             {
                 client.Stop();
+            }
+        }
+    }
+}
+
+namespace Service.Tests
+{
+    /// <summary>
+    /// Job 5: actions the manager queues in EOSDB for the service (CheckForHardwareAction) and the
+    /// automatic time adjustment they switch on, in the started service.
+    /// </summary>
+    [Collection("HardwareService")]
+    public class QueuedActionJobTests
+    {
+        private readonly StartedService _service;
+
+        public QueuedActionJobTests(StartedService service)
+        {
+            _service = service;
+        }
+
+        [Fact]
+        public void QueuedActionsAreTakenOnceAndTimeAdjustmentRuns()
+        {
+            var hardwareId = Convert.ToInt32(_service.Scalar("SELECT MIN(HardwareId) FROM Hardware"));
+            _service.Execute("UPDATE Hardware SET SetDateTimeAction = @p0, PersistUpdate = GETDATE() WHERE HardwareId = @p1", new DateTime(2027, 1, 2, 3, 4, 5), hardwareId);
+            _service.Execute("INSERT INTO HardwareCommand (SendValidCardsJobsTitle, SetAutoAdjustDateTime, MultiServiceSettingId, PersistUpdate) VALUES ('', @p0, 1, GETDATE())", "1*" + hardwareId);
+
+            object setDateTime = null, autoAdjust = null;
+            for (var i = 0; i < 60; i++)
+            {
+                System.Threading.Thread.Sleep(1000);
+                setDateTime = _service.Scalar("SELECT SetDateTimeAction FROM Hardware WHERE HardwareId = @p0", hardwareId);
+                autoAdjust = _service.Scalar("SELECT SetAutoAdjustDateTime FROM HardwareCommand");
+                if (setDateTime == DBNull.Value && Equals(autoAdjust, "-1"))
+                    break;
+            }
+            // Each action is marked done in the database as it is taken.
+            Assert.Equal(DBNull.Value, setDateTime);
+            Assert.Equal("-1", autoAdjust);
+            // The adjustment switched on by the queued command runs after the clocks' refresh;
+            // the clock itself is not among the service's workers (the unverified lock grants none).
+            Assert.NotNull(_service.WaitForLog("CheckDateTime()-> ServiceId : 1", 40));
+            Assert.Empty(_service.Service.HardwareThreads);
+        }
+    }
+}
+
+namespace Service.Tests
+{
+    /// <summary>
+    /// Job 1, server-mode clocks: the started service's refresh (RefreshHardwares) leaves a clock
+    /// row to the licence, and a device worker made as CreateHardwareThread makes it reports a
+    /// clock that is off as disconnected and connects on its next try.
+    /// </summary>
+    [Collection("HardwareService")]
+    public class ServerModeClockJobTests
+    {
+        private readonly StartedService _service;
+
+        public ServerModeClockJobTests(StartedService service)
+        {
+            _service = service;
+        }
+
+        [Fact]
+        public void OffClockIsReportedDisconnectedAndRetried()
+        {
+            var port = StartedService.FreePort();
+            var hardwareId = _service.AddClock("Yard clock", 22, port);
+            HardwareThread worker = null;
+            Process clock = null;
+            try
+            {
+                var states = new BlockingCollection<HardwareStateType>();
+                using (var db = new EOSDB(_service.ConnectionString, false))
+                {
+                    var hd = db.Hardwares.Single(h => h.HardwareId == hardwareId);
+                    worker = new HardwareThread(hd.HardwareGroup, hd, BRIRARIA.Utils.Hardware.HardwareFactory.CreateHardware(hd), _service.ConnectionString, false, true, DateTime.Now, null,
+                        new List<BRIRARIA.DataAccessLayer.Hardware.Entity_Framework.SpecialCard>(), new ApplicationLock(null), BrirariaClocks.DateType.Gregorian);
+                }
+                worker.OnHardwareStateChanged += (s, e) => states.Add(e.HardwareStateType);
+                worker.Start();
+
+                HardwareStateType state;
+                Assert.True(states.TryTake(out state, 30000) && state == HardwareStateType.Disconnected, "no disconnection reported");
+                Assert.Equal(false, _service.Scalar("SELECT IsConnected FROM Hardware WHERE HardwareId = @p0", hardwareId));
+
+                clock = Process.Start(new ProcessStartInfo("mono", $"ClockSimulator.exe --port {port} --serial 30000022 \"61,2026-12-13 09:00:00,IN\"")
+                {
+                    WorkingDirectory = _service.Clock.StartInfo.WorkingDirectory,
+                    UseShellExecute = false
+                });
+                object records = 0;
+                for (var i = 0; i < 90 && Convert.ToInt32(records) == 0; i++)
+                {
+                    System.Threading.Thread.Sleep(1000);
+                    records = _service.Scalar("SELECT COUNT(*) FROM ClockRecord WHERE HardwareId = @p0 AND RecordId = 61", hardwareId);
+                }
+                Assert.Equal(1, Convert.ToInt32(records));
+                Assert.Equal(true, _service.Scalar("SELECT IsConnected FROM Hardware WHERE HardwareId = @p0", hardwareId));
+                // The started service reads its clock rows on its refresh, but starts no worker for
+                // them: the unverified lock grants no clock.
+                Assert.Empty(_service.Service.HardwareThreads);
+            }
+            finally
+            {
+                worker?.Stop();
+                if (clock != null && !clock.HasExited)
+                    clock.Kill();
             }
         }
     }
