@@ -16,6 +16,10 @@ using BRIRARIA.Utils.Service;
 using Microsoft.Win32;
 using Xunit;
 
+// The service's state is static (service id and port, the registry's connection string, EOSDB's
+// structure check done once per process): the test classes of this project run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Service.Tests
 {
     /// <summary>
@@ -138,6 +142,7 @@ namespace Service.Tests
                 script = reader.ReadToEnd();
             foreach (var batch in Regex.Split(script, @"^\s*GO\s*$", RegexOptions.Multiline).Where(b => b.Trim().Length > 0))
                 Execute(batch);
+            EOSDB.DatabaseStructureChecked = false;
             new EOSDB(ConnectionString).Dispose();
         }
 
@@ -212,6 +217,8 @@ namespace Service.Tests
             }
             finally
             {
+                // The next database made in this process gets its structure check.
+                EOSDB.DatabaseStructureChecked = false;
                 if (!_server.HasExited)
                     _server.Kill();
             }
