@@ -22,12 +22,15 @@ namespace Manager.Tests
                 foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !_answered.Contains(f)).ToList())
                 {
                     _answered.Add(form);
-                    Seen.Add(form.GetType().Name + ": " + form.Text + " " + string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)));
+                    Seen.Add(form.GetType().Name + ": " + form.Text + " " + Texts(form));
                     answer(form);
                 }
             };
             _timer.Start();
         }
+
+        private static string Texts(Control control) =>
+            string.Join(" ", control.Controls.Cast<Control>().Select(c => c.Text + " " + Texts(c)));
 
         public void Dispose()
         {

@@ -60,5 +60,28 @@ namespace Manager.Tests
                 Assert.Equal(1, Get<ListBox>(form, "fields").Items.Count);
             }
         }
+
+        [Fact]
+        public void EtsConnectionTestIsAnsweredByTheServiceAndAWrongPasswordRefused()
+        {
+            // The ETS time-attendance service stand-in (services.sh) on 127.0.0.1:18084, its user ets-export.
+            _db.AddClock("ETS clock", 41011, true);
+            string Test(string password)
+            {
+                using (var form = new FrmEtsTimeAttendance())
+                using (var dialogs = new Dialogs(d => d.DialogResult = DialogResult.OK))
+                {
+                    Get<BRIRARIA.Components.IPTextBox>(form, "ipTextBox").IP = "127.0.0.1";
+                    Get<TextBox>(form, "txtPortNumber").Text = "18084";
+                    Get<TextBox>(form, "txtUserName").Text = "ets-export";
+                    Get<TextBox>(form, "txtPassword").Text = password;
+                    Call(form, "btnTestConnection_Click");
+                    return string.Join("|", dialogs.Seen);
+                }
+            }
+
+            Assert.Contains(AppResources.TestConnectionOKStr, Test("Ets-Export-2024"));
+            Assert.Contains(AppResources.ServiceConnectionFailed, Test("wrong"));
+        }
     }
 }
