@@ -67,6 +67,10 @@ namespace BRIRARIA.HardwareManager
             {
                 specialCards.EndEdit();
                 BindingContext[_specialCards].EndCurrentEdit();
+                // A row left blank (the grid's new row) is no card and is not saved.
+                foreach (var row in _specialCards.Select("CardNumber IS NULL OR CardNumber = ''"))
+                    if (row.RowState == DataRowState.Added)
+                        _specialCards.Rows.Remove(row);
                 _adapter.Update(_specialCards);
                 // Reloads so that added rows show the Id the database gave them.
                 _specialCards.Clear();

@@ -79,9 +79,10 @@ namespace BRIRARIA.HardwareManager
                     return;
                 }
                 if (!Request(LockRecordType.ApplicationLicenseActiveRequest, txtActivationCode.Text.Trim(), out answer)) return;
-                var activated = answer.LockRecordType == LockRecordType.ApplicationLockData
-                                && new WinServiceLockAdaptor(answer.Data).IsSigned;
-                Done(activated, activated ? "The licence was activated" : answer.LockRecordType.ToString());
+                var lockData = answer.LockRecordType == LockRecordType.ApplicationLockData;
+                var activated = lockData && new WinServiceLockAdaptor(answer.Data).IsSigned;
+                Done(activated, activated ? "The licence was activated"
+                    : lockData ? DongleErrorType.InvalidLockData.ToString() : answer.LockRecordType.ToString());
             }
             else
             {
