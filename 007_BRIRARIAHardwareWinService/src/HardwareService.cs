@@ -333,7 +333,9 @@ namespace BRIRARIA.Hardware.WinService {
                 _appConnectionString = LoadAppConnectionString();
                 DataClassesHardwareDataContext.DefaultConnectionString = _appConnectionString;
                 string Message = String.Empty;
-                _windowsServicePath = Path.GetDirectoryName(BRIRARIA.Utils.Common.GetWindowsService("BRIRARIAHardwareWinService" + CommonService.GetServiceId(BRIRARIA.Utils.Common.ServiceId), out Message));
+                var windowsService = BRIRARIA.Utils.Common.GetWindowsService("BRIRARIAHardwareWinService" + CommonService.GetServiceId(BRIRARIA.Utils.Common.ServiceId), out Message);
+                // Without a Windows service manager (Mono) the service's path is its own folder.
+                _windowsServicePath = string.IsNullOrEmpty(windowsService) ? AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') : Path.GetDirectoryName(windowsService);
                 GetClientModeItems();
             }
             catch (Exception ex)
