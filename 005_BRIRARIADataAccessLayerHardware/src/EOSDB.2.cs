@@ -20,6 +20,8 @@ namespace BRIRARIA.DataAccessLayer.Hardware
             // Runs only once per instance. The flag is set only at the very end, so a run that
             // stops partway will be repeated by the next call.
             if (_databaseStructureChecked) return;
+            // Read before the first command opens the connection (an opened SqlConnection no longer shows its password).
+            var connectionString = Connection.ConnectionString;
 
             // The previous timeout is kept here and put back at the end, so ordinary queries do
             // not keep the long schema timeout.
@@ -3928,8 +3930,8 @@ namespace BRIRARIA.DataAccessLayer.Hardware
             }
 
             sql.Length = 0;
-            // Runs after the method has returned. _databaseStructureChecked is therefore set
-            // before this backfill finishes.
+            // Runs after the method has returned, on a connection of its own: the caller may dispose
+            // this context meanwhile. _databaseStructureChecked is therefore set before this backfill finishes.
             System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
                 try
@@ -3940,7 +3942,8 @@ namespace BRIRARIA.DataAccessLayer.Hardware
                     sql.Append(@"Update [ClockRecord] Set [PersistOnDateTime] = [RecordDateTime] Where [PersistOnDateTime] is null; " + Environment.NewLine);
                     sql.Append(@"Update [ClockRecord4Monitoring] Set [PersistOnDateTime] = [RecordDateTime] Where [PersistOnDateTime] is null;" + Environment.NewLine);
                     sql.Append(@"End" + Environment.NewLine);
-                    ExecuteCommand(sql.ToString());
+                    using (var db = new EOSDB(connectionString, false))
+                        db.ExecuteCommand(sql.ToString());
                 }
                 catch (Exception ex)
                 {
