@@ -1,0 +1,163 @@
+using System;
+using System.Configuration;
+using System.Linq;
+using System.Windows.Forms;
+using BRIRARIA.Components;
+using BRIRARIA.DataAccessLayer.Hardware;
+using BRIRARIA.HardwareManager;
+using Xunit;
+using static Manager.Tests.ExportJobsTests;
+
+namespace Manager.Tests
+{
+    /// <summary>
+    /// Clocks (the Hardware tab): a hardware group made in FrmHardwareGroups; a clock added to it in
+    /// FrmHardwareDetails with its TCP/IP connection (address taken from the network modules'
+    /// address book, port and timeouts from the advanced settings, a read schedule); the clock
+    /// edited (its gate endpoint from the IP address dialog) and disabled (the Active box); and
+    /// deleted, as the code deletes clocks: with their group.
+    /// </summary>
+    [Collection("Manager jobs database")]
+    public class ClockJobsTests
+    {
+        private readonly JobsDatabase _db;
+
+        public ClockJobsTests(JobsDatabase db)
+        {
+            _db = db;
+        }
+
+        private static void Click(Form form, string handler) => form.BeginInvoke(new Action(() => Call(form, handler)));
+
+        [Fact]
+        public void ClockIsAddedEditedDisabledAndDeletedWithItsGroup()
+        {
+            DALUtils.ApplicationUserType = UserType.Administrator;
+            using (var groups = new FrmHardwareGroups())
+            using (new Dialogs(d => { d.Controls.OfType<TextBox>().First().Text = "Hall"; d.DialogResult = DialogResult.OK; }))
+            {
+                Call(groups, "btnNew_Click");
+                Call(groups, "btnOk_Click");
+            }
+
+            // Network modules in address-book mode (broadcast mode would leave this machine).
+            var settings = (ApplicationSettingsBase)typeof(AppUtils).Assembly.GetType("BRIRARIA.HardwareManager.Properties.Settings").GetProperty("Default").GetValue(null);
+            settings["NMAccessMode"] = 1;
+            int id;
+            using (var form = new FrmHardwareDetails())
+            using (var dialogs = new Dialogs(d =>
+            {
+                switch (d)
+                {
+                    case FrmActiveNetworkModules modules:
+                        modules.BeginInvoke(new Action(() =>
+                        {
+                            Get<ComboBox>(modules, "accessMode").SelectedIndex = 1;
+                            Call(modules, "btnAdd_Click");
+                            var list = Get<ListView>(modules, "activeModules");
+                            list.Items[list.Items.Count - 1].Selected = true;
+                            Call(modules, "btnOk_Click");
+                        }));
+                        break;
+                    case FrmIPAddress ip:
+                        // The dialog's Edit mode parses a service number that the address book has
+                        // none of, and refuses; its New mode (administrators) takes the address.
+                        Get<RadioButton>(ip, "rbNew").Checked = true;
+                        ip.IPAddressWinService = "127.0.0.1";
+                        Get<TextBox>(ip, "txtWinServiceAlias").Text = "Module 1";
+                        Click(ip, "btnOk_Click");
+                        break;
+                    case FrmCIpAdvancedSettings advanced:
+                        advanced.PortNumber = 41020;
+                        advanced.DialogResult = DialogResult.OK;
+                        break;
+                    case FrmConnectionAdvancedSettings timing:
+                        timing.ReadTimeout = 4000;
+                        timing.DialogResult = DialogResult.OK;
+                        break;
+                    case FrmSchedule schedule:
+                        Get<TextBox>(schedule, "scheduleName").Text = "Night read";
+                        Get<MaskedTextBox>(schedule, "startTime").Text = "02:00";
+                        Click(schedule, "BtnOkClick");
+                        break;
+                    default:
+                        d.DialogResult = DialogResult.Yes;
+                        break;
+                }
+            }))
+            {
+                form.Show();
+                Application.DoEvents();
+                var group = Get<ComboBox>(form, "hardwareGroups");
+                group.SelectedIndex = group.Items.IndexOf("Hall");
+                Get<TextBox>(form, "hardwareName").Text = "Door 1";
+                Call(form, "BtnShowActiveNetworkModulesClick");
+                Assert.True("127.0.0.1" == Get<IPTextBox>(form, "ipAddress").IP, string.Join("|", dialogs.Seen));
+                Call(form, "BtnAdvancedIpSettingsClick");
+                Call(form, "BtnAdvancedSettingsClick");
+                Get<CheckBox>(form, "scheduled").Checked = true;
+                Call(form, "BtnNewScheduleClick");
+                Get<CheckBox>(form, "active").Checked = true;
+                Assert.Equal(RibbonTabFormSaveState.Saved, form.Save());
+                id = form.HardwareId;
+            }
+
+            using (var eosdb = new EOSDB(_db.ConnectionString, false))
+            {
+                var clock = eosdb.Hardwares.Single(h => h.HardwareName == "Door 1");
+                id = clock.HardwareId;
+                Assert.True(clock.IsActive);
+                Assert.Equal("Hall", clock.HardwareGroup.HardwareGroupName);
+                var connection = (TCPIPConnection)clock.Connections.Single();
+                Assert.Equal(("127.0.0.1", 41020, 4000), (connection.IPAddress, connection.PortNumber, connection.ReadTimeout));
+                Assert.Equal("Night read", clock.ReadSchedules.Single().ScheduleName);
+            }
+
+            using (var form = new FrmHardwareDetails())
+            using (new Dialogs(d =>
+            {
+                if (d is FrmIPAddress ip)
+                {
+                    ip.G4Device_IpAddress = "127.0.0.1";
+                    ip.G4Device_Port = 41021;
+                    ip.rbStPro.Checked = true;
+                    Click(ip, "btnOk_Click");
+                }
+                else
+                    d.DialogResult = DialogResult.Yes; // the address is also another test clock's: go on
+            }))
+            {
+                form.SetHardware(id);
+                form.Show();
+                Application.DoEvents();
+                Assert.Equal("127.0.0.1", Get<IPTextBox>(form, "ipAddress").IP);
+                Get<TextBox>(form, "hardwareName").Text = "Door 1 east";
+                Get<ComboBox>(form, "cmbRelayType").SelectedIndex = 2;
+                Get<CheckBox>(form, "chkHasG4Device").Checked = true;
+                Call(form, "btnChooseG4Device_Click");
+                Get<CheckBox>(form, "active").Checked = false;
+                Assert.Equal(RibbonTabFormSaveState.Saved, form.Save());
+            }
+
+            using (var eosdb = new EOSDB(_db.ConnectionString, false))
+            {
+                var clock = eosdb.GetHardware(id);
+                Assert.Equal(("Door 1 east", false, 2), (clock.HardwareName, clock.IsActive, clock.RelayType));
+                var connection = (TCPIPConnection)clock.Connections.Single();
+                Assert.Equal(("127.0.0.1", 41020, "127.0.0.1:1", 41021), (connection.IPAddress, connection.PortNumber, connection.G4Device_IpAdress, connection.G4Device_Port));
+            }
+
+            using (var groups = new FrmHardwareGroups())
+            using (new Dialogs(d => d.DialogResult = DialogResult.Yes))
+            {
+                Get<ListBox>(groups, "hardwareGroups").SelectedItem = "Hall";
+                Call(groups, "btnDelete_Click");
+                Call(groups, "btnOk_Click");
+            }
+            Assert.Equal(0, Convert.ToInt32(_db.Scalar($"SELECT COUNT(*) FROM Hardware WHERE HardwareId = {id}")));
+            Assert.Equal(0, Convert.ToInt32(_db.Scalar($"SELECT COUNT(*) FROM Connection WHERE HardwareId = {id}")));
+            Assert.Equal(0, Convert.ToInt32(_db.Scalar($"SELECT COUNT(*) FROM HardwareReadSchedule WHERE HardwareId = {id}")));
+            Assert.Equal(0, Convert.ToInt32(_db.Scalar("SELECT COUNT(*) FROM HardwareGroup WHERE HardwareGroupName = 'Hall'")));
+        }
+    }
+}
