@@ -149,6 +149,10 @@ namespace BRIRARIA.HardwareManager
                         hardware.Face120_160DeleteRecTime = "23:00";
                         hardware.Face120_160DeleteRecDayOfMonth = 0;
                         hardware.PcCheckFailMessage = string.Empty;
+                        // NOT NULL columns that the entity leaves null (set as FrmHardwareDetails.Save sets them).
+                        hardware.LastDumpDateTime = string.Empty;
+                        hardware.LastError = string.Empty;
+                        hardware.PersistDateTimeUpdate = DateTime.Now;
 
 
                         var commNo = _ds.Tables[0].Rows[i]["COMNO"].ToString().Trim();

@@ -159,5 +159,84 @@ namespace Manager.Tests
             Assert.Equal(0, Convert.ToInt32(_db.Scalar($"SELECT COUNT(*) FROM HardwareReadSchedule WHERE HardwareId = {id}")));
             Assert.Equal(0, Convert.ToInt32(_db.Scalar("SELECT COUNT(*) FROM HardwareGroup WHERE HardwareGroupName = 'Hall'")));
         }
+
+        [Fact]
+        public void ClocksAreImportedFromAWinKartDatabaseIntoThePickedGroup()
+        {
+            var master = _db.ConnectionString.Replace("EOSDB", "master");
+            var winKart = _db.ConnectionString.Replace("EOSDB", "WinKartImport");
+            _db.Run(master, "IF DB_ID('WinKartImport') IS NOT NULL DROP DATABASE WinKartImport", "CREATE DATABASE WinKartImport");
+            try
+            {
+                // WinKart's clock lines (Coms) and clocks (Clocks): one network clock (WinKart type 2: Face120), one on COM3 (type 0: Clock).
+                _db.Run(winKart,
+                    "CREATE TABLE Coms (CODE numeric(5,0), NAME nvarchar(50), COMNO nvarchar(50), BAUDRATE nvarchar(10), ISRS_232 int, PHONE nvarchar(20), ISACTIVE numeric(1,0), ClockType nvarchar(5), Port nvarchar(10))",
+                    "CREATE TABLE Clocks (CODE numeric(5,0), MACHINENO int)",
+                    "INSERT INTO Coms VALUES (71, 'Store', '127.0.0.1', NULL, 2, '', 1, '2', '41030')",
+                    "INSERT INTO Coms VALUES (72, 'Yard', '3', '19200', 0, '', 0, '0', '')",
+                    "INSERT INTO Clocks VALUES (71, 5)");
+                using (var eosdb = new EOSDB(_db.ConnectionString, false))
+                {
+                    eosdb.HardwareGroups.InsertOnSubmit(new HardwareGroup { HardwareGroupName = "Imported", IsForHardware = true });
+                    eosdb.SubmitChanges();
+                }
+
+                Timer import = null;
+                using (var main = new FrmMain())
+                using (var dialogs = new Dialogs(d =>
+                {
+                    switch (d)
+                    {
+                        case FrmConnectDB connect:
+                            Get<ComboBox>(connect, "server").Text = new System.Data.SqlClient.SqlConnectionStringBuilder(winKart).DataSource;
+                            Get<RadioButton>(connect, "useSQLServerAuthentication").Checked = true;
+                            Get<TextBox>(connect, "login").Text = "sa";
+                            Get<TextBox>(connect, "password").Text = "standin";
+                            Get<ComboBox>(connect, "databases").Text = "WinKartImport";
+                            connect.DialogResult = DialogResult.OK;
+                            break;
+                        case FrmImportClocksFromWinkart form:
+                            // The form reads WinKart's clocks in its Load, behind the connection dialog.
+                            var grid = Get<DataGridView>(form, "ClocksDataGridView");
+                            import = new Timer { Interval = 200 };
+                            import.Tick += (s, e) =>
+                            {
+                                if (grid.Rows.Count == 0 || Application.OpenForms.OfType<FrmConnectDB>().Any()) return;
+                                import.Stop();
+                                Call(form, "AddAllButtonClick");
+                                Call(form, "ImportButtonClick");
+                            };
+                            import.Start();
+                            break;
+                        default:
+                            // The hardware group picked from the list.
+                            var groups = d.Controls.OfType<ComboBox>().Single();
+                            groups.SelectedIndex = groups.Items.IndexOf("Imported");
+                            d.DialogResult = DialogResult.OK;
+                            break;
+                    }
+                }))
+                {
+                    Call(main, "RibbonBtnImportFromWinKartClick");
+                    import?.Dispose();
+                    Assert.True(dialogs.Seen.Count == 3, string.Join("|", dialogs.Seen));
+                }
+
+                using (var eosdb = new EOSDB(_db.ConnectionString, false))
+                {
+                    var clocks = eosdb.Hardwares.Where(h => h.HardwareGroup.HardwareGroupName == "Imported").OrderBy(h => h.HardwareCode).ToList();
+                    Assert.Equal(new[] { "Store", "Yard" }, clocks.Select(h => h.HardwareName));
+                    var store = (TCPIPConnection)clocks[0].Connections.Single();
+                    Assert.Equal(("127.0.0.1", 41030, 5, true, HardwareTypes.Face120), (store.IPAddress, store.PortNumber, clocks[0].Address, clocks[0].IsActive, clocks[0].HardwareType));
+                    var yard = (SerialConnection)clocks[1].Connections.Single();
+                    Assert.Equal((3, 19200, false, HardwareTypes.Clock), (yard.PortNumber, yard.BaudRate, clocks[1].IsActive, clocks[1].HardwareType));
+                }
+            }
+            finally
+            {
+                System.Data.SqlClient.SqlConnection.ClearAllPools();
+                _db.Run(master, "IF DB_ID('WinKartImport') IS NOT NULL DROP DATABASE WinKartImport");
+            }
+        }
     }
 }
