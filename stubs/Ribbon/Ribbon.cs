@@ -159,7 +159,7 @@ namespace System.Windows.Forms
         public Size DropDownArrowSize { get; set; } = new Size(5, 3);
         public bool DropDownResizable { get; set; }
 
-        private bool IsLarge => MaxSizeMode == RibbonElementSizeMode.Large || MaxSizeMode == RibbonElementSizeMode.None;
+        private bool IsLarge => (MaxSizeMode == RibbonElementSizeMode.Large || MaxSizeMode == RibbonElementSizeMode.None) && Owner?.Compact != true;
 
         internal override void SetOwner(Ribbon owner, RibbonPanel panel)
         {
@@ -510,6 +510,8 @@ namespace System.Windows.Forms
         private RibbonTab _activeTab;
         private RibbonItem _hotItem;
         private bool _minimized;
+        // Set when the active tab's panels do not fit the width: large buttons are then laid out small.
+        internal bool Compact;
 
         public Ribbon()
         {
@@ -565,6 +567,7 @@ namespace System.Windows.Forms
         {
             if (IsDisposed) return;
             using (Graphics g = CreateGraphics())
+            for (Compact = false; ; Compact = true)
             {
                 int x = 8;
                 foreach (RibbonTab tab in Tabs)
@@ -630,11 +633,12 @@ namespace System.Windows.Forms
                         x = panel.Bounds.Right + 3;
                     }
                 }
-                foreach (RibbonTab tab in Tabs)
-                    foreach (RibbonPanel panel in tab.Panels)
-                        foreach (RibbonItem item in panel.Items)
-                            if (item is RibbonComboBox combo) combo.PlaceTextBox(tab == _activeTab && !_minimized);
+                if (Compact || x <= Width) break;
             }
+            foreach (RibbonTab tab in Tabs)
+                foreach (RibbonPanel panel in tab.Panels)
+                    foreach (RibbonItem item in panel.Items)
+                        if (item is RibbonComboBox combo) combo.PlaceTextBox(tab == _activeTab && !_minimized);
             Invalidate();
         }
 
