@@ -111,6 +111,10 @@ CREATE OR REPLACE FUNCTION tsql.unit(part text) RETURNS text LANGUAGE sql IMMUTA
     WHEN 'wk' THEN 'week' WHEN 'ww' THEN 'week' WHEN 'week' THEN 'week' WHEN 'dw' THEN 'dow' WHEN 'weekday' THEN 'dow' WHEN 'hh' THEN 'hour' WHEN 'hour' THEN 'hour'
     WHEN 'mi' THEN 'minute' WHEN 'n' THEN 'minute' WHEN 'minute' THEN 'minute' WHEN 'ss' THEN 'second' WHEN 's' THEN 'second' WHEN 'second' THEN 'second'
     WHEN 'ms' THEN 'millisecond' WHEN 'millisecond' THEN 'millisecond' ELSE lower(part) END $$;
+-- datetime holds time in steps of 1/300 s: GETDATE() is taken to that grid, as the values a client sends are, so
+-- a stored time equals itself after a round trip (LINQ to SQL's update checks compare it).
+CREATE OR REPLACE FUNCTION tsql.datetime_grid(t timestamp) RETURNS timestamp LANGUAGE sql IMMUTABLE AS $$
+  SELECT date_trunc('second', t) + round(round(extract(microseconds FROM t)::numeric % 1000000 / 1000 * 0.3) / 0.3) * interval '1 millisecond' $$;
 CREATE OR REPLACE FUNCTION tsql.dateadd(part text, n numeric, d timestamp) RETURNS timestamp LANGUAGE sql IMMUTABLE AS $$
   SELECT CASE tsql.unit(part) WHEN 'quarter' THEN d + make_interval(months => 3 * n::int) WHEN 'doy' THEN d + make_interval(days => n::int)
     WHEN 'week' THEN d + make_interval(weeks => n::int) WHEN 'millisecond' THEN d + n * interval '1 millisecond'

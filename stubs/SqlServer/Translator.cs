@@ -712,7 +712,7 @@ namespace SqlServer
                 case ScalarSubquery sq: return "(" + Query(sq.QueryExpression, null) + ")";
                 case LeftFunctionCall l: return Ci("left(CAST(" + Expr(l.Parameters[0]) + " AS text), " + Expr(l.Parameters[1]) + ")");
                 case RightFunctionCall r: return Ci("right(CAST(" + Expr(r.Parameters[0]) + " AS text), " + Expr(r.Parameters[1]) + ")");
-                case ParameterlessCall pc when pc.ParameterlessCallType == ParameterlessCallType.CurrentTimestamp: return "CAST(clock_timestamp() AS timestamp(3))";
+                case ParameterlessCall pc when pc.ParameterlessCallType == ParameterlessCallType.CurrentTimestamp: return "tsql.datetime_grid(clock_timestamp()::timestamp)";
                 case FunctionCall f: return Call(f);
             }
             throw No(e);
@@ -758,8 +758,8 @@ namespace SqlServer
             var distinct = f.UniqueRowFilter == UniqueRowFilter.Distinct ? "DISTINCT " : "";
             switch (name)
             {
-                case "GETDATE": case "SYSDATETIME": return "CAST(clock_timestamp() AS timestamp(3))";
-                case "GETUTCDATE": case "SYSUTCDATETIME": return "CAST(clock_timestamp() AT TIME ZONE 'UTC' AS timestamp(3))";
+                case "GETDATE": case "SYSDATETIME": return "tsql.datetime_grid(clock_timestamp()::timestamp)";
+                case "GETUTCDATE": case "SYSUTCDATETIME": return "tsql.datetime_grid((clock_timestamp() AT TIME ZONE 'UTC')::timestamp)";
                 case "ISNULL": return "coalesce(" + Arg(0) + ", " + Arg(1) + ")";
                 case "LEN": return "length(rtrim(" + Txt(p[0]) + "))";
                 case "DATALENGTH": return "octet_length(" + Arg(0) + ")";

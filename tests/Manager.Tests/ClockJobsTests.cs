@@ -231,6 +231,11 @@ namespace Manager.Tests
                     var yard = (SerialConnection)clocks[1].Connections.Single();
                     Assert.Equal((3, 19200, false, HardwareTypes.Clock), (yard.PortNumber, yard.BaudRate, clocks[1].IsActive, clocks[1].HardwareType));
                 }
+                using (var eosdb = new EOSDB(_db.ConnectionString, false))
+                {
+                    // The other jobs' monitor lists every clock of the service: the imported ones go with their group.
+                    eosdb.DeleteHardwareGroup(eosdb.HardwareGroups.Single(g => g.HardwareGroupName == "Imported").HardwareGroupId);
+                }
             }
             finally
             {
