@@ -10,7 +10,8 @@ namespace Manager.Tests
     /// <summary>
     /// A group's export to a database (FrmExportDatabase): the user picks SQL Server, a
     /// connection, a new table and a field (the field-name dialog), and saves; the export is kept
-    /// in EOSDB and the form shows it again when opened.
+    /// in EOSDB and the form shows it again when opened. WinKart: the sections a manager user may
+    /// watch (filtering) are kept in the WinKart database.
     /// </summary>
     [Collection("Manager jobs database")]
     public class ExportJobsTests
@@ -82,6 +83,58 @@ namespace Manager.Tests
 
             Assert.Contains(AppResources.TestConnectionOKStr, Test("Ets-Export-2024"));
             Assert.Contains(AppResources.ServiceConnectionFailed, Test("wrong"));
+        }
+
+        [Fact]
+        public void WinKartFilteringKeepsTheSectionsAUserMayWatch()
+        {
+            var master = _db.ConnectionString.Replace("EOSDB", "master");
+            var winKart = _db.ConnectionString.Replace("EOSDB", "WinKartFilter");
+            _db.Run(master, "IF DB_ID('WinKartFilter') IS NOT NULL DROP DATABASE WinKartFilter", "CREATE DATABASE WinKartFilter");
+            try
+            {
+                _db.Run(winKart, "CREATE TABLE Section (CODE char(30), NAME nvarchar(50))", "INSERT INTO Section VALUES ('01', 'Office')", "INSERT INTO Section VALUES ('02', 'Workshop')");
+                Assert.True(FirstRunJobsTests.Login("admin", "123"));
+                using (var form = new FrmWinKart())
+                using (var dialogs = new Dialogs(d =>
+                {
+                    if (d is FrmWinkartFilteringMonitoringSet filter)
+                        filter.BeginInvoke(new Action(() =>
+                        {
+                            var users = Get<ListBox>(filter, "users");
+                            users.SelectedIndex = users.FindStringExact("admin");
+                            var sections = Get<CheckedListBox>(filter, "sections");
+                            sections.SetItemChecked(sections.FindString("02"), true);
+                            Call(filter, "BtnSaveClick");
+                            filter.Close();
+                        }));
+                    else
+                        d.DialogResult = DialogResult.OK;
+                }))
+                {
+                    var builder = new System.Data.SqlClient.SqlConnectionStringBuilder(winKart);
+                    Get<ComboBox>(form, "server").Text = builder.DataSource;
+                    Get<RadioButton>(form, "useSQLServerAuthentication").Checked = true;
+                    Get<TextBox>(form, "login").Text = builder.UserID;
+                    Get<TextBox>(form, "password").Text = builder.Password;
+                    Get<ComboBox>(form, "databases").Text = "WinKartFilter";
+                    Get<CheckBox>(form, "chkActiveFilter").Checked = true;
+                    Call(form, "btnFilterSetting_Click");
+                    Assert.Contains(AppResources.OperationCompletedSuccessfullyStr, string.Join("|", dialogs.Seen));
+                }
+                var admin = _db.Scalar("SELECT UserId FROM [User] WHERE UserName = 'admin'");
+                using (var db = new System.Data.SqlClient.SqlConnection(winKart))
+                {
+                    db.Open();
+                    // What Sp_GetWinService_FilterMonitoring reads for the service's monitor of this user.
+                    Assert.Equal("02", ((string)new System.Data.SqlClient.SqlCommand($"SELECT SectionCode FROM WinService_UserList WHERE WinServiceUserId = {admin}", db).ExecuteScalar()).Trim());
+                }
+            }
+            finally
+            {
+                System.Data.SqlClient.SqlConnection.ClearAllPools();
+                _db.Run(master, "IF DB_ID('WinKartFilter') IS NOT NULL DROP DATABASE WinKartFilter");
+            }
         }
     }
 }
