@@ -677,9 +677,10 @@ namespace BRIRARIA.Hardware.WinService
                 try
                 {
                     ret = System.Text.Encoding.ASCII.GetBytes(deviceText);
+                    // The status already set goes out with the body (200 unless the caller set
+                    // another); Mono's listener refuses a status set after the body.
                     context.Response.OutputStream.Write(ret, 0, ret.Length);
                     context.Response.OutputStream.Flush();
-                    context.Response.StatusCode = 200;
                 }
                 catch (Exception exp)
                 {

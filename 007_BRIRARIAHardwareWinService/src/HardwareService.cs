@@ -435,6 +435,10 @@ namespace BRIRARIA.Hardware.WinService {
                 if (!String.IsNullOrEmpty(pathName))
                     return Path.GetDirectoryName(pathName);
 
+                // Without a Windows service manager (Mono) the service's path is its own folder.
+                if (message.Contains("not implemented"))
+                    return AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\');
+
                 if (!String.IsNullOrEmpty(message))
                     throw new Exception("GetExePath() -> error : " + message);
             }
@@ -467,6 +471,12 @@ namespace BRIRARIA.Hardware.WinService {
                     pathName = BRIRARIA.Utils.Common.GetWindowsService("BRIRARIAHardwareWinService", out message2);
                 else if (type == DownLoadTypeFromDB.ManagerUpdateData)
                     pathName = GetExePath() + "\\BRIRARIAHardwareManager.exe";
+                // Without a Windows service manager (Mono) the service is this program.
+                if (message2.Contains("not implemented"))
+                {
+                    pathName = Assembly.GetExecutingAssembly().Location;
+                    message2 = String.Empty;
+                }
 
 
                 if (String.IsNullOrEmpty(message2))

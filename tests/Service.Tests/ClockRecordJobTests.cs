@@ -55,14 +55,14 @@ namespace Service.Tests
 
         /// <summary>
         /// An instance of the SQL Server stand-in of its own (its PostgreSQL databases are named
-        /// svctest_*), because the service's database must be named EOSDB.
+        /// svctest&lt;pid&gt;_*, apart from another run's), because the service's database must be named EOSDB.
         /// </summary>
         internal static Process StartDatabaseServer()
         {
             var port = FreePort();
             Server = "127.0.0.1," + port;
             ConnectionString = $"Data Source={Server};Initial Catalog=EOSDB;User ID=sa;Password=standin";
-            var server = Process.Start(new ProcessStartInfo("dotnet", $"stubs/SqlServer/bin/serve/SqlServer.dll --port {port}:svctest_")
+            var server = Process.Start(new ProcessStartInfo("dotnet", $"stubs/SqlServer/bin/serve/SqlServer.dll --port {port}:svctest{Process.GetCurrentProcess().Id}_")
             {
                 WorkingDirectory = Root,
                 UseShellExecute = false

@@ -38,7 +38,7 @@ namespace Service.Tests
     /// verified dongle grants nothing), its connection string in the registry where
     /// SaveAppConnectionString keeps it, and StartService. Its database is EOSDB on an instance of
     /// the SQL Server stand-in of its own, with the settings row, the service's MultiServiceSetting
-    /// row (127.0.0.1 and a free port) and one clock (a simulator).
+    /// row (127.0.0.1 and a free port, push-mode listeners on free ports) and one clock (a simulator).
     /// </summary>
     public sealed class StartedService : IDisposable, ILogProvider
     {
@@ -46,9 +46,15 @@ namespace Service.Tests
         private readonly Process _server;
         private string _oldRegistryValue;
         public readonly BlockingCollection<string> Lines = new BlockingCollection<string>();
+        /// <summary>Every line the service logged, from its start on (Lines is taken by WaitForLog).</summary>
+        public readonly ConcurrentQueue<string> AllLines = new ConcurrentQueue<string>();
         public readonly string ConnectionString;
         public int ServicePort { get; private set; }
         public int ClockPort { get; private set; }
+        public int StShinePort { get; private set; }
+        public int FaceZPort { get; private set; }
+        public int Face122Port { get; private set; }
+        public int VirdiPort { get; private set; }
         public Process Clock { get; private set; }
         public HardwareService Service { get; private set; }
 
@@ -56,7 +62,7 @@ namespace Service.Tests
         {
             var port = FreePort();
             ConnectionString = $"Data Source=127.0.0.1,{port};Initial Catalog=EOSDB;User ID=sa;Password=standin";
-            _server = Process.Start(new ProcessStartInfo("dotnet", $"stubs/SqlServer/bin/serve/SqlServer.dll --port {port}:svcsock_")
+            _server = Process.Start(new ProcessStartInfo("dotnet", $"stubs/SqlServer/bin/serve/SqlServer.dll --port {port}:svcsock{Process.GetCurrentProcess().Id}_")
             {
                 WorkingDirectory = Root,
                 UseShellExecute = false
@@ -86,7 +92,13 @@ namespace Service.Tests
             });
             WaitForPort(ClockPort);
             Execute("INSERT INTO Settings (DateType, UserDataConnString, ParkingDBConnString, LastDumpedVirtualId, PcCheckActivationDays) VALUES (0, '', '', 0, 0)");
-            Execute("UPDATE MultiServiceSetting SET IpAddress = '127.0.0.1', Port = @p0, IsActive = 1 WHERE Id = 1", ServicePort);
+            // The push-mode listeners as the manager's FrmPushDataSettings writes them (Name:bool:port).
+            StShinePort = FreePort();
+            FaceZPort = FreePort();
+            Face122Port = FreePort();
+            VirdiPort = FreePort();
+            Execute("UPDATE MultiServiceSetting SET IpAddress = '127.0.0.1', Port = @p0, IsActive = 1, ClockPushDatas = @p1 WHERE Id = 1", ServicePort,
+                $"Supreama:True:{FreePort()},StShine:True:{StShinePort},Virdi:True:{VirdiPort},ClockTools:False:12000,FaceZ:True:{FaceZPort},Face122:True:{Face122Port},EClock:False:7788");
             AddClock("Gate clock", 21, ClockPort);
 
             using (var key = Registry.LocalMachine.CreateSubKey(RegistryPath))
@@ -224,10 +236,27 @@ namespace Service.Tests
             }
         }
 
-        public void Log(LogEntry logEntry, LogLevel logLevel) => Lines.Add(logEntry?.ToString());
-        public void Log(LogEntry logEntry) => Lines.Add(logEntry?.ToString());
-        public void Log(string message, LogLevel logLevel) => Lines.Add(message);
-        public void Log(string message) => Lines.Add(message);
+        public void Log(LogEntry logEntry, LogLevel logLevel) => Log(logEntry?.ToString());
+        public void Log(LogEntry logEntry) => Log(logEntry?.ToString());
+        public void Log(string message, LogLevel logLevel) => Log(message);
+        public void Log(string message)
+        {
+            Lines.Add(message);
+            AllLines.Enqueue(message);
+        }
+
+        /// <summary>Waits for a line logged since the start that holds the text, leaving Lines as they are.</summary>
+        public bool WaitForLogged(string text, int seconds)
+        {
+            var deadline = DateTime.Now.AddSeconds(seconds);
+            while (!AllLines.Any(l => l != null && l.Contains(text)))
+            {
+                if (DateTime.Now >= deadline)
+                    return false;
+                System.Threading.Thread.Sleep(500);
+            }
+            return true;
+        }
 
         /// <summary>Waits for a log line that holds the text.</summary>
         public string WaitForLog(string text, int seconds)
