@@ -349,3 +349,16 @@ CREATE TABLE [dbo].[SendValidCardPeopleGroup](
 ) ON [PRIMARY]
 End
 GO
+
+-- Not altered by the structure check: the update packages the service's self-update reads (007's
+-- DataClassesHardwareDataContext); nothing in the code creates it.
+If Not Exists (Select * From INFORMATION_SCHEMA.TABLES where TABLE_NAME = 'DBUpdates')
+Begin
+CREATE TABLE [dbo].[DBUpdates](
+    [UpdateId] [int] IDENTITY(1,1) NOT NULL,
+    [UpdateName] [nvarchar](100) NULL,
+    [Update] [varbinary](max) NULL,
+    CONSTRAINT [PK_DBUpdates] PRIMARY KEY CLUSTERED ([UpdateId] ASC)
+) ON [PRIMARY]
+End
+GO

@@ -43,7 +43,6 @@ namespace Service.Tests
                 // A newer version in the settings and its package in DBUpdates, where the service
                 // reads them; no permission to run the updater.
                 _service.Execute("UPDATE Settings SET UpdateVersion = '1405.0.0.0', UpdateHasPermission = 0");
-                _service.Execute("IF OBJECT_ID('DBUpdates') IS NULL CREATE TABLE DBUpdates (UpdateId int IDENTITY(1,1) PRIMARY KEY, UpdateName nvarchar(100), [Update] varbinary(max))");
                 byte[] package;
                 using (var zip = new ZipFile())
                 using (var buffer = new MemoryStream())
