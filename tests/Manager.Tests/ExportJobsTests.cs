@@ -11,7 +11,8 @@ namespace Manager.Tests
     /// A group's export to a database (FrmExportDatabase): the user picks SQL Server, a
     /// connection, a new table and a field (the field-name dialog), and saves; the export is kept
     /// in EOSDB and the form shows it again when opened. WinKart: the sections a manager user may
-    /// watch (filtering) are kept in the WinKart database.
+    /// watch (filtering) are kept in the WinKart database; a person checked in the I/O approve list
+    /// (read from WinKart through the BRIRARIAEntities model) is kept in EOSDB's IOApprovedlist.
     /// </summary>
     [Collection("Manager jobs database")]
     public class ExportJobsTests
@@ -134,6 +135,71 @@ namespace Manager.Tests
             {
                 System.Data.SqlClient.SqlConnection.ClearAllPools();
                 _db.Run(master, "IF DB_ID('WinKartFilter') IS NOT NULL DROP DATABASE WinKartFilter");
+            }
+        }
+
+        [Fact]
+        public void IoApproveListKeepsTheCheckedWinKartPerson()
+        {
+            var master = _db.ConnectionString.Replace("EOSDB", "master");
+            var winKart = _db.ConnectionString.Replace("EOSDB", "WinKartApprove");
+            _db.Run(master, "IF DB_ID('WinKartApprove') IS NOT NULL DROP DATABASE WinKartApprove", "CREATE DATABASE WinKartApprove");
+            try
+            {
+                // WinKart's personnel and the procedure its I/O approve list reads them with.
+                _db.Run(winKart,
+                    "CREATE TABLE Personnel (PerNo nvarchar(10), FullName nvarchar(50), KartNo nvarchar(10), Section nvarchar(30), WorkGroup nvarchar(30), Gender nvarchar(5), SectionId nvarchar(10), WorkGroupId nvarchar(10))",
+                    "INSERT INTO Personnel VALUES ('11', 'Sara Amini', '5001', 'Office', 'Day', 'F', '01', '1')",
+                    "INSERT INTO Personnel VALUES ('12', 'Reza Karimi', '5002', 'Workshop', 'Night', 'M', '02', '2')",
+                    "CREATE PROCEDURE SP_GetPersonInfo AS BEGIN SELECT PerNo, FullName, KartNo, Section, WorkGroup, Gender, SectionId, WorkGroupId FROM Personnel END");
+                var services = new System.Collections.Generic.List<BRIRARIA.Utils.Common.ServiceItems> { new BRIRARIA.Utils.Common.ServiceItems { Id = 1, Port = 15960, ServiceName = "WinService", IpAddress = "127.0.0.1", IsActive = true } };
+                Timer ready = null;
+                var names = string.Empty;
+                using (var monitor = new FrmService(services))
+                using (var form = new FrmWinKart())
+                using (var dialogs = new Dialogs(d =>
+                {
+                    if (d is FrmIoApproveListSet approve)
+                    {
+                        // The list reads WinKart's personnel in its Load (which lets this timer tick first).
+                        var people = Get<System.ComponentModel.BindingList<BRIRARIA.DataAccessLayer.Hardware.UiIoApprovedList>>(approve, "_filteredPersonnel");
+                        ready = new Timer { Interval = 200 };
+                        ready.Tick += (s, e) =>
+                        {
+                            if (people.Count < 2) return;
+                            ready.Stop();
+                            names = string.Join(", ", people.Select(p => p.FullName));
+                            people.Single(p => p.KartNo == "5001").Checked = true;
+                            Call(approve, "btnFilterSetting_Click");
+                            approve.Close();
+                        };
+                        ready.Start();
+                    }
+                    else
+                        d.DialogResult = DialogResult.OK;
+                }))
+                {
+                    // FrmMain's service monitor, which the list refreshes when it closes.
+                    BRIRARIA.Utils.Common.FrmService = monitor;
+                    var builder = new System.Data.SqlClient.SqlConnectionStringBuilder(winKart);
+                    Get<ComboBox>(form, "server").Text = builder.DataSource;
+                    Get<RadioButton>(form, "useSQLServerAuthentication").Checked = true;
+                    Get<TextBox>(form, "login").Text = builder.UserID;
+                    Get<TextBox>(form, "password").Text = builder.Password;
+                    Get<ComboBox>(form, "databases").Text = "WinKartApprove";
+                    Get<CheckBox>(form, "chkActiveIOApprove").Checked = true;
+                    Call(form, "btnIoApproveSetting_Click");
+                    BRIRARIA.Utils.Common.FrmService = null;
+                    ready?.Dispose();
+                    Assert.Single(dialogs.Seen);
+                    Assert.Equal("Reza Karimi, Sara Amini", names);
+                }
+                Assert.Equal("11", ((string)_db.Scalar("SELECT PerNo FROM IOApprovedlist WHERE CardNumber = '5001'")).Trim());
+            }
+            finally
+            {
+                System.Data.SqlClient.SqlConnection.ClearAllPools();
+                _db.Run(master, "IF DB_ID('WinKartApprove') IS NOT NULL DROP DATABASE WinKartApprove");
             }
         }
     }
