@@ -38,7 +38,8 @@ namespace BrirariaClocks
         public ProtocolType Protocol { get; set; }
         public int TRTAdress { get; set; }
         public int RetryCount { get; set; } = 3;
-        public bool Connected { get { lock (_lock) return _stream != null; } }
+        // A socket that a clock opened to this side is connected before the first command.
+        public bool Connected { get { lock (_lock) return _stream != null || (Connection as TCPIPConnection)?.Socket?.Connected == true; } }
 
         public virtual bool Connect()
         {
