@@ -1,5 +1,5 @@
 -- Base tables of the service database EOSDB: the 17 tables that EOSDB.CheckDatabaseStructure only
--- alters. Run this on a new, empty EOSDB before the first EOSDB context is built; the structure check
+-- alters, and DBUpdates (last). Run this on a new, empty EOSDB before the first EOSDB context is built; the structure check
 -- then adds the remaining columns, tables, views and seed rows. Columns and types are those of the
 -- LINQ to SQL [Column] attributes; a column the structure check adds has the type, NULL/NOT NULL and
 -- default the check gives it.

@@ -36,7 +36,7 @@ namespace DataAccessRules.Tests
         }
 
         [Fact]
-        public void TheBaseScriptCreatesTheSeventeenTablesTheStructureCheckOnlyAlters()
+        public void TheBaseScriptCreatesTheTablesNothingElseCreates()
         {
             string sql;
             using (var reader = new StreamReader(Dal.GetManifestResourceStream("EOSDB.BaseTables.sql")))
@@ -47,7 +47,7 @@ namespace DataAccessRules.Tests
 
             var visitor = new CreateTables();
             fragment.Accept(visitor);
-            Assert.Equal(new[] { "Connection", "ClockRecord", "DBExport", "DBExportField", "Hardware", "HardwareGroup", "HardwareParkingSetting",
+            Assert.Equal(new[] { "Connection", "ClockRecord", "DBExport", "DBExportField", "DBUpdates", "Hardware", "HardwareGroup", "HardwareParkingSetting",
                                  "HardwareReadSchedule", "SendValidCardClocksGroup", "SendValidCardPeopleGroup", "ServiceExportApplication",
                                  "ServiceExportApplicationHardware", "Settings", "TibboAddressBook", "User", "UserHardware", "WinKart" }.OrderBy(n => n),
                          visitor.Tables.OrderBy(n => n));
