@@ -154,9 +154,9 @@ namespace Manager.Tests
                 Call(groups, "btnDelete_Click");
                 Call(groups, "btnOk_Click");
             }
-            Assert.Equal(0, Convert.ToInt32(_db.Scalar($"SELECT COUNT(*) FROM Hardware WHERE HardwareId = {id}")));
-            Assert.Equal(0, Convert.ToInt32(_db.Scalar($"SELECT COUNT(*) FROM Connection WHERE HardwareId = {id}")));
-            Assert.Equal(0, Convert.ToInt32(_db.Scalar($"SELECT COUNT(*) FROM HardwareReadSchedule WHERE HardwareId = {id}")));
+            Assert.Equal(0, Convert.ToInt32(_db.Scalar("SELECT COUNT(*) FROM Hardware WHERE HardwareId = @p0", id)));
+            Assert.Equal(0, Convert.ToInt32(_db.Scalar("SELECT COUNT(*) FROM Connection WHERE HardwareId = @p0", id)));
+            Assert.Equal(0, Convert.ToInt32(_db.Scalar("SELECT COUNT(*) FROM HardwareReadSchedule WHERE HardwareId = @p0", id)));
             Assert.Equal(0, Convert.ToInt32(_db.Scalar("SELECT COUNT(*) FROM HardwareGroup WHERE HardwareGroupName = 'Hall'")));
         }
 

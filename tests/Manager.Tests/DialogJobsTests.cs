@@ -34,8 +34,8 @@ namespace Manager.Tests
         public void ValidCardListIsHandedToTheServiceByItsJobName()
         {
             _db.Run(_db.ConnectionString,
-                "INSERT INTO SendValidCardsJobs (Name, CreateOn, Status, AddedStatusCode) VALUES ('Night shift', GETDATE(), 0, -1)",
-                $"IF NOT EXISTS (SELECT * FROM HardwareCommand WHERE MultiServiceSettingId = {ServiceId}) INSERT INTO HardwareCommand (SendValidCardsJobsTitle, SetAutoAdjustDateTime, MultiServiceSettingId, PersistUpdate) VALUES ('', '-1', {ServiceId}, GETDATE())");
+                "INSERT INTO SendValidCardsJobs (Name, CreateOn, Status, AddedStatusCode) VALUES ('Night shift', GETDATE(), 0, -1)");
+            _db.Scalar("IF NOT EXISTS (SELECT * FROM HardwareCommand WHERE MultiServiceSettingId = @p0) INSERT INTO HardwareCommand (SendValidCardsJobsTitle, SetAutoAdjustDateTime, MultiServiceSettingId, PersistUpdate) VALUES ('', '-1', @p0, GETDATE())", ServiceId);
             DALUtils.ApplicationUser = new User { UserType = UserType.Unknown };
             var services = new List<ServiceItems> { new ServiceItems { Id = 1, Port = 15960, ServiceName = "WinService", IpAddress = "127.0.0.1", IsActive = true } };
             using (var form = new FrmService(services))
@@ -44,7 +44,7 @@ namespace Manager.Tests
                 form.ShowValidPersonel4Sending2Clocks();
             }
             // The service takes "job*hardwareId" from here and sends the job's cards (HardwareService.11).
-            Assert.Equal("Night shift*0", _db.Scalar($"SELECT SendValidCardsJobsTitle FROM HardwareCommand WHERE MultiServiceSettingId = {ServiceId}"));
+            Assert.Equal("Night shift*0", _db.Scalar("SELECT SendValidCardsJobsTitle FROM HardwareCommand WHERE MultiServiceSettingId = @p0", ServiceId));
         }
 
         [Fact]

@@ -128,7 +128,7 @@ namespace Manager.Tests
                 {
                     db.Open();
                     // What Sp_GetWinService_FilterMonitoring reads for the service's monitor of this user.
-                    Assert.Equal("02", ((string)new System.Data.SqlClient.SqlCommand($"SELECT SectionCode FROM WinService_UserList WHERE WinServiceUserId = {admin}", db).ExecuteScalar()).Trim());
+                    Assert.Equal("02", ((string)new System.Data.SqlClient.SqlCommand("SELECT SectionCode FROM WinService_UserList WHERE WinServiceUserId = @p0", db) { Parameters = { new System.Data.SqlClient.SqlParameter("@p0", admin) } }.ExecuteScalar()).Trim());
                 }
             }
             finally

@@ -38,8 +38,8 @@ namespace Manager.Tests
 
                 form.GetDateTime(true);
             }
-            Assert.True((bool)_db.Scalar($"SELECT GetDateTimeAction FROM Hardware WHERE HardwareId = {online}"));
-            Assert.True((bool)_db.Scalar($"SELECT GetDateTimeAction FROM Hardware WHERE HardwareId = {offline}"));
+            Assert.True((bool)_db.Scalar("SELECT GetDateTimeAction FROM Hardware WHERE HardwareId = @p0", online));
+            Assert.True((bool)_db.Scalar("SELECT GetDateTimeAction FROM Hardware WHERE HardwareId = @p0", offline));
         }
 
         [Fact]
