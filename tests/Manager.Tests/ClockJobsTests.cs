@@ -163,9 +163,7 @@ namespace Manager.Tests
         [Fact]
         public void ClocksAreImportedFromAWinKartDatabaseIntoThePickedGroup()
         {
-            var master = _db.ConnectionString.Replace("EOSDB", "master");
-            var winKart = _db.ConnectionString.Replace("EOSDB", "WinKartImport");
-            _db.Run(master, "IF DB_ID('WinKartImport') IS NOT NULL DROP DATABASE WinKartImport", "CREATE DATABASE WinKartImport");
+            var winKart = _db.CreateDatabase("WinKartImport");
             try
             {
                 // WinKart's clock lines (Coms) and clocks (Clocks): one network clock (WinKart type 2: Face120), one on COM3 (type 0: Clock).
@@ -239,8 +237,7 @@ namespace Manager.Tests
             }
             finally
             {
-                System.Data.SqlClient.SqlConnection.ClearAllPools();
-                _db.Run(master, "IF DB_ID('WinKartImport') IS NOT NULL DROP DATABASE WinKartImport");
+                _db.DropDatabase("WinKartImport");
             }
         }
     }

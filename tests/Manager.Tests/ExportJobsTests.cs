@@ -27,6 +27,17 @@ namespace Manager.Tests
         internal static T Get<T>(object form, string name) =>
             (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
 
+        /// <summary>FrmWinKart's connection fields as a user fills them for a WinKart database.</summary>
+        private static void ConnectTo(FrmWinKart form, string connectionString, string database)
+        {
+            var builder = new System.Data.SqlClient.SqlConnectionStringBuilder(connectionString);
+            Get<ComboBox>(form, "server").Text = builder.DataSource;
+            Get<RadioButton>(form, "useSQLServerAuthentication").Checked = true;
+            Get<TextBox>(form, "login").Text = builder.UserID;
+            Get<TextBox>(form, "password").Text = builder.Password;
+            Get<ComboBox>(form, "databases").Text = database;
+        }
+
         internal static void Call(object form, string name) =>
             form.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(form, new object[] { form, EventArgs.Empty });
 
@@ -89,9 +100,7 @@ namespace Manager.Tests
         [Fact]
         public void WinKartFilteringKeepsTheSectionsAUserMayWatch()
         {
-            var master = _db.ConnectionString.Replace("EOSDB", "master");
-            var winKart = _db.ConnectionString.Replace("EOSDB", "WinKartFilter");
-            _db.Run(master, "IF DB_ID('WinKartFilter') IS NOT NULL DROP DATABASE WinKartFilter", "CREATE DATABASE WinKartFilter");
+            var winKart = _db.CreateDatabase("WinKartFilter");
             try
             {
                 _db.Run(winKart, "CREATE TABLE Section (CODE char(30), NAME nvarchar(50))", "INSERT INTO Section VALUES ('01', 'Office')", "INSERT INTO Section VALUES ('02', 'Workshop')");
@@ -113,12 +122,7 @@ namespace Manager.Tests
                         d.DialogResult = DialogResult.OK;
                 }))
                 {
-                    var builder = new System.Data.SqlClient.SqlConnectionStringBuilder(winKart);
-                    Get<ComboBox>(form, "server").Text = builder.DataSource;
-                    Get<RadioButton>(form, "useSQLServerAuthentication").Checked = true;
-                    Get<TextBox>(form, "login").Text = builder.UserID;
-                    Get<TextBox>(form, "password").Text = builder.Password;
-                    Get<ComboBox>(form, "databases").Text = "WinKartFilter";
+                    ConnectTo(form, winKart, "WinKartFilter");
                     Get<CheckBox>(form, "chkActiveFilter").Checked = true;
                     Call(form, "btnFilterSetting_Click");
                     Assert.Contains(AppResources.OperationCompletedSuccessfullyStr, string.Join("|", dialogs.Seen));
@@ -133,17 +137,14 @@ namespace Manager.Tests
             }
             finally
             {
-                System.Data.SqlClient.SqlConnection.ClearAllPools();
-                _db.Run(master, "IF DB_ID('WinKartFilter') IS NOT NULL DROP DATABASE WinKartFilter");
+                _db.DropDatabase("WinKartFilter");
             }
         }
 
         [Fact]
         public void IoApproveListKeepsTheCheckedWinKartPerson()
         {
-            var master = _db.ConnectionString.Replace("EOSDB", "master");
-            var winKart = _db.ConnectionString.Replace("EOSDB", "WinKartApprove");
-            _db.Run(master, "IF DB_ID('WinKartApprove') IS NOT NULL DROP DATABASE WinKartApprove", "CREATE DATABASE WinKartApprove");
+            var winKart = _db.CreateDatabase("WinKartApprove");
             try
             {
                 // WinKart's personnel and the procedure its I/O approve list reads them with.
@@ -181,12 +182,7 @@ namespace Manager.Tests
                 {
                     // FrmMain's service monitor, which the list refreshes when it closes.
                     BRIRARIA.Utils.Common.FrmService = monitor;
-                    var builder = new System.Data.SqlClient.SqlConnectionStringBuilder(winKart);
-                    Get<ComboBox>(form, "server").Text = builder.DataSource;
-                    Get<RadioButton>(form, "useSQLServerAuthentication").Checked = true;
-                    Get<TextBox>(form, "login").Text = builder.UserID;
-                    Get<TextBox>(form, "password").Text = builder.Password;
-                    Get<ComboBox>(form, "databases").Text = "WinKartApprove";
+                    ConnectTo(form, winKart, "WinKartApprove");
                     Get<CheckBox>(form, "chkActiveIOApprove").Checked = true;
                     Call(form, "btnIoApproveSetting_Click");
                     BRIRARIA.Utils.Common.FrmService = null;
@@ -198,8 +194,7 @@ namespace Manager.Tests
             }
             finally
             {
-                System.Data.SqlClient.SqlConnection.ClearAllPools();
-                _db.Run(master, "IF DB_ID('WinKartApprove') IS NOT NULL DROP DATABASE WinKartApprove");
+                _db.DropDatabase("WinKartApprove");
             }
         }
     }
