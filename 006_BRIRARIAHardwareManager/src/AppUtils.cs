@@ -101,9 +101,12 @@ namespace BRIRARIA.HardwareManager
         public static bool IsPersianLanguage =>
             Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName.Equals("fa", StringComparison.OrdinalIgnoreCase);
 
-        /// <summary>Right-to-left message boxes for the Persian interface.</summary>
+        /// <summary>
+        /// PelriLio's message box takes its button captions from this value, and knows only
+        /// RtlReading (Persian, right to left) and DefaultDesktopOnly (English).
+        /// </summary>
         public static MessageBoxOptions MessageBoxOption =>
-            IsPersianLanguage ? MessageBoxOptions.RtlReading | MessageBoxOptions.RightAlign : 0;
+            IsPersianLanguage ? MessageBoxOptions.RtlReading : MessageBoxOptions.DefaultDesktopOnly;
 
         /// <summary>
         /// The database connection string. It is kept encrypted in the ApplicationConnectionString
