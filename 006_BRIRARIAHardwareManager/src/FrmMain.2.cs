@@ -115,8 +115,8 @@ namespace BRIRARIA.HardwareManager
                         "FrmMainShown->SetServiceListCombo()");
                 }
 
-                // An operator starts on the service tab.
-                if(DALUtils.ApplicationUserType == UserType.Operator)
+                // A user (FrmUsers' third type) starts on the service tab.
+                if(DALUtils.ApplicationUserType == UserType.User)
                     ribbonMain.ActiveTab = ribbonTabService;
                 #endregion
             }
@@ -526,9 +526,9 @@ namespace BRIRARIA.HardwareManager
 
             ribbonPanelExport.Items.Remove(ribbonBtnExportToApplication);
             ribbonPanelExport.Items.Remove(ribbonBtnExportToApplication1);
-            // Each right is checked as a single power-of-two code. An admin who lacks a code loses
-            // only the buttons tied to it.
-            if (DALUtils.ApplicationUserType == UserType.Admin)
+            // Each right is checked as a single power-of-two code: those FrmUsers offers a service
+            // manager, who loses only the buttons tied to a code it lacks. The administrator keeps all.
+            if (DALUtils.ApplicationUserType == UserType.ServiceManager)
             {
                 if (!User.HasServicePermission(DALUtils.ApplicationUserServicePerms, new[] { 1 }))
                 {
@@ -585,7 +585,7 @@ namespace BRIRARIA.HardwareManager
                     ribbonTabSystem.Panels.Remove(ribbonPanelExport1);
                 }
             }
-            else if (DALUtils.ApplicationUserType == UserType.Operator)
+            else if (DALUtils.ApplicationUserType == UserType.User)
             {
                 if (!User.HasServicePermission(DALUtils.ApplicationUserServicePerms, new[] { 256 }))
                 {
