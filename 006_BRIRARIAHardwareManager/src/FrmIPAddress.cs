@@ -208,10 +208,10 @@ namespace BRIRARIA.HardwareManager
         {
             numWinServicePort.Text = ServicePort.ToString();
             txtWinServiceAlias.Text = _selectedServiceAlias;
-            // Drops the first 11 characters of the service name and keeps the rest as the tag. A
-            // name of 11 characters or fewer gives an empty tag, and btnOk then fails to parse an
-            // Id from it.
-            txtWinServiceAlias.Tag = _selectedServiceName.Length > 11 ? _selectedServiceName.Substring(11) : string.Empty;
+            // Drops the "BRIRARIAHardware" prefix of the service name and keeps the rest as the tag
+            // ("WinService" or "WinService2"...). A name no longer than the prefix gives an empty
+            // tag, and btnOk then fails to parse an Id from it.
+            txtWinServiceAlias.Tag = _selectedServiceName.Length > "BRIRARIAHardware".Length ? _selectedServiceName.Substring("BRIRARIAHardware".Length) : string.Empty;
 
             chkIsActive.Checked = _currentServiceIsActive;
             // Only the bare "WinService" tag locks the active flag. The port box is disabled in

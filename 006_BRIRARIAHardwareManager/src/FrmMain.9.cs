@@ -201,6 +201,8 @@ namespace BRIRARIA.HardwareManager
             _selectedServiceIpAddress = service?.IpAddress ?? string.Empty;
             _selectedServiceAlias = service?.AliasName?.Trim() ?? string.Empty;
             _selectedServiceIsActive = service?.IsActive ?? false;
+            // The port FrmIPAddress shows (and saves back) for the selected service.
+            Common.ServicePort = service?.Port ?? 0;
             ribbonBtnDefineServerSettings.Enabled = !string.IsNullOrEmpty(_selectedServiceName);
             RefreshServiceState();
         }

@@ -82,13 +82,13 @@ namespace BRIRARIA.HardwareManager.CommonDialogs
                     {
                         serviceName = "WinService";
                     }
-                    else if (_serviceName.Trim().Length > 11)
+                    else if (_serviceName.Trim().Length > "BRIRARIAHardware".Length)
                     {
-                        // A name longer than 11 characters loses its first 11, so a 15-character
-                        // name becomes its last 4 and an 11-character name is kept whole.
+                        // A name longer than the "BRIRARIAHardware" prefix loses it, so
+                        // "BRIRARIAHardwareWinService" becomes "WinService"; a name no longer is kept whole.
                         // SaveAppConnectionString derives the key the same way, and the two must
                         // stay in step or saves and loads use different rows.
-                        serviceName = _serviceName.Substring(11);
+                        serviceName = _serviceName.Substring("BRIRARIAHardware".Length);
                     }
                     MultiServiceSetting multiServiceSettingItem = context.MultiServiceSettings.FirstOrDefault(row => row.ServiceName.Equals(serviceName));
                     if (multiServiceSettingItem != null)
@@ -242,9 +242,9 @@ namespace BRIRARIA.HardwareManager.CommonDialogs
                     {
                         serviceName = "WinService";
                     }
-                    else if (_serviceName.Trim().Length > 11)
+                    else if (_serviceName.Trim().Length > "BRIRARIAHardware".Length)
                     {
-                        serviceName = _serviceName.Substring(11);
+                        serviceName = _serviceName.Substring("BRIRARIAHardware".Length);
                     }
                     MultiServiceSetting multiServiceSettingItem = context.MultiServiceSettings.FirstOrDefault(row => row.ServiceName.Equals(serviceName));
                     if (multiServiceSettingItem != null)
