@@ -717,7 +717,8 @@ namespace BRIRARIA.HardwareManager
                                         break;
                                     case DownLoadTypeFromDB.ServerVersionNumber:
                                     case DownLoadTypeFromDB.XmlPath:
-                                        result = reader["ServiceVersion"] != DBNull.Value ? reader["ServiceVersion"].ToString() : "1401.1.0.0";
+                                        // Empty (the structure check's own row, before the service writes it) is missing too.
+                                        result = reader["ServiceVersion"] != DBNull.Value && reader["ServiceVersion"].ToString().Trim() != string.Empty ? reader["ServiceVersion"].ToString() : "1401.1.0.0";
                                         break;
                                     case DownLoadTypeFromDB.Finding:
                                         result = reader["AssemblyModifyDateTime"] != DBNull.Value ? Convert.ToDateTime(reader["AssemblyModifyDateTime"]) : DateTime.MinValue;
