@@ -45,15 +45,19 @@ namespace Manager.Tests
         [Fact]
         public void ConnectServerReadsTheVersionTheServiceWrote()
         {
-            // The service writes its version at start (HardwareService, Settings.ServiceVersion).
-            _db.Run(_db.ConnectionString, "UPDATE Settings SET ServiceVersion = '1401.5.0.0'");
-            ServiceVersion = null;
-            using (var main = new FrmMain())
+            // The service writes its version at start (HardwareService, Settings.ServiceVersion);
+            // before that it is the structure check's '', which reads as missing (1401.1.0.0).
+            foreach (var (stored, read) in new[] { ("", new Version(1401, 1, 0, 0)), ("1401.5.0.0", new Version(1401, 5, 0, 0)) })
             {
-                var handle = main.Handle;
-                typeof(FrmMain).GetMethod("RibbonBtnConnectServerClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { main, EventArgs.Empty });
+                _db.Scalar("UPDATE Settings SET ServiceVersion = @p0", stored);
+                ServiceVersion = null;
+                using (var main = new FrmMain())
+                {
+                    var handle = main.Handle;
+                    typeof(FrmMain).GetMethod("RibbonBtnConnectServerClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { main, EventArgs.Empty });
+                }
+                Assert.Equal(read, ServiceVersion);
             }
-            Assert.Equal(new Version(1401, 5, 0, 0), ServiceVersion);
         }
     }
 }
