@@ -231,7 +231,7 @@ namespace BRIRARIA.HardwareManager
         }
         private bool CheckForChangingDeviceHardwareUpdateFile_Elite(string deviceType)
         {
-            var updateFileDir = AppUtils.GetExePath(true).SlashAtTheEnd() + "Update\\Firmwares\\StEliteFirmwares\\" + deviceType;
+            var updateFileDir = AppUtils.GetExePath(true).SlashAtTheEnd("\\") + "Update\\Firmwares\\StEliteFirmwares\\" + deviceType;
             // Directory.GetFiles throws DirectoryNotFoundException when the folder is absent. This
             // call sits outside the try, so that exception reaches the caller.
             var files = Directory.GetFiles(updateFileDir, "*.bin", SearchOption.TopDirectoryOnly);
@@ -313,7 +313,7 @@ namespace BRIRARIA.HardwareManager
         }
         private bool CheckForChangingDeviceHardwareUpdateFile_Shine()
         {
-            var updateFileDir = AppUtils.GetExePath(true).SlashAtTheEnd() + "Update\\Firmwares\\StShineFirmwares";
+            var updateFileDir = AppUtils.GetExePath(true).SlashAtTheEnd("\\") + "Update\\Firmwares\\StShineFirmwares";
             var files = Directory.GetFiles(updateFileDir, "*.bin", SearchOption.TopDirectoryOnly);
             if (files.Length == 0)
                 return false;
@@ -355,7 +355,7 @@ namespace BRIRARIA.HardwareManager
         }
         private bool CheckForChangingDeviceHardwareUpdateFile_Faces(string platform, string fileName = "mtdblock.tgz")
         {
-            var updateFileDir = AppUtils.GetExePath(true).SlashAtTheEnd() + "Update\\Firmwares\\";
+            var updateFileDir = AppUtils.GetExePath(true).SlashAtTheEnd("\\") + "Update\\Firmwares\\";
             string[] folders = Directory.GetDirectories(updateFileDir, $"{platform}_*", SearchOption.TopDirectoryOnly);
             // Exactly one folder named "<platform>_*" must exist. With zero or with several
             // matches, nothing is loaded.
@@ -402,7 +402,7 @@ namespace BRIRARIA.HardwareManager
         {
             // Creating the folder first means a fresh install has an empty folder and this returns
             // false, instead of GetFiles throwing.
-            var updateFileDir = AppUtils.GetExePath(true).SlashAtTheEnd() + "Update\\Firmwares\\EClocks\\" + platform + "\\";
+            var updateFileDir = AppUtils.GetExePath(true).SlashAtTheEnd("\\") + "Update\\Firmwares\\EClocks\\" + platform + "\\";
             if (!Directory.Exists(updateFileDir))
             { Directory.CreateDirectory(updateFileDir); }
 

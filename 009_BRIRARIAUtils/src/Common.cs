@@ -1487,14 +1487,15 @@ namespace BRIRARIA.Utils
             Updated,
             XmlPath,
             Finding,
-            ManagerVersion,
-            ManagerData,
-            ServiceData,
             ServicePermission,
             ManagerModifyDateTime,
             ServerVersionNumber,
             UpdateManagerState,
-            UpdateServiceDone
+            UpdateServiceDone,
+            // The manager reads these columns by one name and writes them by the other.
+            ManagerVersion = Updateversion,
+            ManagerData = Manager,
+            ServiceData = Service
         }
         #endregion
 

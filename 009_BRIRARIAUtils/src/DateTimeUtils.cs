@@ -137,8 +137,8 @@ namespace BRIRARIA.Utils
             return Common.TrimAll(str, charToTrim, toUpperResult);
         }
 
-        /// <summary>Appends slash unless the text already ends with it.</summary>
-        public static string SlashAtTheEnd(this string path, string slash = "\\")
+        /// <summary>Appends slash unless the text already ends with it: "/" (an address) unless told.</summary>
+        public static string SlashAtTheEnd(this string path, string slash = "/")
         {
             return path.EndsWith(slash) ? path : path + slash;
         }
@@ -158,13 +158,14 @@ namespace BRIRARIA.Utils
     {
         /// <summary>
         /// A version text as a four-part Version: blanks are dropped and missing parts are 0, so
-        /// " 1401.2 " gives 1401.2.0.0. Text without a number throws.
+        /// " 1401.2 " gives 1401.2.0.0. Text without a number (Settings.UpdateVersion's default '')
+        /// gives 1401.0.0.0, the callers' "no version".
         /// </summary>
         public static Version VersionFormat(string version)
         {
             var parts = version.Replace(" ", string.Empty).Split('.').Where(p => p.Length > 0).Select(int.Parse).ToList();
             if (parts.Count == 0)
-                throw new FormatException("Invalid version: " + version);
+                return new Version(1401, 0, 0, 0);
             while (parts.Count < 4)
                 parts.Add(0);
             return new Version(parts[0], parts[1], parts[2], parts[3]);

@@ -1,0 +1,98 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using BRIRARIA.DataAccessLayer.Hardware;
+using BRIRARIA.HardwareManager;
+using Ionic.Zip;
+using Xunit;
+using static Manager.Tests.FirstRunJobsTests;
+
+namespace Manager.Tests
+{
+    /// <summary>
+    /// Jobs a new user tried: the automatic update from the update server (AutoUpdatePath).
+    /// </summary>
+    [Collection("Manager jobs database")]
+    public class NewUserUpdateAndEventsTests
+    {
+        private readonly JobsDatabase _db;
+
+        public NewUserUpdateAndEventsTests(JobsDatabase db)
+        {
+            _db = db;
+        }
+
+        /// <summary>
+        /// A fresh EOSDB (UpdateVersion '') and an update server holding UpdateVersion.txt 1405.0.0.0
+        /// and its packages: the check (DownloadWinServiceUpdates on its own thread, as
+        /// CheckForUpdateExistance runs it; a Permitted user is not asked) keeps the version and the
+        /// manager package in Settings and extracts it to Update/Manager_Extracted.
+        /// </summary>
+        [Fact]
+        public void AutomaticUpdateIsFoundKeptAndExtracted()
+        {
+            byte[] package;
+            using (var zip = new ZipFile())
+            using (var stream = new MemoryStream())
+            {
+                zip.AddEntry("Lang/fa.txt", "1405");
+                zip.Save(stream);
+                package = stream.ToArray();
+            }
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var url = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/";
+            probe.Stop();
+            var server = new HttpListener();
+            server.Prefixes.Add(url);
+            server.Start();
+            // The files of the update server by their paths (a path is a file's name after one "/").
+            new Thread(() =>
+            {
+                while (server.IsListening)
+                {
+                    try
+                    {
+                        var context = server.GetContext();
+                        var path = context.Request.Url.AbsolutePath;
+                        var body = path == "/UpdateVersion.txt" ? Encoding.ASCII.GetBytes("1405.0.0.0")
+                            : path == "/Manager_1405_0_0_0.zip" || path == "/Service_1405_0_0_0.zip" ? package : null;
+                        context.Response.StatusCode = body == null ? 404 : 200;
+                        if (body != null && context.Request.HttpMethod == "GET")
+                            context.Response.OutputStream.Write(body, 0, body.Length);
+                        context.Response.Close();
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+            }) { IsBackground = true }.Start();
+            var extracted = Path.Combine(AppUtils.GetExePath(false), "Update", "Manager_Extracted");
+            try
+            {
+                AppUtils.CreateItemInConfig("AutoUpdatePath", url);
+                _db.Scalar("UPDATE Settings SET UpdateVersion = @p0, UpdateHasPermission = 0", string.Empty);
+                DALUtils.ApplicationUserType = UserType.Permitted;
+                using (var main = new FrmMain())
+                {
+                    var check = new Thread(() => Call(main, "DownloadWinServiceUpdates"));
+                    check.Start();
+                    Assert.True(check.Join(TimeSpan.FromMinutes(2)));
+                }
+                Assert.Equal("1405.0.0.0", _db.Scalar("SELECT UpdateVersion FROM Settings"));
+                Assert.Equal(package, (byte[])_db.Scalar("SELECT UpdateManagerData FROM Settings"));
+                Assert.Equal("1405", File.ReadAllText(Path.Combine(extracted, "Lang", "fa.txt")));
+            }
+            finally
+            {
+                server.Close();
+                if (Directory.Exists(Path.GetDirectoryName(extracted)))
+                    Directory.Delete(Path.GetDirectoryName(extracted), true);
+            }
+        }
+    }
+}
