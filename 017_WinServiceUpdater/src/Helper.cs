@@ -31,7 +31,9 @@ namespace WinServiceUpdater
 
         public static void StartWinService_Manager()
         {
-            Process.Start(GetExePath() + @"\BRIRARIAHardwareManager.exe");
+            // Path.Combine: started as "<dir>\BRIRARIAHardwareManager.exe", Mono looks for the
+            // manager's assemblies in the folder above.
+            Process.Start(Path.Combine(GetExePath(), "BRIRARIAHardwareManager.exe"));
         }
 
         public static bool SetWinserviceDBUpdateStatus()

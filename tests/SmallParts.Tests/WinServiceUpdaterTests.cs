@@ -23,11 +23,11 @@ public class WinServiceUpdaterTests
         return dir;
     }
 
-    // A manager exe that only notes in its working folder (the updater's) that it was started.
+    // A manager exe that only notes in its own folder (where it looks for its assemblies) that it was started.
     private static void Manager(string path, string version)
     {
         var src = "[assembly: System.Reflection.AssemblyInformationalVersion(\"" + version + "\")]\n" +
-                  "class P { static void Main() { System.IO.File.WriteAllText(\"started.txt\", \"" + version + "\"); } }";
+                  "class P { static void Main() { System.IO.File.WriteAllText(System.AppDomain.CurrentDomain.BaseDirectory + \"started.txt\", \"" + version + "\"); } }";
         var result = new CSharpCodeProvider().CompileAssemblyFromSource(
             new CompilerParameters { GenerateExecutable = true, OutputAssembly = path }, src);
         Assert.False(result.Errors.HasErrors);
