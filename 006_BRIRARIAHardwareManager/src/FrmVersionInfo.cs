@@ -30,7 +30,9 @@ namespace BRIRARIA.HardwareManager
             {
                 AppUtils.Log("FrmVersionInfo -> " + ex.Message);
                 contentPanel.Controls.Clear();
-                string text = Regex.Replace(Regex.Replace(html ?? string.Empty, @"</(tr|p|h\d|div)>|<br\s*/?>", Environment.NewLine, RegexOptions.IgnoreCase), "<[^>]+>", " ");
+                // The page's style and script blocks are dropped with their tags: only its text shows.
+                string text = Regex.Replace(html ?? string.Empty, @"<(style|script)\b.*?</\1\s*>", string.Empty, RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                text = Regex.Replace(Regex.Replace(text, @"</(tr|p|h\d|div)>|<br\s*/?>", Environment.NewLine, RegexOptions.IgnoreCase), "<[^>]+>", " ");
                 contentPanel.Controls.Add(new TextBox
                 {
                     Dock = DockStyle.Fill,

@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using BRIRARIA.DataAccessLayer.Hardware;
 using BRIRARIA.HardwareManager;
 using Ionic.Zip;
@@ -14,7 +15,8 @@ using static Manager.Tests.FirstRunJobsTests;
 namespace Manager.Tests
 {
     /// <summary>
-    /// Jobs a new user tried: the automatic update from the update server (AutoUpdatePath).
+    /// Jobs a new user tried: the automatic update from the update server (AutoUpdatePath), the
+    /// version list as text (Mono has no browser engine).
     /// </summary>
     [Collection("Manager jobs database")]
     public class NewUserUpdateAndEventsTests
@@ -92,6 +94,18 @@ namespace Manager.Tests
                 server.Close();
                 if (Directory.Exists(Path.GetDirectoryName(extracted)))
                     Directory.Delete(Path.GetDirectoryName(extracted), true);
+            }
+        }
+
+        [Fact]
+        public void VersionListShowsThePagesTextOnly()
+        {
+            using (var form = new FrmVersionInfo())
+            {
+                form.Show();
+                var text = Field<Panel>(form, "contentPanel").Controls.OfType<TextBox>().Single().Text;
+                Assert.DoesNotContain("font-family", text);
+                Assert.DoesNotContain("getElementsByClassName", text);
             }
         }
     }
