@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -16,7 +17,7 @@ namespace Manager.Tests
 {
     /// <summary>
     /// Jobs a new user tried: the automatic update from the update server (AutoUpdatePath), the
-    /// version list as text (Mono has no browser engine).
+    /// version list as text (Mono has no browser engine), the events of a time range.
     /// </summary>
     [Collection("Manager jobs database")]
     public class NewUserUpdateAndEventsTests
@@ -106,6 +107,38 @@ namespace Manager.Tests
                 var text = Field<Panel>(form, "contentPanel").Controls.OfType<TextBox>().Single().Text;
                 Assert.DoesNotContain("font-family", text);
                 Assert.DoesNotContain("getElementsByClassName", text);
+            }
+        }
+
+        /// <summary>
+        /// Ten events between 15:09 and 18:09: the user picks 15:00 on the first date button and
+        /// 18:30 on the second, as they read from left to right, and searches.
+        /// </summary>
+        [Fact]
+        public void EventsOfThePickedRangeAreFound()
+        {
+            Login("admin", "123"); // the user is logged in (a first login makes the admin)
+            var day = new DateTime(2025, 1, 5);
+            using (var db = new EOSDB(_db.ConnectionString, false))
+            {
+                for (var i = 0; i < 10; i++)
+                    db.LogHistorys.InsertOnSubmit(new LogHistory { LogDateTime = day.AddHours(15).AddMinutes(9 + 20 * i), UserId = 1, LogDescription = "event " + i });
+                db.SubmitChanges();
+            }
+            var picks = new Queue<DateTime>(new[] { day.AddHours(15), day.AddHours(18.5) });
+            using (var form = new FrmShowEvent())
+            using (new Dialogs(d =>
+            {
+                ((FrmDateTime)d).DateTime = picks.Dequeue();
+                d.DialogResult = DialogResult.OK;
+            }))
+            {
+                form.Show();
+                var buttons = Field<Panel>(form, "panel1").Controls.OfType<Button>().OrderBy(b => b.Left).ToList();
+                buttons[0].PerformClick();
+                buttons[1].PerformClick();
+                Call(form, "SearchButton_Click", form, EventArgs.Empty);
+                Assert.Equal("10", Field<Label>(form, "lblRecordCount").Text);
             }
         }
     }
