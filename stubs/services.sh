@@ -4,13 +4,15 @@
 # - PostgreSQL (Debian's cluster) and the SQL Server stand-in (stubs/SqlServer) on 127.0.0.1:1433;
 #   a missing EOSDB is created and given 005's base-table script.
 # - The outside web-service stand-ins (stubs/WebServices) on 127.0.0.1:18081-18089.
+# - MariaDB as the MySQL server of the database exports, on 127.0.0.1:3306 (login standin/standin), with
+#   MariaDB's ODBC driver registered under the name the code uses, "MySQL ODBC 5.1 Driver".
 # To add a stand-in: write start_<name>/stop_<name> and add <name> to SERVICES.
 set -uo pipefail
 cd "$(dirname "$0")/.."
 ROOT=$(pwd)
 RUN=${SERVICES_RUN_DIR:-/tmp/standin-services}
 mkdir -p "$RUN"
-SERVICES="postgres sqlserver webservices"
+SERVICES="postgres sqlserver webservices mariadb"
 
 SQL_PORT=${SQLSERVER_PORT:-1433}
 # Instances of their own for tests (their databases are test_* and dbtest_*), so that tests of different projects,
@@ -85,6 +87,38 @@ start_webservices() {
 
 stop_webservices() {
   if [ -f "$RUN/webservices.pid" ]; then kill "$(cat "$RUN/webservices.pid")" 2>/dev/null; rm -f "$RUN/webservices.pid"; sleep 0.5; fi
+}
+
+MYSQL_LOGIN=standin # user and password
+start_mariadb() {
+  # The exports reach MySQL through ODBC as "Driver={MySQL ODBC 5.1 Driver};...": that name points at MariaDB's driver.
+  local lib; lib=$(find /usr/lib -name libmaodbc.so 2>/dev/null | head -1)
+  [ -n "$lib" ] || { echo "MariaDB's ODBC driver (odbc-mariadb) is missing" >&2; return 1; }
+  odbcinst -q -d -n "MySQL ODBC 5.1 Driver" >/dev/null 2>&1 ||
+    printf '[MySQL ODBC 5.1 Driver]\nDescription=MariaDB Connector/ODBC as the MySQL driver\nDriver=%s\n' "$lib" | odbcinst -i -d -r >/dev/null || return 1
+  if ! (exec 3<>/dev/tcp/127.0.0.1/3306) 2>/dev/null; then
+    [ -d /var/lib/mysql/mysql ] || mariadb-install-db --user=mysql --datadir=/var/lib/mysql >"$RUN/mariadb-install.log" 2>&1 ||
+      { cat "$RUN/mariadb-install.log"; return 1; }
+    mkdir -p /run/mysqld && chown mysql:mysql /run/mysqld
+    # No systemd here: the server runs as a plain daemon (as user mysql when started by root).
+    nohup mariadbd --user=mysql --datadir=/var/lib/mysql --bind-address=127.0.0.1 --port=3306 >"$RUN/mariadb.log" 2>&1 &
+    echo $! >"$RUN/mariadb.pid"
+    wait_port 3306 60 || { cat "$RUN/mariadb.log"; return 1; }
+  fi
+  # root logs in through the socket (unix_socket); the programs log in with the login below.
+  mariadb -e "CREATE USER IF NOT EXISTS '$MYSQL_LOGIN'@'localhost' IDENTIFIED BY '$MYSQL_LOGIN';
+    CREATE USER IF NOT EXISTS '$MYSQL_LOGIN'@'%' IDENTIFIED BY '$MYSQL_LOGIN';
+    GRANT ALL ON *.* TO '$MYSQL_LOGIN'@'localhost'; GRANT ALL ON *.* TO '$MYSQL_LOGIN'@'%'" || return 1
+  echo "MariaDB (MySQL) on 127.0.0.1:3306, login $MYSQL_LOGIN/$MYSQL_LOGIN, ODBC driver \"MySQL ODBC 5.1 Driver\" (log $RUN/mariadb.log)"
+}
+
+stop_mariadb() {
+  if [ -f "$RUN/mariadb.pid" ]; then
+    local pid; pid=$(cat "$RUN/mariadb.pid")
+    kill "$pid" 2>/dev/null
+    for _ in $(seq 1 100); do kill -0 "$pid" 2>/dev/null || break; sleep 0.2; done
+    rm -f "$RUN/mariadb.pid"
+  fi
 }
 
 case "${1:-}" in
