@@ -226,6 +226,9 @@ namespace BRIRARIA.HardwareManager
             _dtClockRecords.Columns.Add(dc);
 
             this.clockRecords.DataSource = _dtClockRecords;
+            // Mono's DataGridView makes no column for a byte[] field (.NET makes an image column), and the transfers read Cells["Pic"].
+            if (clockRecords.Columns["Pic"] == null)
+                clockRecords.Columns.Insert(8, new DataGridViewImageColumn { Name = "Pic", DataPropertyName = "Pic" });
 
             //Set colum alias
             for (var i = 0; i < clockRecords.Columns.Count; i++)

@@ -1211,7 +1211,8 @@ namespace BRIRARIA.Utils
                         ((System.Data.Odbc.OdbcCommand)dbCommand).Parameters.AddWithValue("?" + field.DbField.Name, field.GetValue(hardwareId, hardwareCode, clockRecord));
                         break;
                     case ConnectionType.Oracle:
-                        ((System.Data.OracleClient.OracleCommand)dbCommand).Parameters.AddWithValue(field.DbField.Name, field.GetValue(hardwareId, hardwareCode, clockRecord));
+                        // Mono's OracleParameterCollection lacks AddWithValue; a method that names it does not even compile there, whatever the target.
+                        ((System.Data.OracleClient.OracleCommand)dbCommand).Parameters.Add(new System.Data.OracleClient.OracleParameter(field.DbField.Name, field.GetValue(hardwareId, hardwareCode, clockRecord)));
                         break;
                 }
             }
