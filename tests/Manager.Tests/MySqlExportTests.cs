@@ -1,0 +1,124 @@
+using System;
+using System.Data.Odbc;
+using System.Windows.Forms;
+using BRIRARIA.DataAccessLayer.Hardware;
+using BRIRARIA.HardwareManager;
+using Xunit;
+
+namespace Manager.Tests
+{
+    /// <summary>
+    /// Export to MySQL: MariaDB (services.sh: 127.0.0.1:3306, login standin/standin) is the server, reached through
+    /// ODBC under the driver name the code uses. The MySQL dialog's test connection; a group's export to a MySQL
+    /// table set up in FrmExportDatabase, and its records sent there by the manual transfer (the service's own DB
+    /// export is off behind its licence check).
+    /// </summary>
+    [Collection("Manager jobs database")]
+    public class MySqlExportTests
+    {
+        private const string MariaDb = "Driver={MySQL ODBC 5.1 Driver};Server=127.0.0.1;User=standin;Password=standin;Database=";
+        private readonly JobsDatabase _db;
+
+        public MySqlExportTests(JobsDatabase db)
+        {
+            _db = db;
+        }
+
+        /// <summary>The MySQL dialog as FrmExportDatabase opens it, filled in for a MariaDB database.</summary>
+        private static FrmConnectDB Dialog(string database, string password)
+        {
+            var form = new FrmConnectDB("MySql");
+            form.ShowConnectToDatabase(true, true, false);
+            FirstRunJobsTests.Field<ComboBox>(form, "server").Text = "127.0.0.1";
+            FirstRunJobsTests.Field<TextBox>(form, "login").Text = "standin";
+            FirstRunJobsTests.Field<TextBox>(form, "password").Text = password;
+            FirstRunJobsTests.Field<ComboBox>(form, "databases").Text = database;
+            return form;
+        }
+
+        private static object MySql(string database, string sql)
+        {
+            using (var connection = new OdbcConnection(MariaDb + database))
+            {
+                connection.Open();
+                return new OdbcCommand(sql, connection).ExecuteScalar();
+            }
+        }
+
+        [Fact]
+        public void TestConnectionAnswersOkForTheLoginAndRefusesAWrongPassword()
+        {
+            string Test(string password)
+            {
+                using (var form = Dialog("mysql", password))
+                using (var dialogs = new Dialogs(d => d.DialogResult = DialogResult.OK))
+                {
+                    ExportJobsTests.Call(form, "btnTestConnection_Click");
+                    return string.Join("|", dialogs.Seen);
+                }
+            }
+
+            Assert.Contains(AppResources.TestConnectionOKStr, Test("standin"));
+            Assert.Contains("Access denied for user 'standin'", Test("wrong"));
+        }
+
+        [Fact]
+        public void ManualTransferWritesTheGroupsRecordsIntoAMySqlTable()
+        {
+            var hardwareId = _db.AddClock("MySQL clock", 41019, true);
+            int groupId;
+            using (var db = new EOSDB(_db.ConnectionString, false))
+            {
+                var group = new HardwareGroup { HardwareGroupName = "MySQL export", IsForHardware = true };
+                db.HardwareGroups.InsertOnSubmit(group);
+                db.SubmitChanges();
+                groupId = group.HardwareGroupId;
+            }
+            // Two records of the clock as the service keeps them.
+            foreach (var time in new[] { DateTime.Today.AddHours(7.5), DateTime.Today.AddHours(17) })
+            {
+                var record = new BrirariaClocks.ClockRecord { ID = 42, DateTime = time, FingerPrint = true };
+                record.UpdateRecTypesAndRawData(true);
+                _db.Scalar("INSERT INTO ClockRecord (HardwareGroupId, HardwareId, HardwareAddress, HardwareCode, RecordId, RecordDateTime, RecordRawData, ReadPointer, WinKartIISP1, WinKartIISP2, RecordSource, IoType, IsMission, IsVacation, AbsenceType, Source, Limited, PersistOnDateTime) " +
+                    "VALUES (@p0, @p1, 1, 19, 42, @p2, @p3, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, @p2)", groupId, hardwareId, time, record.RawData);
+            }
+            MySql("mysql", "DROP DATABASE IF EXISTS mgrexport");
+            MySql("mysql", "CREATE DATABASE mgrexport");
+            try
+            {
+                using (var form = new FrmExportDatabase())
+                using (new Dialogs(d => d.DialogResult = DialogResult.OK))
+                {
+                    var groups = ExportJobsTests.Get<ComboBox>(form, "hardwareGroups");
+                    groups.SelectedIndex = groups.Items.IndexOf("MySQL export");
+                    ExportJobsTests.Get<CheckBox>(form, "isEnable").Checked = true;
+                    ExportJobsTests.Get<RadioButton>(form, "rbMySql").Checked = true;
+                    var connection = ExportJobsTests.Get<TextBox>(form, "connectionString");
+                    using (var dialog = Dialog("mgrexport", "standin"))
+                        connection.Tag = dialog.GetMySQLSeletedDBConnectionString();
+                    connection.Text = "127.0.0.1 - mgrexport";
+                    ExportJobsTests.Get<RadioButton>(form, "newTable").Checked = true;
+                    ExportJobsTests.Get<TextBox>(form, "newTableName").Text = "ClockPunches";
+                    ExportJobsTests.Call(form, "btnNewField_Click");
+                    Assert.Equal(RibbonTabFormSaveState.Saved, form.Save());
+                }
+                using (var form = new FrmWinKartManualTransfer(AppUtils.ManualTransferMode.DbExport, false) { HardwareGroupId = groupId })
+                using (var dialogs = new Dialogs(d => d.DialogResult = DialogResult.OK))
+                {
+                    ExportJobsTests.Call(form, "BtnRefreshClick");
+                    ExportJobsTests.Call(form, "BtnTransferClick");
+                    Assert.Contains(AppResources.TransferFinishedSuccessfully, string.Join("|", dialogs.Seen));
+                }
+
+                // The new field is an in/out time (HHmm).
+                Assert.Equal("0730,1700", MySql("mgrexport", "SELECT GROUP_CONCAT(Field0 ORDER BY Field0) FROM ClockPunches"));
+            }
+            finally
+            {
+                MySql("mysql", "DROP DATABASE mgrexport");
+                _db.Scalar("DELETE FROM DBExportField WHERE DBExportId IN (SELECT DBExportId FROM DBExport WHERE HardwareGroupId = @p0)", groupId);
+                _db.Scalar("DELETE FROM DBExport WHERE HardwareGroupId = @p0", groupId);
+            }
+        }
+    }
+}
