@@ -436,7 +436,7 @@ namespace BRIRARIA.HardwareManager {
                 _ribbonBtnPrepareUsersImages.Enabled = _exportManager.IsActive && _hasReadFromExcelFile;
             }
 
-            if (!msSQLServer.Checked && !oracle.Checked && !rbAccessDB.Checked && !otherDatabases.Checked && !rbWebservice.Checked && !fileExport.Checked) {
+            if (!msSQLServer.Checked && !rbMySql.Checked && !oracle.Checked && !rbAccessDB.Checked && !otherDatabases.Checked && !rbWebservice.Checked && !fileExport.Checked) {
                 msSQLServer.Checked = true;
             }
         }

@@ -91,8 +91,9 @@ namespace Manager.Tests
                 {
                     var groups = ExportJobsTests.Get<ComboBox>(form, "hardwareGroups");
                     groups.SelectedIndex = groups.Items.IndexOf("MySQL export");
-                    ExportJobsTests.Get<CheckBox>(form, "isEnable").Checked = true;
+                    // My SQL first, then "Is enable" (which picks Ms SQL server only when no connection type is chosen).
                     ExportJobsTests.Get<RadioButton>(form, "rbMySql").Checked = true;
+                    ExportJobsTests.Get<CheckBox>(form, "isEnable").Checked = true;
                     var connection = ExportJobsTests.Get<TextBox>(form, "connectionString");
                     using (var dialog = Dialog("mgrexport", "standin"))
                         connection.Tag = dialog.GetMySQLSeletedDBConnectionString();
