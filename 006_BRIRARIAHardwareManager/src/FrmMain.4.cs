@@ -181,16 +181,9 @@ namespace BRIRARIA.HardwareManager
                     {
                         throw new InvalidOperationException("MDIChild form not found");
                     }
-                    // With only one MDI child, index 0 makes Controls[1] out of range; the catch
-                    // below then logs the error and the lone child stays as it is.
-                    var previous = index == 0 ? client.Controls[1] : client.Controls[index - 1];
-
-                    // WM_MDINEXT activates the sibling after the window passed as wParam; with
-                    // lParam 0 it moves forward from that window, so passing the child just before
-                    // the target lands on the target. When the target is first there is no
-                    // predecessor, so the next one is passed with lParam 1 to step backward onto
-                    // it.
-                    SendMessage(client.Handle, WmMdinext, previous.Handle, new IntPtr(index == 0 ? 1 : 0));
+                    // Mono has no WM_MDINEXT (its SendMessage does nothing): Form.Activate brings
+                    // an MDI child to the front on .NET and on Mono alike.
+                    childToActivate.Activate();
                 }
             }
             catch (Exception exc)

@@ -120,14 +120,16 @@ namespace BRIRARIA.HardwareManager
         }
         void FrmShowFirmwareUpdateHistoryFormClosing(object sender, FormClosingEventArgs e)
         {
-            // Closing only hides the form, so the same instance keeps its data and filters when
-            // shown again.
-            e.Cancel = true;
+            // Shown with ShowDialog, the window closes: Mono ends ShowDialog and enables the other
+            // windows again only when the dialog closes (.NET also when it is hidden). Shown without
+            // it, closing only hides it, so the same instance can be shown again.
+            e.Cancel = !Modal;
             this.Visible = false;
         }
         void BtnCloseClick(object sender, EventArgs e)
         {
-            this.Visible = false;
+            // Closing ends ShowDialog on .NET and on Mono (hiding ends it on .NET only).
+            Close();
         }
         public int GetActiveCount()
         {

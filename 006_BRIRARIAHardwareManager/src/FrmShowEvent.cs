@@ -140,15 +140,17 @@ namespace BRIRARIA.HardwareManager
 
         private void FrmShowEventFormClosing(object sender, FormClosingEventArgs e)
         {
-            // Closing only hides the form, so the same instance and its last search results can be
-            // shown again.
-            e.Cancel = true;
+            // Shown with ShowDialog, the window closes: Mono ends ShowDialog and enables the other
+            // windows again only when the dialog closes (.NET also when it is hidden). Shown without
+            // it, closing only hides it, so the same instance can be shown again.
+            e.Cancel = !Modal;
             Visible = false;
         }
 
         private void BtnCloseClick(object sender, EventArgs e)
         {
-            Visible = false;
+            // Closing ends ShowDialog on .NET and on Mono (hiding ends it on .NET only).
+            Close();
         }
 
         public int GetActiveCount()

@@ -147,18 +147,21 @@ namespace BRIRARIA.HardwareManager
 
 		#region Event Handlers
 		/// <summary>
-		/// Closing is cancelled and the form hidden, so the same instance and its filters are
-		/// reused. Load therefore runs only on the first showing.
+		/// Shown with ShowDialog, the window closes: Mono ends ShowDialog and enables the other
+		/// windows again only when the dialog closes (.NET also when it is hidden). Shown without
+		/// it, closing is cancelled and the form hidden, so the same instance and its filters are
+		/// reused; Load then runs only on the first showing.
 		/// </summary>
 		void FrmShowFirmwareUpdateHistoryFormClosing(object sender, FormClosingEventArgs e)
 		{
-			e.Cancel = true;
+			e.Cancel = !Modal;
 			Visible = false;
 		}
 		
     	void BtnCloseClick(object sender, EventArgs e)
     	{
-    		Visible = false;
+    		// Closing ends ShowDialog on .NET and on Mono (hiding ends it on .NET only).
+    		Close();
     	}
     	
     	
@@ -381,12 +384,15 @@ namespace BRIRARIA.HardwareManager
 				
                 // Text criteria match substrings, so a name also matches rows whose names contain
                 // it. Both date bounds are inclusive whole days.
-                var dataView = _dtShowFirmwareUpdateStatus.AsEnumerable().Where(myRows => myRows.Field<string>("HardwareName").Contains(hardwareName)
+                // Mono has no AsDataView on a query (PlatformNotSupportedException): the rows are
+                // copied into an empty copy of the table, whose view is shown, on .NET and on Mono.
+                var dataView = _dtShowFirmwareUpdateStatus.Clone().DefaultView;
+                _dtShowFirmwareUpdateStatus.AsEnumerable().Where(myRows => myRows.Field<string>("HardwareName").Contains(hardwareName)
                                                                                       && myRows.Field<string>("Status").Contains(hardwareStatus)
                                                                                       && myRows.Field<string>("HardwareTypesName").Contains(hardwareTypesName)
                                                                                       && myRows.Field<string>("HardwareGroupName").Contains(hardwareGroup)
                                                                                       && myRows.Field<long>("LastUpdateDateTime") >= Convert.ToInt64(_LogStartDateTime.ToString("yyyyMMdd"))
-                                                                                      && myRows.Field<long>("LastUpdateDateTime") <= Convert.ToInt64(_LogEndDateTime.ToString("yyyyMMdd"))).AsDataView();
+                                                                                      && myRows.Field<long>("LastUpdateDateTime") <= Convert.ToInt64(_LogEndDateTime.ToString("yyyyMMdd"))).CopyToDataTable(dataView.Table, LoadOption.OverwriteChanges);
                 // Rebinding to the filtered view replaces the full table as the grid's source
                 // until the next search.
                 dgShowFirmwareUpdateHistories.DataSource = dataView;

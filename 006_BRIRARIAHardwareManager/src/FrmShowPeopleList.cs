@@ -195,6 +195,9 @@ namespace BRIRARIA.HardwareManager
       _dtShowPeoples.DefaultView.Sort = "Id desc";
 
       this.dgShowPeopleList.DataSource = this._dtShowPeoples;
+      // Mono's DataGridView makes no column for a byte[] data column (.NET makes an image
+      // column): the same column is made here, in its place.
+      if (!dgShowPeopleList.Columns.Contains("PersonImage")) dgShowPeopleList.Columns.Insert(_dtShowPeoples.Columns.IndexOf("PersonImage"), new DataGridViewImageColumn { Name = "PersonImage", DataPropertyName = "PersonImage" });
       this.dgShowPeopleList.RightToLeft = (this._IsPersionLanguage) ? RightToLeft.Yes : RightToLeft.No;
       // False means the grid generated no columns, and then the header, width and visibility setup
       // is skipped.

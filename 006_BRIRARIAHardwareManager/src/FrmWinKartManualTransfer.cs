@@ -226,6 +226,9 @@ namespace BRIRARIA.HardwareManager
             _dtClockRecords.Columns.Add(dc);
 
             this.clockRecords.DataSource = _dtClockRecords;
+            // Mono's DataGridView makes no column for a byte[] data column (.NET makes an image
+            // column): the same column is made here, in its place.
+            if (!clockRecords.Columns.Contains("Pic")) clockRecords.Columns.Insert(_dtClockRecords.Columns.IndexOf("Pic"), new DataGridViewImageColumn { Name = "Pic", DataPropertyName = "Pic" });
 
             //Set colum alias
             for (var i = 0; i < clockRecords.Columns.Count; i++)

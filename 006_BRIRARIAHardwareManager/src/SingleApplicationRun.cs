@@ -29,6 +29,13 @@ namespace BRIRARIA.HardwareManager
                     }
                     if (!owned && !allowMultiple) return false;
 
+                    // An error in a handler: .NET shows its error dialog and the user goes on (or
+                    // quits); Mono shows none here (not "user interactive") and ends the program.
+                    Application.ThreadException += (s, e) =>
+                    {
+                        using (var dialog = new ThreadExceptionDialog(e.Exception))
+                            if (dialog.ShowDialog() == DialogResult.Abort) Application.Exit();
+                    };
                     var mainForm = new FrmMain();
                     try
                     {
