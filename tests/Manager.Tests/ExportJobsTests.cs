@@ -28,7 +28,7 @@ namespace Manager.Tests
             (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
 
         /// <summary>FrmWinKart's connection fields as a user fills them for a WinKart database.</summary>
-        private static void ConnectTo(FrmWinKart form, string connectionString, string database)
+        internal static void ConnectTo(FrmWinKart form, string connectionString, string database)
         {
             var builder = new System.Data.SqlClient.SqlConnectionStringBuilder(connectionString);
             Get<ComboBox>(form, "server").Text = builder.DataSource;

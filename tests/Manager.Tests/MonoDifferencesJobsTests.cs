@@ -1,0 +1,130 @@
+using System;
+using System.Data.SqlClient;
+using System.Windows.Forms;
+using BRIRARIA.HardwareManager;
+using Xunit;
+using static Manager.Tests.ExportJobsTests;
+
+namespace Manager.Tests
+{
+    /// <summary>
+    /// Jobs that stopped where Mono differs from .NET: the ribbon tabs bring their page to the front;
+    /// the history windows end their ShowDialog and the main window is usable again; the WinKart
+    /// manual transfer writes EOSDB's records into the WinKart database and lists the repeated one;
+    /// the firmware update history search filters the history.
+    /// </summary>
+    [Collection("Manager jobs database")]
+    public class MonoDifferencesJobsTests
+    {
+        private readonly JobsDatabase _db;
+
+        public MonoDifferencesJobsTests(JobsDatabase db)
+        {
+            _db = db;
+        }
+
+        [Fact]
+        public void TabsBringTheirPageToTheFront()
+        {
+            using (var main = new FrmMain())
+            using (new Dialogs(d => d.DialogResult = DialogResult.OK))
+            {
+                // Its Load shows the System tab.
+                main.Show();
+                var ribbon = Get<Ribbon>(main, "ribbonMain");
+                ribbon.ActiveTab = Get<RibbonTab>(main, "ribbonTabHardware");
+                Assert.IsType<FrmHardware>(main.ActiveMdiChild);
+                ribbon.ActiveTab = Get<RibbonTab>(main, "ribbonTabSystem");
+                Assert.IsType<FrmSystem>(main.ActiveMdiChild);
+            }
+        }
+
+        [Fact]
+        public void ClosingTheHistoryWindowsLeavesTheMainWindowEnabled()
+        {
+            using (var main = new FrmMain())
+            using (new Dialogs(d =>
+            {
+                // The events window by its Close button, the firmware history as by its title bar's close box.
+                if (d is FrmShowEvent) Call(d, "BtnCloseClick");
+                else if (d is FrmShowFirmwareUpdateHistory) d.Close();
+                else d.DialogResult = DialogResult.OK;
+            }))
+            {
+                main.Show();
+                Call(main, "RibbonBtnShowEventsClick");
+                Assert.True(main.Enabled);
+                Call(main, "ribbonBtnShowHardwareUpdateStatus_Click");
+                Assert.True(main.Enabled);
+            }
+        }
+
+        [Fact]
+        public void WinKartManualTransferWritesTheRecordsAndListsTheRepeatedOne()
+        {
+            var clock = _db.AddClock("Transfer clock", 41018, true);
+            var group = Convert.ToInt32(_db.Scalar("SELECT HardwareGroupId FROM Hardware WHERE HardwareId = @p0", clock));
+            var winKart = _db.CreateDatabase("WinKartTransfer");
+            try
+            {
+                // WinKart already has card 5001 at 17:02, which the transfer then finds repeated.
+                _db.Run(winKart, "CREATE TABLE WinKartRecords (CardNo nvarchar(20), RecordDateTime datetime, IoType int, HardwareId int, HardwareAddress int, HardwareCode int, HardwareName nvarchar(50))");
+                using (var db = new SqlConnection(winKart))
+                {
+                    db.Open();
+                    new SqlCommand("INSERT INTO WinKartRecords VALUES ('5001', @p0, 0, 0, 0, 0, '')", db) { Parameters = { new SqlParameter("@p0", DateTime.Today.AddHours(17.05)) } }.ExecuteNonQuery();
+                }
+                foreach (var record in new[] { Tuple.Create(5001L, 7.9), Tuple.Create(5002L, 8.1), Tuple.Create(5001L, 17.05) })
+                    _db.Scalar("INSERT INTO ClockRecord (HardwareGroupId, HardwareId, HardwareAddress, HardwareCode, RecordId, RecordDateTime, RecordRawData, ReadPointer, WinKartIISP1, WinKartIISP2, RecordSource, IoType, IsMission, IsVacation, AbsenceType, Source, Limited, PersistOnDateTime) " +
+                        "VALUES (@p0, @p1, 1, 7, @p2, @p3, @p4, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, GETDATE())",
+                        group, clock, record.Item1, DateTime.Today.AddHours(record.Item2), BrirariaClocks.ClockRecord.BuildRawData(record.Item1, DateTime.Today.AddHours(record.Item2), "00", "00"));
+                using (var form = new FrmWinKart())
+                using (new Dialogs(d => d.DialogResult = DialogResult.OK))
+                {
+                    ConnectTo(form, winKart, "WinKartTransfer");
+                    Get<CheckBox>(form, "active").Checked = true;
+                    Assert.Equal(RibbonTabFormSaveState.Saved, form.Save());
+                }
+
+                using (var form = new FrmWinKartManualTransfer(AppUtils.ManualTransferMode.Winkart) { HardwareGroupId = group })
+                using (var dialogs = new Dialogs(d => d.DialogResult = DialogResult.OK))
+                {
+                    Call(form, "FrmWinKartManualTransferLoad");
+                    Call(form, "BtnRefreshClick");
+                    Call(form, "BtnTransferClick");
+                    Call(form, "RepeatedRecords_Click");
+                    Assert.Contains("WinkartRepeatedRecords", string.Join("|", dialogs.Seen));
+                }
+                using (var db = new SqlConnection(winKart))
+                {
+                    db.Open();
+                    Assert.Equal(3, Convert.ToInt32(new SqlCommand("SELECT COUNT(*) FROM WinKartRecords", db).ExecuteScalar()));
+                    Assert.Equal(1, Convert.ToInt32(new SqlCommand("SELECT COUNT(*) FROM WinKartRecords WHERE CardNo = '5002'", db).ExecuteScalar()));
+                }
+            }
+            finally
+            {
+                _db.DropDatabase("WinKartTransfer");
+            }
+        }
+
+        [Fact]
+        public void FirmwareUpdateHistorySearchFindsTodaysUpdate()
+        {
+            var clock = _db.AddClock("Firmware clock", 41019, true);
+            _db.Run(_db.ConnectionString, "INSERT INTO HardwareUpdateSetting (HardwareTypesName, UpdateStartTime, UpdateEndTime, HardwareSelectedCount, UpdateFileName, LastFirmwareVersion, Status, MultiServiceSettingId) VALUES ('St300', '01:00', '05:00', 1, 'st300.bin', 12, 1, 1)");
+            foreach (var days in new[] { 0, -10 })
+                _db.Scalar("INSERT INTO HardwareUpdateSetting_Detail_History (UsedFirmwareVersion, LastUpdateDateTime, Status, HardwareUpdateSetting_Id, HardwareId) SELECT 12, @p0, @p1, MAX(Id), @p2 FROM HardwareUpdateSetting",
+                    DateTime.Now.AddDays(days), days == 0, clock);
+            using (var form = new FrmShowFirmwareUpdateHistory())
+            using (var dialogs = new Dialogs(d => d.DialogResult = DialogResult.OK))
+            {
+                Call(form, "FrmShowFirmwareUpdateHistoryLoad");
+                Call(form, "SearchButton_Click");
+                Assert.Empty(dialogs.Seen);
+                Assert.Equal("1", Get<Label>(form, "lblRecordCount").Text);
+                Assert.Equal("OK", Get<DataGridView>(form, "dgShowFirmwareUpdateHistories").Rows[0].Cells["Status"].Value);
+            }
+        }
+    }
+}
