@@ -14,14 +14,18 @@ namespace Manager.Tests
     /// the firmware update history search filters the history.
     /// </summary>
     [Collection("Manager jobs database")]
-    public class MonoDifferencesJobsTests
+    public class MonoDifferencesJobsTests : IDisposable
     {
         private readonly JobsDatabase _db;
+        private readonly DateTime _started = DateTime.Now;
 
         public MonoDifferencesJobsTests(JobsDatabase db)
         {
             _db = db;
         }
+
+        /// <summary>The events these jobs register (the login, the WinKart setting) go again, so that the events viewer's test finds its own only.</summary>
+        public void Dispose() => _db.Scalar("DELETE FROM LogHistory WHERE LogDateTime >= @p0", _started);
 
         [Fact]
         public void TabsBringTheirPageToTheFront()
