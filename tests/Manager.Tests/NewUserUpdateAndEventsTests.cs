@@ -69,6 +69,10 @@ namespace Manager.Tests
                             context.Response.OutputStream.Write(body, 0, body.Length);
                         context.Response.Close();
                     }
+                    catch (ObjectDisposedException)
+                    {
+                        return; // closed (Mono's IsListening stays true after Close)
+                    }
                     catch (Exception)
                     {
                     }
