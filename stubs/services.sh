@@ -65,14 +65,16 @@ start_sqlserver() {
   echo "SQL Server stand-in on 127.0.0.1:$SQL_PORT, test instances on 127.0.0.1,$SQL_TEST_PORT and 127.0.0.1,$SQL_TEST2_PORT (log $RUN/sqlserver.log)"
 }
 
-stop_sqlserver() {
-  if [ -f "$RUN/sqlserver.pid" ]; then
-    local pid; pid=$(cat "$RUN/sqlserver.pid")
+stop_pid() { # pid file, tries 0.2 s apart to wait for the end
+  if [ -f "$1" ]; then
+    local pid; pid=$(cat "$1")
     kill "$pid" 2>/dev/null
-    for _ in $(seq 1 50); do kill -0 "$pid" 2>/dev/null || break; sleep 0.2; done
-    rm -f "$RUN/sqlserver.pid"
+    for _ in $(seq 1 "$2"); do kill -0 "$pid" 2>/dev/null || break; sleep 0.2; done
+    rm -f "$1"
   fi
 }
+
+stop_sqlserver() { stop_pid "$RUN/sqlserver.pid" 50; }
 
 start_webservices() {
   # Built into a folder of its own, like the SQL Server stand-in; updates it serves go in bin/serve/updates.
@@ -112,14 +114,7 @@ start_mariadb() {
   echo "MariaDB (MySQL) on 127.0.0.1:3306, login $MYSQL_LOGIN/$MYSQL_LOGIN, ODBC driver \"MySQL ODBC 5.1 Driver\" (log $RUN/mariadb.log)"
 }
 
-stop_mariadb() {
-  if [ -f "$RUN/mariadb.pid" ]; then
-    local pid; pid=$(cat "$RUN/mariadb.pid")
-    kill "$pid" 2>/dev/null
-    for _ in $(seq 1 100); do kill -0 "$pid" 2>/dev/null || break; sleep 0.2; done
-    rm -f "$RUN/mariadb.pid"
-  fi
-}
+stop_mariadb() { stop_pid "$RUN/mariadb.pid" 100; }
 
 case "${1:-}" in
   start) for s in $SERVICES; do "start_$s" || { echo "could not start $s" >&2; exit 1; }; done ;;

@@ -168,14 +168,13 @@ namespace BRIRARIA.HardwareManager
         {
             try
             {
-                // Nothing is sent when the form is already the active child, which avoids cycling
-                // the MDI order for no reason.
+                // Nothing is done when the form is already the active child.
                 if (ActiveMdiChild != childToActivate)
                 {
                     var client = GetMdiClient();
                     // IndexOf returns -1 when the form is not hosted by this MDI client, for
                     // example after it was closed; that is turned into an exception so it gets
-                    // logged instead of sending a message for a missing window.
+                    // logged instead of activating a missing window.
                     var index = client.Controls.IndexOf(childToActivate);
                     if (index < 0)
                     {

@@ -79,9 +79,7 @@ namespace Manager.Tests
                     new SqlCommand("INSERT INTO WinKartRecords VALUES ('5001', @p0, 0, 0, 0, 0, '')", db) { Parameters = { new SqlParameter("@p0", DateTime.Today.AddHours(17.05)) } }.ExecuteNonQuery();
                 }
                 foreach (var record in new[] { Tuple.Create(5001L, 7.9), Tuple.Create(5002L, 8.1), Tuple.Create(5001L, 17.05) })
-                    _db.Scalar("INSERT INTO ClockRecord (HardwareGroupId, HardwareId, HardwareAddress, HardwareCode, RecordId, RecordDateTime, RecordRawData, ReadPointer, WinKartIISP1, WinKartIISP2, RecordSource, IoType, IsMission, IsVacation, AbsenceType, Source, Limited, PersistOnDateTime) " +
-                        "VALUES (@p0, @p1, 1, 7, @p2, @p3, @p4, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, GETDATE())",
-                        group, clock, record.Item1, DateTime.Today.AddHours(record.Item2), BrirariaClocks.ClockRecord.BuildRawData(record.Item1, DateTime.Today.AddHours(record.Item2), "00", "00"));
+                    _db.AddRecord(group, clock, record.Item1, DateTime.Today.AddHours(record.Item2), BrirariaClocks.ClockRecord.BuildRawData(record.Item1, DateTime.Today.AddHours(record.Item2), "00", "00"));
                 using (var form = new FrmWinKart())
                 using (new Dialogs(d => d.DialogResult = DialogResult.OK))
                 {

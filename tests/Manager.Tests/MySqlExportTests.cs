@@ -79,8 +79,7 @@ namespace Manager.Tests
             {
                 var record = new BrirariaClocks.ClockRecord { ID = 42, DateTime = time, FingerPrint = true };
                 record.UpdateRecTypesAndRawData(true);
-                _db.Scalar("INSERT INTO ClockRecord (HardwareGroupId, HardwareId, HardwareAddress, HardwareCode, RecordId, RecordDateTime, RecordRawData, ReadPointer, WinKartIISP1, WinKartIISP2, RecordSource, IoType, IsMission, IsVacation, AbsenceType, Source, Limited, PersistOnDateTime) " +
-                    "VALUES (@p0, @p1, 1, 19, 42, @p2, @p3, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, @p2)", groupId, hardwareId, time, record.RawData);
+                _db.AddRecord(groupId, hardwareId, 42, time, record.RawData);
             }
             MySql("mysql", "DROP DATABASE IF EXISTS mgrexport");
             MySql("mysql", "CREATE DATABASE mgrexport");

@@ -39,8 +39,6 @@ namespace Manager.Tests
             }
         }
 
-        private static T Ribbon<T>(FrmMain main, string name) => Field<T>(main, name);
-
         [Fact]
         public void EachSavedRoleLogsInToTheRibbonItsRightsSay()
         {
@@ -59,11 +57,11 @@ namespace Manager.Tests
                 {
                     Assert.True((bool)Call(main, "CheckDataBaseConnection"));
                     Assert.True((bool)Call(main, "DoLogin"));
-                    Assert.Contains(Ribbon<RibbonButton>(main, "ribbonBtnSystemUsers"), Ribbon<RibbonPanel>(main, "ribbonPanelUsers").Items);
-                    Assert.Contains(Ribbon<RibbonButton>(main, "ribbonBtnSettings"), Ribbon<RibbonPanel>(main, "ribbonPanelSettings").Items);
-                    Assert.Equal(!isManager, Ribbon<RibbonPanel>(main, "ribbonPanelService").Items.Contains(Ribbon<RibbonButton>(main, "ribbonBtnStartService")));
-                    Assert.Equal(!isManager, Ribbon<RibbonTab>(main, "ribbonTabSystem").Panels.Contains(Ribbon<RibbonPanel>(main, "ribbonPanelExport1")));
-                    Assert.Equal(!isManager, Ribbon<Ribbon>(main, "ribbonMain").Tabs.Contains(Ribbon<RibbonTab>(main, "ribbonTabHardware")));
+                    Assert.Contains(Field<RibbonButton>(main, "ribbonBtnSystemUsers"), Field<RibbonPanel>(main, "ribbonPanelUsers").Items);
+                    Assert.Contains(Field<RibbonButton>(main, "ribbonBtnSettings"), Field<RibbonPanel>(main, "ribbonPanelSettings").Items);
+                    Assert.Equal(!isManager, Field<RibbonPanel>(main, "ribbonPanelService").Items.Contains(Field<RibbonButton>(main, "ribbonBtnStartService")));
+                    Assert.Equal(!isManager, Field<RibbonTab>(main, "ribbonTabSystem").Panels.Contains(Field<RibbonPanel>(main, "ribbonPanelExport1")));
+                    Assert.Equal(!isManager, Field<Ribbon>(main, "ribbonMain").Tabs.Contains(Field<RibbonTab>(main, "ribbonTabHardware")));
                 }
             }
             Assert.True(Login("admin", "123"));
