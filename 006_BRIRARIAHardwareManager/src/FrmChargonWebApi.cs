@@ -13,7 +13,7 @@ namespace BRIRARIA.HardwareManager
 {
     public partial class FrmChargonWebApi : Form, IRibbonTabForm
     {
-        private const string WebApiSecretKey = "<WEB_API_ENCRYPTION_KEY>";
+        private const string WebApiSecretKey = "BRIRARIA.HardwareManager";
         public RibbonTab RibbonTab { get; set; }
         readonly List<int> _hardwareGroupsId = new List<int>();
         RibbonButton _ribbonBtnManualTransfer;

@@ -105,7 +105,7 @@ namespace BRIRARIA.HardwareManager
                             // password decrypts only under the same user name it was encrypted
                             // with. Any failure here, including a key mismatch, leaves the box
                             // empty instead of stopping the load.
-                            txtPassword.Text = Common.SaveEtsLocalUserPassword ? Crypto.RijndaelDecrypt(Common.EtsLocalPassword,"ENCRYPTION_KEY_PREFIX" + Common.EtsLocalUserName.Trim()) : Crypto.RijndaelDecrypt(_etsTimeAttendance.Password, "ENCRYPTION_KEY_PREFIX" + _etsTimeAttendance.UserName.Trim());
+                            txtPassword.Text = Common.SaveEtsLocalUserPassword ? Crypto.RijndaelDecrypt(Common.EtsLocalPassword,"BRIRARIA.HardwareManager" + Common.EtsLocalUserName.Trim()) : Crypto.RijndaelDecrypt(_etsTimeAttendance.Password, "BRIRARIA.HardwareManager" + _etsTimeAttendance.UserName.Trim());
                         }
                     }
                     catch
@@ -305,7 +305,7 @@ namespace BRIRARIA.HardwareManager
                 return string.Empty;
             }
 
-            return Crypto.RijndaelEncrypt(txtPassword.Text , "ENCRYPTION_KEY_PREFIX" + txtUserName.Text.Trim());
+            return Crypto.RijndaelEncrypt(txtPassword.Text , "BRIRARIA.HardwareManager" + txtUserName.Text.Trim());
         }
 
         private void ribbonBtnManualTransfer_Click(object sender, EventArgs e)

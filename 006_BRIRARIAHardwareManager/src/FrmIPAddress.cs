@@ -287,7 +287,7 @@ namespace BRIRARIA.HardwareManager
                         IpAddress = IPAddressWinService,
                         IsActive = chkIsActive.Checked,
                         Port = rbDelete.Checked ? -1 : int.Parse(numWinServicePort.Text),
-                        ConnectionString = Utils.Crypto.RijndaelEncrypt(ServiceNewConnectionString, "<ENCRYPTION_PASSWORD>"),
+                        ConnectionString = Utils.Crypto.RijndaelEncrypt(ServiceNewConnectionString, "BRIRARIAHardwareWinService"),
                         ClockPushData = String.Empty,
                         IsServiceValidIp = false,
                     };

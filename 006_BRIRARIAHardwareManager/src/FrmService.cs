@@ -2486,7 +2486,7 @@ namespace BRIRARIA.HardwareManager
                 }
                 if (string.IsNullOrWhiteSpace(password) && !string.IsNullOrWhiteSpace(Common.EtsLocalPassword))
                 {
-                    password = Crypto.RijndaelDecrypt(Common.EtsLocalPassword, "ENCRYPTION_KEY_PLACEHOLDER" + Common.EtsLocalUserName);
+                    password = Crypto.RijndaelDecrypt(Common.EtsLocalPassword, "BRIRARIA.HardwareManager" + Common.EtsLocalUserName);
                 }
                 // Built once with the credentials resolved above and reused for every later
                 // lookup.

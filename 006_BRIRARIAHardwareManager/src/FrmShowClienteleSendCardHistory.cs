@@ -605,7 +605,7 @@ namespace BRIRARIA.HardwareManager
                 NetworkModuleType = tcpipConnection.ModuleType,
                 IsProtected = tcpipConnection.IsProtected,
                 Login = tcpipConnection.Login,
-                Password = tcpipConnection.IsProtected ? Crypto.RijndaelDecrypt(tcpipConnection.Password, "DECRYPTION_KEY_PLACEHOLDER") : string.Empty
+                Password = tcpipConnection.IsProtected ? Crypto.RijndaelDecrypt(tcpipConnection.Password, "ModuleType") : string.Empty
             };
 
             int loginPassword = 1;

@@ -659,7 +659,7 @@ namespace BRIRARIA.HardwareManager
                             winKart = new BRIRARIA.WinKart.WinKart(winKartData.ServerName,
                             (BRIRARIA.Utils.SQLServerLoginType)winKartData.LoginType,
                             winKartData.Login,
-                            Utils.Crypto.RijndaelDecrypt(winKartData.Password, "<WINKART_PASSWORD_KEY>"),
+                            Utils.Crypto.RijndaelDecrypt(winKartData.Password, "WinKart"),
                             winKartData.DatabaseName,
                             iiSp != BRIRARIA.DataAccessLayer.Hardware.IntelligentIOStateProcessing.Off,
                             winKartData.IsActiveIOApproved,

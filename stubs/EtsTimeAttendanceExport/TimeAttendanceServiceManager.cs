@@ -13,6 +13,7 @@ using System.Net;
 using System.Text;
 using Newtonsoft.Json;
 using BRIRARIA.DataAccessLayer.Hardware;
+using BRIRARIA.Utils;
 using BrirariaClocks;
 
 namespace EtsTimeAttendanceExport
@@ -67,7 +68,8 @@ namespace EtsTimeAttendanceExport
                     _ip = reader["EndPointIP"] as string;
                     _port = Convert.ToInt32(reader["Port"]);
                     _userName = reader["UserName"] as string;
-                    _password = reader["Password"] as string;
+                    // Stored encrypted by the manager (FrmEtsTimeAttendance), with the key its readers use.
+                    _password = Crypto.RijndaelDecrypt(reader["Password"] as string, "BRIRARIA.HardwareManager" + _userName?.Trim());
                     _loaded = !string.IsNullOrEmpty(_ip);
                 }
             }

@@ -97,7 +97,7 @@ namespace BRIRARIA.HardwareManager.CommonDialogs
                         string regStrData = string.Empty;
                         if (!string.IsNullOrEmpty(value))
                         {
-                            regStrData = Crypto.RijndaelDecrypt(value, "SERVICE_ENCRYPTION_KEY_PLACEHOLDER");
+                            regStrData = Crypto.RijndaelDecrypt(value, "BRIRARIAHardwareWinService");
                             // A decrypted value is used only if it names the EOSDB catalog.
                             // Otherwise the registry is tried, and AcceptButtonClick always builds
                             // strings with that catalog.
@@ -153,7 +153,7 @@ namespace BRIRARIA.HardwareManager.CommonDialogs
 
                 // This opens Software\Wow6432Node in the 64-bit view, the same place the 32-bit
                 // view reaches as SOFTWARE on 64-bit Windows.
-                return Crypto.RijndaelDecrypt(reg3.GetValue("DBConnectionString", string.Empty).ToString(), "SERVICE_ENCRYPTION_KEY_PLACEHOLDER");
+                return Crypto.RijndaelDecrypt(reg3.GetValue("DBConnectionString", string.Empty).ToString(), "BRIRARIAHardwareWinService");
 
                 #endregion
             }
@@ -206,7 +206,7 @@ namespace BRIRARIA.HardwareManager.CommonDialogs
                 {
                     return string.Empty;
                 }
-                return Crypto.RijndaelDecrypt((string)reg3.GetValue("DBConnectionString", string.Empty), "SERVICE_ENCRYPTION_KEY_PLACEHOLDER");
+                return Crypto.RijndaelDecrypt((string)reg3.GetValue("DBConnectionString", string.Empty), "BRIRARIAHardwareWinService");
 
                 #endregion
             }
@@ -227,7 +227,7 @@ namespace BRIRARIA.HardwareManager.CommonDialogs
 
         private void SaveAppConnectionString(string connString)
         {
-            string regStrData = Crypto.RijndaelEncrypt(connString, "SERVICE_ENCRYPTION_KEY_PLACEHOLDER");
+            string regStrData = Crypto.RijndaelEncrypt(connString, "BRIRARIAHardwareWinService");
             RegistryKey reg1 = null;
             RegistryKey reg2 = null;
             RegistryKey reg3 = null;
@@ -473,7 +473,7 @@ namespace BRIRARIA.HardwareManager.CommonDialogs
                         }
                         // Imported files use a different key from the one used to store the
                         // connection string.
-                        decryptedText = Crypto.RijndaelDecrypt(encryptedText, "SETTINGS_FILE_ENCRYPTION_KEY_PLACEHOLDER");
+                        decryptedText = Crypto.RijndaelDecrypt(encryptedText, "BRIRARIA.HardwareManager");
                     }
 
                     try
