@@ -398,7 +398,7 @@ namespace BRIRARIA.HardwareManager
                     lName = Common.GetWindowsService("BRIRARIAHardwareWinService", out status);
                 }
 
-                string[] assemblyVersion = FileVersionInfo.GetVersionInfo(type == DownLoadTypeFromDB.Manager ? AppUtils.GetExePath(true) + "AlriRo.exe" : lName).ProductVersion.ToString().Split('.');
+                string[] assemblyVersion = FileVersionInfo.GetVersionInfo(type == DownLoadTypeFromDB.Manager ? AppUtils.GetExePath(true) + "BRIRARIAHardwareManager.exe" : lName).ProductVersion.ToString().Split('.');
                 return new Version(assemblyVersion.Length == 3 ? string.Join(".", assemblyVersion) + ".0" : string.Join(".", assemblyVersion));
             }
             catch

@@ -90,9 +90,9 @@ namespace BRIRARIA.HardwareManager
                 fileName = Path.GetFileName(dlg.FileName);
                 if (updateType == UpdateType.Manager)
                 {
-                    // The stored time is taken from the AlriRo.exe beside the running app, not
-                    // from the chosen zip.
-                    managerModifiDateTime = Common.GetExecutableModifyDateTime(AppUtils.GetExePath(true) + "AlriRo.exe");
+                    // The stored time is that of the installed manager (BRIRARIAHardwareManager.exe),
+                    // not of the chosen zip.
+                    managerModifiDateTime = Common.GetExecutableModifyDateTime(AppUtils.GetExePath(true) + "BRIRARIAHardwareManager.exe");
                 }
                 // Characters 8 to 17 of the name become the version, with underscores turned to
                 // dots: "Manager_1_2_3_4567.zip" gives "1.2.3.4567". A name shorter than 18

@@ -1,0 +1,57 @@
+using System;
+using System.Configuration;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+using BRIRARIA.DataAccessLayer.Hardware;
+using BRIRARIA.HardwareManager;
+using BRIRARIA.Utils;
+using Xunit;
+using static Manager.Tests.FirstRunJobsTests;
+
+namespace Manager.Tests
+{
+    /// <summary>
+    /// Jobs tried again as a returning user: an installed update is not offered again; a config with
+    /// automatic update off offers the manual update setting; a Database Script export field opens;
+    /// the My SQL connection of an export shows again in its dialog.
+    /// </summary>
+    [Collection("Manager jobs database")]
+    public class ReturningUserUpdateAndExportTests
+    {
+        private readonly JobsDatabase _db;
+
+        public ReturningUserUpdateAndExportTests(JobsDatabase db)
+        {
+            _db = db;
+        }
+
+        /// <summary>
+        /// After a full update EOSDB's version is the installed manager's: nothing is extracted or offered.
+        /// The manager's program is put beside the running one (here the test host) while the test runs.
+        /// </summary>
+        [Fact]
+        public void InstalledUpdateIsNotOfferedAgain()
+        {
+            var program = Path.Combine(AppUtils.GetExePath(false), "BRIRARIAHardwareManager.exe");
+            var copied = !File.Exists(program);
+            if (copied)
+                File.Copy(typeof(FrmMain).Assembly.Location, program);
+            var update = Path.Combine(AppUtils.GetExePath(false), "Update");
+            _db.Scalar("UPDATE Settings SET UpdateVersion = @p0, UpdateHasPermission = 0", FileVersionInfo.GetVersionInfo(program).ProductVersion);
+            DALUtils.ApplicationUserType = UserType.Permitted;
+            try
+            {
+                using (var main = new FrmMain())
+                    Assert.False((bool)Call(main, "UpdateDownloadedWinService"));
+            }
+            finally
+            {
+                if (copied)
+                    File.Delete(program);
+                if (Directory.Exists(update))
+                    Directory.Delete(update, true);
+            }
+        }
+    }
+}
