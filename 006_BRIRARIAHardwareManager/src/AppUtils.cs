@@ -241,17 +241,17 @@ namespace BRIRARIA.HardwareManager
         }
 
         /// <summary>
-        /// Adds a key to the program's appSettings; an existing key is overwritten only when
-        /// asked (the default).
+        /// Adds a key to the program's appSettings; an existing key keeps its value unless
+        /// keepExisting is false.
         /// </summary>
-        public static void CreateItemInConfig(string key, string value, bool overwrite = true)
+        public static void CreateItemInConfig(string key, string value, bool keepExisting = true)
         {
             try
             {
                 Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
                 if (config.AppSettings.Settings[key] == null)
                     config.AppSettings.Settings.Add(key, value);
-                else if (overwrite)
+                else if (!keepExisting)
                     config.AppSettings.Settings[key].Value = value;
                 else
                     return;

@@ -81,7 +81,7 @@ namespace Manager.Tests
             var extracted = Path.Combine(AppUtils.GetExePath(false), "Update", "Manager_Extracted");
             try
             {
-                AppUtils.CreateItemInConfig("AutoUpdatePath", url);
+                AppUtils.CreateItemInConfig("AutoUpdatePath", url, false);
                 _db.Scalar("UPDATE Settings SET UpdateVersion = @p0, UpdateHasPermission = 0", string.Empty);
                 DALUtils.ApplicationUserType = UserType.Permitted;
                 using (var main = new FrmMain())

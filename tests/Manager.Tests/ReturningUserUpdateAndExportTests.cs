@@ -53,5 +53,28 @@ namespace Manager.Tests
                     Directory.Delete(update, true);
             }
         }
+
+        [Fact]
+        public void ManualUpdateSettingIsOfferedWhenTheConfigTurnsAutomaticUpdateOff()
+        {
+            var config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            config.AppSettings.Settings.Remove("AutoUpdateActivate");
+            config.AppSettings.Settings.Add("AutoUpdateActivate", "False");
+            config.Save(ConfigurationSaveMode.Modified);
+            ConfigurationManager.RefreshSection("appSettings");
+            DALUtils.ApplicationUserType = UserType.Admin;
+            try
+            {
+                using (var main = new FrmMain())
+                {
+                    Call(main, "FrmMainLoad", main, EventArgs.Empty);
+                    Assert.True(Field<RibbonButton>(main, "ribbonBtnManualUpdateSetting").Enabled);
+                }
+            }
+            finally
+            {
+                AppUtils.CreateItemInConfig("AutoUpdateActivate", "True", false);
+            }
+        }
     }
 }
