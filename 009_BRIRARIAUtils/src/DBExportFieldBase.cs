@@ -168,7 +168,7 @@ namespace BRIRARIA.Utils
     /// gets the record as the parameters @HardwareId, @HardwareCode, @CardNumber and @DateTime.
     /// Its settings are saved as "type\x01isActive\x01connectionString\x01timeout\x01script"; the
     /// connection string is kept encrypted (Common.EncryptConnectionString) and the timeout is in
-    /// milliseconds. An inactive script exports an empty text.
+    /// seconds. An inactive script exports an empty text.
     /// </summary>
     public class DBExportFieldDbScript : DBExportField
     {
@@ -220,7 +220,7 @@ namespace BRIRARIA.Utils
                 using (var command = connection.CreateCommand())
                 {
                     command.CommandText = DbScriptItems.SqlScript;
-                    command.CommandTimeout = Math.Max(1, DbScriptItems.ConnectionTimeout / 1000);
+                    command.CommandTimeout = DbScriptItems.ConnectionTimeout;
                     AddParameter(command, "@HardwareId", hardwareId);
                     AddParameter(command, "@HardwareCode", hardwareCode);
                     AddParameter(command, "@CardNumber", clockRecord.ID);

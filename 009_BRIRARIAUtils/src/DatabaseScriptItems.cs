@@ -2,14 +2,14 @@ namespace BRIRARIA.Utils
 {
     /// <summary>
     /// Settings for one database connection and the SQL script run against it. ConnectionTimeout
-    /// starts at 30000.
+    /// is in seconds and starts at 30, as the export form's field does.
     /// </summary>
     public class DatabaseScriptItems
     {
         public int ConnectionType { get; set; }
         public bool IsActive { get; set; }
         public string ConnectionString { get; set; } = string.Empty;
-        public int ConnectionTimeout { get; set; } = 30000;
+        public int ConnectionTimeout { get; set; } = 30;
         public string SqlScript { get; set; } = string.Empty;
     }
 }

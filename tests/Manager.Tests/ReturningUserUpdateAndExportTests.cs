@@ -76,5 +76,26 @@ namespace Manager.Tests
                 AppUtils.CreateItemInConfig("AutoUpdateActivate", "True", false);
             }
         }
+
+        /// <summary>A new field made a Database Script opens with the form's 30 seconds, and the seconds chosen are kept.</summary>
+        [Fact]
+        public void DatabaseScriptFieldOpensWithTheFormsTimeout()
+        {
+            _db.AddClock("Script clock", 41021, true);
+            using (var form = new FrmExportDatabase())
+            using (new Dialogs(d => d.DialogResult = DialogResult.OK))
+            {
+                var groups = ExportJobsTests.Get<ComboBox>(form, "hardwareGroups");
+                groups.SelectedIndex = groups.Items.IndexOf("Gate");
+                ExportJobsTests.Get<CheckBox>(form, "isEnable").Checked = true;
+                ExportJobsTests.Get<RadioButton>(form, "newTable").Checked = true;
+                ExportJobsTests.Call(form, "btnNewField_Click");
+                Field<ComboBox>(form, "fieldTypes").SelectedIndex = (int)DBExportFieldsType.DatabaseScript;
+                var timeout = Field<NumericUpDown>(form, "numDbScriptCnnTimeout");
+                Assert.Equal(30, timeout.Value);
+                timeout.Value = 45;
+                Assert.Equal(45, Field<DBExportFieldDbScript>(form, "_currentField").DbScriptItems.ConnectionTimeout);
+            }
+        }
     }
 }
