@@ -256,7 +256,7 @@ namespace BRIRARIA.HardwareManager
                 // The driver text must match what GetMySQLConnectionString prepends, or the
                 // builder will not get the same key set.
                 MySqlConnectionStringBuilder obj = new MySqlConnectionStringBuilder(
-                   connectionString.Replace("Option=67108864;", "").Replace("Driver={MySQL ODBC 5.1 Driver}", ""));
+                   connectionString.Replace("Option=3;", "").Replace("Driver={MySQL ODBC 5.1 Driver}", ""));
 
                 // Fields are filled only when the string has no "Initial Catalog=" and names a
                 // database. A SQL Server style string passed here leaves the form as it was.

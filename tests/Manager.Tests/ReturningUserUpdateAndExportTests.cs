@@ -97,5 +97,33 @@ namespace Manager.Tests
                 Assert.Equal(45, Field<DBExportFieldDbScript>(form, "_currentField").DbScriptItems.ConnectionTimeout);
             }
         }
+
+        [Fact]
+        public void MySqlConnectionShowsAgainInItsDialog()
+        {
+            string connection;
+            using (var dialog = new FrmConnectDB("MySql"))
+            {
+                dialog.ShowConnectToDatabase(true, true, false);
+                Field<ComboBox>(dialog, "server").Text = "127.0.0.1";
+                Field<TextBox>(dialog, "login").Text = "standin";
+                Field<TextBox>(dialog, "password").Text = "standin";
+                Field<ComboBox>(dialog, "databases").Text = "punches";
+                connection = dialog.GetMySQLSeletedDBConnectionString();
+            }
+            var shown = string.Empty;
+            using (var form = new FrmExportDatabase())
+            using (new Dialogs(d =>
+            {
+                shown = Field<ComboBox>(d, "server").Text + " " + Field<TextBox>(d, "login").Text + " " + Field<ComboBox>(d, "databases").Text;
+                d.DialogResult = DialogResult.Cancel;
+            }))
+            {
+                ExportJobsTests.Get<RadioButton>(form, "rbMySql").Checked = true;
+                ExportJobsTests.Get<TextBox>(form, "connectionString").Tag = connection;
+                Call(form, "SetConnectionString", false);
+            }
+            Assert.Equal("127.0.0.1 standin punches", shown);
+        }
     }
 }
