@@ -324,7 +324,7 @@ namespace BRIRARIA.HardwareManager
         /// <summary>
         /// Asks for one text. isPassword masks it, isNumeric takes digits only; showFieldOptions
         /// adds the export-field options (unique id, compound, delimiter) whose choices land in
-        /// IsUniqueID/IsCompound/DeliminatedBy; showCheck adds a check box set to checkValue.
+        /// IsUniqueID/IsCompound/DeliminatedBy; showCheck edits a hardware group's packed value.
         /// Returns the text, or an empty string on Cancel.
         /// </summary>
         public static string InputDialog(string caption, string label, string value, bool isPassword, bool isNumeric,
@@ -332,23 +332,31 @@ namespace BRIRARIA.HardwareManager
         {
             using (var form = CreateDialog(caption))
             {
+                // FrmHardwareGroups packs a group as
+                // "name<>AutoSetDeviceDateTimeByServer<>DonotCheckRepeatRecords": the name goes in the
+                // box, the flags in two check boxes (checkValue, a people group, hides the second, as
+                // that form does), and the answer comes back packed the same way.
+                string[] packed = showCheck ? (value ?? string.Empty).Split(new[] { "<>" }, StringSplitOptions.None) : new string[0];
+                bool isPacked = packed.Length == 3;
                 var lbl = new Label { Text = label, AutoSize = true, Location = new Point(12, 12) };
                 TextBox box = isNumeric ? new NumericTextBox() : new TextBox();
-                box.Text = value ?? string.Empty;
+                box.Text = isPacked ? packed[0] : value ?? string.Empty;
                 box.Location = new Point(12, 34);
                 box.Width = 300;
                 box.UseSystemPasswordChar = isPassword;
                 form.Controls.Add(lbl);
                 form.Controls.Add(box);
                 int y = 66;
-                var chk = new CheckBox { Text = label, Checked = checkValue, AutoSize = true, Location = new Point(12, y), Visible = showCheck };
-                form.Controls.Add(chk);
-                if (showCheck) y += 26;
+                var autoSet = new CheckBox { Text = "Auto set group devices datetime", Checked = isPacked && bool.Parse(packed[1]), AutoSize = true, Location = new Point(12, y), Visible = isPacked };
+                var donotCheck = new CheckBox { Text = "Donot check repeat records", Checked = isPacked && bool.Parse(packed[2]), AutoSize = true, Location = new Point(12, y + 26), Visible = isPacked && !checkValue };
+                form.Controls.Add(autoSet);
+                form.Controls.Add(donotCheck);
+                if (isPacked) y += 52;
                 FieldOptions options = showFieldOptions ? new FieldOptions(form, ref y) : null;
                 AddButtons(form, ref y);
                 if (form.ShowDialog() != DialogResult.OK) return string.Empty;
                 options?.Apply();
-                return box.Text;
+                return isPacked && box.Text.Trim().Length > 0 ? string.Format("{0}<>{1}<>{2}", box.Text.Trim(), autoSet.Checked, donotCheck.Checked) : box.Text;
             }
         }
 
