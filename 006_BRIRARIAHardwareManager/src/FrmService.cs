@@ -245,6 +245,7 @@ namespace BRIRARIA.HardwareManager
         }
         public void RefreshHardwares()
         {
+            WinServiceHardwareMonitorControl?.RefreshHardwares();
         }
         public void DisableHardware()
         {

@@ -1,15 +1,24 @@
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using System.Windows.Forms;
 using BRIRARIA.DataAccessLayer.Hardware;
 using BRIRARIA.HardwareManager;
+using BRIRARIA.Utils;
+using BRIRARIA.Utils.Service;
 using Xunit;
+using static BRIRARIA.Utils.Common;
 using static Manager.Tests.FirstRunJobsTests;
 
 namespace Manager.Tests
 {
     /// <summary>
-    /// Jobs a returning user found broken (issue 23): renaming a hardware group.
+    /// Jobs a returning user found broken (issue 23): renaming a hardware group, and the Service
+    /// tab's Refresh.
     /// </summary>
     [Collection("Manager jobs database")]
     public class ReturningUserGroupsAndServiceTests
@@ -39,6 +48,47 @@ namespace Manager.Tests
                 Call(form, "btnOk_Click", form, EventArgs.Empty);
             }
             Assert.Equal(1, Convert.ToInt32(_db.Scalar("SELECT COUNT(*) FROM HardwareGroup WHERE HardwareGroupName = 'Main lobby' AND AutoSetDeviceDateTimeByServer = 1 AND DonotCheckForRepeatRecords = 1")));
+        }
+
+        [Fact]
+        public void RefreshAsksTheServiceToRefreshItsClocks()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            // The service's side of the socket (HardwareService.13 answers RefreshHardwares).
+            var received = new BlockingCollection<SocketRecordType>();
+            var service = new AsynchronousSocket { IPAddress = "127.0.0.1", Port = port, SocketMode = AsynchronousSocketMode.Server };
+            service.OnReceiveText += e =>
+            {
+                SocketRecord record;
+                if (SocketRecord.TryPars(e.Data, out record)) received.Add(record.SocketRecordType);
+            };
+            service.Start();
+            DALUtils.ApplicationUser = new User { UserType = UserType.Unknown };
+            ServicePort = 0;
+            var services = new List<ServiceItems> { new ServiceItems { Id = 1, Port = port, ServiceName = "WinService", IpAddress = "127.0.0.1", IsActive = true } };
+            try
+            {
+                using (var form = new FrmService(services))
+                {
+                    form.RefreshAsyncSocketForMultiService(services);
+                    // The monitor's timer tick starts its sockets (FrmServiceLoad's Connect enables it).
+                    var monitor = Field<BRIRARIAWinServiceHardwareMonitor>(form, "WinServiceHardwareMonitorControl");
+                    Call(monitor, "HardwareErrorTimer_Tick", null, EventArgs.Empty);
+                    Assert.True(SpinWait.SpinUntil(() => Field<bool>(monitor, "_connected"), 5000));
+
+                    form.RefreshHardwares();
+                    SocketRecordType type;
+                    Assert.True(received.TryTake(out type, 5000), "nothing reached the service");
+                    Assert.Equal(SocketRecordType.RefreshHardwares, type);
+                }
+            }
+            finally
+            {
+                service.Stop();
+            }
         }
     }
 }

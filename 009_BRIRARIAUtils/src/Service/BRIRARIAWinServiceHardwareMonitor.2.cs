@@ -168,6 +168,7 @@ namespace BRIRARIA.Utils.Service
         }
         public void RefreshHardwares()
         {
+            SendCommandToServer(SocketRecordType.RefreshHardwares, string.Empty);
         }
         private void GetUserHardwares()
         {
