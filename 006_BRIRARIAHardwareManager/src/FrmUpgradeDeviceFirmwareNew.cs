@@ -74,6 +74,10 @@ namespace BRIRARIA.HardwareManager
                 // not query a closed context.
                 var result = context.HardwareUpdateSettings.OrderBy(item => item.Id).ToList();
                 bindingSourcedgGrid.DataSource = result;
+                // Mono's grid keeps the bindings it made to the empty source (rows of empty
+                // cells); binding it again reads the list's properties, on .NET as on Mono.
+                dgFirmwareUpdateList.DataSource = null;
+                dgFirmwareUpdateList.DataSource = bindingSourcedgGrid;
             }
 
             // Every reload returns the form to browse mode with empty inputs.
