@@ -141,6 +141,8 @@ namespace BRIRARIA.HardwareManager
                 _frmWinKartIisp = new FrmWinKartIISP();
                 _frmWinKartIisp.BRIRARIAWinServiceHardwareMonitor = WinServiceHardwareMonitorControl;
                 WinServiceHardwareMonitorControl.SetupPassword = "SETUP_PASSWORD_PLACEHOLDER";
+                // The monitor talks to the services it is given here (FrmMain's list, fixed at creation).
+                RefreshAsyncSocketForMultiService(dbServiceItemList);
                 WinServiceHardwareMonitorControl.ApplicationConnectionStr = AppUtils.ApplicationConnectionStr;
                 WinServiceHardwareMonitorControl.IsPersianLanguage = AppUtils.IsPersianLanguage;
                 WinServiceHardwareMonitorControl.OnValidCardsListSend2ServiceClicked += ValidCardsListButtonClicked;

@@ -973,6 +973,11 @@ namespace BRIRARIA.HardwareManager
                 _dtClockRecords = dv.ToTable();
             }
             this.clockRecords.DataSource = _dtClockRecords;
+            // Mono keeps the Pic column made at load (see there) first when the grid is bound anew, so the
+            // transfers' cell indexes would read the wrong columns: it goes back to its place.
+            var pic = clockRecords.Columns["Pic"];
+            clockRecords.Columns.Remove(pic);
+            clockRecords.Columns.Insert(_dtClockRecords.Columns.IndexOf("Pic"), pic);
         }
 
         private void DbExportTransfer()

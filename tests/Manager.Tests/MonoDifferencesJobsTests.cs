@@ -1,5 +1,6 @@
 using System;
 using System.Data.SqlClient;
+using System.Linq;
 using System.Windows.Forms;
 using BRIRARIA.HardwareManager;
 using Xunit;
@@ -11,6 +12,7 @@ namespace Manager.Tests
     /// Jobs that stopped where Mono differs from .NET: the ribbon tabs bring their page to the front;
     /// the history windows end their ShowDialog and the main window is usable again; the WinKart
     /// manual transfer writes EOSDB's records into the WinKart database and lists the repeated one;
+    /// the ETS manual transfer sends each record of a clock (its grid bound anew when sorted);
     /// the firmware update history search filters the history.
     /// </summary>
     [Collection("Manager jobs database")]
@@ -107,6 +109,42 @@ namespace Manager.Tests
             finally
             {
                 _db.DropDatabase("WinKartTransfer");
+            }
+        }
+
+        [Fact]
+        public void EtsManualTransferSendsEachRecordOfItsClock()
+        {
+            var clock = _db.AddClock("ETS transfer clock", 41023, true);
+            var group = Convert.ToInt32(_db.Scalar("SELECT HardwareGroupId FROM Hardware WHERE HardwareId = @p0", clock));
+            var cards = new[] { 1, 2 }.Select(i => DateTime.Now.Ticks % 100000000 * 10 + i).ToArray();
+            foreach (var card in cards)
+                _db.AddRecord(group, clock, card, DateTime.Today.AddHours(7 + card % 10), BrirariaClocks.ClockRecord.BuildRawData(card, DateTime.Today.AddHours(7 + card % 10), "00", "00"));
+            using (var form = new FrmEtsTimeAttendance())
+            using (new Dialogs(d => d.DialogResult = DialogResult.OK))
+            {
+                var groups = Get<ComboBox>(form, "hardwareGroups");
+                groups.SelectedIndex = groups.Items.IndexOf("Gate");
+                Get<BRIRARIA.Components.IPTextBox>(form, "ipTextBox").IP = "127.0.0.1";
+                Get<TextBox>(form, "txtPortNumber").Text = "18084";
+                Get<TextBox>(form, "txtUserName").Text = "ets-export";
+                Get<TextBox>(form, "txtPassword").Text = "Ets-Export-2024";
+                Get<CheckBox>(form, "chkSaveInDatabase").Checked = false;
+                Get<CheckBox>(form, "active").Checked = true;
+                Assert.Equal(RibbonTabFormSaveState.Saved, form.Save());
+            }
+            using (var form = new FrmWinKartManualTransfer(AppUtils.ManualTransferMode.EtsTimeAttendance) { HardwareGroupId = group })
+            using (new Dialogs(d => d.DialogResult = DialogResult.OK))
+            {
+                Call(form, "FrmWinKartManualTransferLoad");
+                Call(form, "BtnRefreshClick");
+                Call(form, "BtnTransferClick");
+            }
+            using (var client = new System.Net.WebClient { Credentials = new System.Net.NetworkCredential("ets-export", "Ets-Export-2024") })
+            {
+                var kept = client.DownloadString("http://127.0.0.1:18084/api/Records");
+                foreach (var card in cards)
+                    Assert.Contains($"\"CardNo\":\"{card}\",\"DateTime\":\"{DateTime.Today.AddHours(7 + card % 10):yyyy-MM-dd HH:mm:ss}\",\"IoType\":0,\"HardwareCode\":23", kept);
             }
         }
 

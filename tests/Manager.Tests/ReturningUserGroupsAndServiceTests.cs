@@ -73,7 +73,6 @@ namespace Manager.Tests
             {
                 using (var form = new FrmService(services))
                 {
-                    form.RefreshAsyncSocketForMultiService(services);
                     // The monitor's timer tick starts its sockets (FrmServiceLoad's Connect enables it).
                     var monitor = Field<BRIRARIAWinServiceHardwareMonitor>(form, "WinServiceHardwareMonitorControl");
                     Call(monitor, "HardwareErrorTimer_Tick", null, EventArgs.Empty);

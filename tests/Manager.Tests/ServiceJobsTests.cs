@@ -34,7 +34,8 @@ namespace Manager.Tests
             using (var form = new FrmService(services))
             {
                 Assert.True(form.ProcessHardwareListDB());
-                Assert.Equal(new[] { online, offline }.OrderBy(i => i), form.GetHardwareIds.OrderBy(i => i));
+                // Other tests' clocks may be listed too (one EOSDB for the collection).
+                Assert.Superset(new HashSet<int> { online, offline }, new HashSet<int>(form.GetHardwareIds));
 
                 form.GetDateTime(true);
             }

@@ -78,7 +78,7 @@ namespace Manager.Tests
         [Fact]
         public void EachStoredSecretReachesItsReader()
         {
-            var clock = _db.AddClock("Secrets clock", 41021, true);
+            var clock = _db.AddClock("Secrets clock", 41022, true);
             var group = Convert.ToInt32(_db.Scalar("SELECT HardwareGroupId FROM Hardware WHERE HardwareId = @p0", clock));
             void PickGate(Form form)
             {
