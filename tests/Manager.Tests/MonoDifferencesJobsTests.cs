@@ -102,7 +102,8 @@ namespace Manager.Tests
                 using (var db = new SqlConnection(winKart))
                 {
                     db.Open();
-                    Assert.Equal(3, Convert.ToInt32(new SqlCommand("SELECT COUNT(*) FROM WinKartRecords", db).ExecuteScalar()));
+                    // Its own cards: other tests' records of the group are transferred too.
+                    Assert.Equal(3, Convert.ToInt32(new SqlCommand("SELECT COUNT(*) FROM WinKartRecords WHERE CardNo IN ('5001', '5002')", db).ExecuteScalar()));
                     Assert.Equal(1, Convert.ToInt32(new SqlCommand("SELECT COUNT(*) FROM WinKartRecords WHERE CardNo = '5002'", db).ExecuteScalar()));
                 }
             }
