@@ -121,19 +121,7 @@ namespace Manager.Tests
             var cards = new[] { 1, 2 }.Select(i => DateTime.Now.Ticks % 100000000 * 10 + i).ToArray();
             foreach (var card in cards)
                 _db.AddRecord(group, clock, card, DateTime.Today.AddHours(7 + card % 10), BrirariaClocks.ClockRecord.BuildRawData(card, DateTime.Today.AddHours(7 + card % 10), "00", "00"));
-            using (var form = new FrmEtsTimeAttendance())
-            using (new Dialogs(d => d.DialogResult = DialogResult.OK))
-            {
-                var groups = Get<ComboBox>(form, "hardwareGroups");
-                groups.SelectedIndex = groups.Items.IndexOf("Gate");
-                Get<BRIRARIA.Components.IPTextBox>(form, "ipTextBox").IP = "127.0.0.1";
-                Get<TextBox>(form, "txtPortNumber").Text = "18084";
-                Get<TextBox>(form, "txtUserName").Text = "ets-export";
-                Get<TextBox>(form, "txtPassword").Text = "Ets-Export-2024";
-                Get<CheckBox>(form, "chkSaveInDatabase").Checked = false;
-                Get<CheckBox>(form, "active").Checked = true;
-                Assert.Equal(RibbonTabFormSaveState.Saved, form.Save());
-            }
+            StoredSecretsTests.SaveGateEtsOutput(false);
             using (var form = new FrmWinKartManualTransfer(AppUtils.ManualTransferMode.EtsTimeAttendance) { HardwareGroupId = group })
             using (new Dialogs(d => d.DialogResult = DialogResult.OK))
             {

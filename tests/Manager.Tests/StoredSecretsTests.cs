@@ -41,6 +41,29 @@ namespace Manager.Tests
             ((Button)typeof(FileDialog).GetField("openSaveButton", own).GetValue(fileDialog)).PerformClick();
         }
 
+        private static void PickGate(Form form)
+        {
+            var groups = Field<ComboBox>(form, "hardwareGroups");
+            groups.SelectedIndex = groups.Items.IndexOf("Gate");
+        }
+
+        /// <summary>Group Gate's ETS output saved in FrmEtsTimeAttendance: the stand-in on 18084, its user ets-export, kept in the row or (local) in the manager's settings.</summary>
+        internal static void SaveGateEtsOutput(bool local)
+        {
+            using (var form = new FrmEtsTimeAttendance())
+            using (new Dialogs(d => d.DialogResult = DialogResult.OK))
+            {
+                PickGate(form);
+                Field<BRIRARIA.Components.IPTextBox>(form, "ipTextBox").IP = "127.0.0.1";
+                Field<TextBox>(form, "txtPortNumber").Text = "18084";
+                Field<TextBox>(form, "txtUserName").Text = "ets-export";
+                Field<TextBox>(form, "txtPassword").Text = "Ets-Export-2024";
+                Field<CheckBox>(form, "chkSaveInDatabase").Checked = local;
+                Field<CheckBox>(form, "active").Checked = true;
+                Assert.Equal(RibbonTabFormSaveState.Saved, form.Save());
+            }
+        }
+
         [Fact]
         public void ServiceConnectionSavedInTheManagerIsReadByTheService()
         {
@@ -80,12 +103,6 @@ namespace Manager.Tests
         {
             var clock = _db.AddClock("Secrets clock", 41022, true);
             var group = Convert.ToInt32(_db.Scalar("SELECT HardwareGroupId FROM Hardware WHERE HardwareId = @p0", clock));
-            void PickGate(Form form)
-            {
-                var groups = Field<ComboBox>(form, "hardwareGroups");
-                groups.SelectedIndex = groups.Items.IndexOf("Gate");
-            }
-
             // WinKart: the manual transfer logs in with the password FrmWinKart saved.
             using (var form = new FrmWinKart())
             using (new Dialogs(d => d.DialogResult = DialogResult.OK))
@@ -120,23 +137,11 @@ namespace Manager.Tests
             Assert.Equal(HttpStatusCode.OK, webApi.GetToken());
 
             // ETS: the group's output (as the service's worker loads it) and the locally kept user (the Service tab's card lookup).
-            foreach (var local in new[] { false, true })
-                using (var form = new FrmEtsTimeAttendance())
-                using (new Dialogs(d => d.DialogResult = DialogResult.OK))
-                {
-                    PickGate(form);
-                    Field<BRIRARIA.Components.IPTextBox>(form, "ipTextBox").IP = "127.0.0.1";
-                    Field<TextBox>(form, "txtPortNumber").Text = "18084";
-                    Field<TextBox>(form, "txtUserName").Text = "ets-export";
-                    Field<TextBox>(form, "txtPassword").Text = "Ets-Export-2024";
-                    Field<CheckBox>(form, "chkSaveInDatabase").Checked = local;
-                    Field<CheckBox>(form, "active").Checked = true;
-                    Assert.Equal(RibbonTabFormSaveState.Saved, form.Save());
-                    if (local) continue;
-                    var ets = new TimeAttendanceServiceManager { HardwareGroupsId = group };
-                    ets.Load(_db.ConnectionString);
-                    Assert.True(ets.Initialize());
-                }
+            SaveGateEtsOutput(false);
+            var ets = new TimeAttendanceServiceManager { HardwareGroupsId = group };
+            ets.Load(_db.ConnectionString);
+            Assert.True(ets.Initialize());
+            SaveGateEtsOutput(true);
             // A person of region 1, the manager's default region, on the ETS stand-in.
             using (var client = new WebClient { Credentials = new NetworkCredential("ets-export", "Ets-Export-2024") })
             {
