@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
-using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
 using Briraria.LockAdaptor;
 using Briraria.LockAdaptor.Common;
@@ -65,10 +63,7 @@ namespace Manager.Tests
         [Fact]
         public void LicenceIsNotActivatedByLockDataThatDoesNotVerify()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            var port = JobsDatabase.FreePort();
             var settings = (ApplicationSettingsBase)typeof(AppUtils).Assembly.GetType("BRIRARIA.HardwareManager.Properties.Settings").GetProperty("Default").GetValue(null);
             var lockServicePort = settings["LockServicePort"];
             settings["LockServicePort"] = port.ToString();

@@ -25,7 +25,7 @@ namespace Manager.Tests
         }
 
         /// <summary>The MySQL dialog as FrmExportDatabase opens it, filled in for a MariaDB database.</summary>
-        private static FrmConnectDB Dialog(string database, string password)
+        internal static FrmConnectDB Dialog(string database, string password)
         {
             var form = new FrmConnectDB("MySql");
             form.ShowConnectToDatabase(true, true, false);

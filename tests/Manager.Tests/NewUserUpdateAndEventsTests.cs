@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -46,10 +45,7 @@ namespace Manager.Tests
                 zip.Save(stream);
                 package = stream.ToArray();
             }
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var url = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/";
-            probe.Stop();
+            var url = $"http://127.0.0.1:{JobsDatabase.FreePort()}/";
             var server = new HttpListener();
             server.Prefixes.Add(url);
             server.Start();

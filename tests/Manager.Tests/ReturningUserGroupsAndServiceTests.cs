@@ -2,8 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using BRIRARIA.DataAccessLayer.Hardware;
@@ -53,10 +51,7 @@ namespace Manager.Tests
         [Fact]
         public void RefreshAsksTheServiceToRefreshItsClocks()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            var port = JobsDatabase.FreePort();
             // The service's side of the socket (HardwareService.13 answers RefreshHardwares).
             var received = new BlockingCollection<SocketRecordType>();
             var service = new AsynchronousSocket { IPAddress = "127.0.0.1", Port = port, SocketMode = AsynchronousSocketMode.Server };

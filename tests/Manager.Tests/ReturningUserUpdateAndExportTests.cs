@@ -102,15 +102,8 @@ namespace Manager.Tests
         public void MySqlConnectionShowsAgainInItsDialog()
         {
             string connection;
-            using (var dialog = new FrmConnectDB("MySql"))
-            {
-                dialog.ShowConnectToDatabase(true, true, false);
-                Field<ComboBox>(dialog, "server").Text = "127.0.0.1";
-                Field<TextBox>(dialog, "login").Text = "standin";
-                Field<TextBox>(dialog, "password").Text = "standin";
-                Field<ComboBox>(dialog, "databases").Text = "punches";
+            using (var dialog = MySqlExportTests.Dialog("punches", "standin"))
                 connection = dialog.GetMySQLSeletedDBConnectionString();
-            }
             var shown = string.Empty;
             using (var form = new FrmExportDatabase())
             using (new Dialogs(d =>
