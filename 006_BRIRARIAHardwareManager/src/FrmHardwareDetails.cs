@@ -176,7 +176,8 @@ namespace BRIRARIA.HardwareManager {
 			// Types whose display name contains a vendor key are hidden unless that vendor is
 			// enabled. HasBiostation controls both BIOSTATION and BIOLITENET. Hiding entries
 			// shifts later indexes, which GetHardwareTypeIndex and GethardwareType compensate for.
-			foreach (HardwareTypes hardwareTypes in Enum.GetValues(typeof(HardwareTypes)))
+			// An alias shares its type's value, so each value is listed once.
+			foreach (HardwareTypes hardwareTypes in Enum.GetValues(typeof(HardwareTypes)).Cast<HardwareTypes>().Distinct())
 			{
 			    if (!AppUtils.HasHysoon() && BRIRARIA.Utils.BRIRARIATypesToString.HardwareTypesToString(hardwareTypes).ToUpper().Contains("HYSOON"))
 			        continue;
@@ -447,13 +448,13 @@ namespace BRIRARIA.HardwareManager {
 	    }
 
 	    /// <summary>
-	    /// Maps a stored hardware type to its position in the combo box. When PrepareForm has
-	    /// hidden vendor entries, the list is 10 or 11 items long and later types move to the fixed
-	    /// positions below. In every other case the enum value is used directly as the index.
+	    /// Maps a stored hardware type to its position in the combo box: the position of its name,
+	    /// as PrepareForm may have hidden vendor entries before it (-1 when the type is hidden).
+	    /// When the list is 10 or 11 items long, later types move to the fixed positions below.
 	    /// </summary>
 	    private int GetHardwareTypeIndex(BRIRARIA.DataAccessLayer.Hardware.Hardware hardware)
 		{
-			int index = (int) hardware.HardwareType;
+			int index = hardwareType.Items.IndexOf(BRIRARIATypesToString.HardwareTypesToString(hardware.HardwareType));
 			int startHyoons = 10;
 			if (hardware.HardwareType == HardwareTypes.Virdi)
 			{
@@ -1108,6 +1109,10 @@ namespace BRIRARIA.HardwareManager {
                 selectedIndex = 10;
             else if (hardwareType.Text.ToUpper().Contains("ECLOCK_E512"))
                 selectedIndex = 11;
+		    // Hidden vendor entries move the later types up the list, so any other type is read
+		    // from its name.
+		    else if (selectedIndex >= 0)
+		        return (HardwareTypes) Enum.Parse(typeof(HardwareTypes), hardwareType.Text);
 		    return (HardwareTypes) selectedIndex;
 		}
 

@@ -843,6 +843,16 @@ namespace BRIRARIA.HardwareManager
                             if (startRecordId == -1)
                             {
                                 startRecordId = endRecordId = id;
+                                // No later row closes a run that the last row starts, so its id is listed here.
+                                if ((i + 1) >= _dtClockRecords.Rows.Count)
+                                {
+                                    if (counter1 > 0)
+                                    {
+                                        clockRecordIds.Append(",");
+                                    }
+                                    clockRecordIds.Append(id);
+                                    counter1++;
+                                }
                             }
                             else
                             {

@@ -886,7 +886,7 @@ namespace BRIRARIA.Utils
         /// Returns an empty string for ID 0, for a missing row, for a null serial, or when the
         /// query throws.
         /// </summary>
-        private string GetHardwareSerialNumber(int hardwareId)
+        internal string GetHardwareSerialNumber(int hardwareId)
         {
             if (hardwareId == 0) return string.Empty;
 

@@ -165,15 +165,20 @@ namespace BRIRARIA.Utils
 
     /// <summary>
     /// Exports the first value that a user's SQL script returns from another database. The script
-    /// gets the record as the parameters @HardwareId, @HardwareCode, @CardNumber and @DateTime.
+    /// gets the record as the parameters that the manager's script creator offers: @CardNo,
+    /// @DeviceSerial, @DeviceCode, @DateTimeGregorian, @DateTimeSolar, @DateSolar and @Time.
     /// Its settings are saved as "type\x01isActive\x01connectionString\x01timeout\x01script"; the
     /// connection string is kept encrypted (Common.EncryptConnectionString) and the timeout is in
     /// seconds. An inactive script exports an empty text.
     /// </summary>
     public class DBExportFieldDbScript : DBExportField
     {
-        public DBExportFieldDbScript(DBField dbField) : base(dbField)
+        private readonly string _connectionString;
+
+        /// <summary>connectionString is the main database's, where the clock's serial is read.</summary>
+        public DBExportFieldDbScript(DBField dbField, string connectionString) : base(dbField)
         {
+            _connectionString = connectionString;
             DbScriptItems = new DatabaseScriptItems();
             _hasChanges = true;
         }
@@ -188,7 +193,7 @@ namespace BRIRARIA.Utils
         public override string ToString()
         {
             return string.Join("\x01", DbScriptItems.ConnectionType, DbScriptItems.IsActive,
-                DbScriptItems.ConnectionString, DbScriptItems.ConnectionTimeout, DbScriptItems.SqlScript);
+                Common.EncryptConnectionString(DbScriptItems.ConnectionString), DbScriptItems.ConnectionTimeout, DbScriptItems.SqlScript);
         }
 
         public override void ParsData(string data)
@@ -200,7 +205,7 @@ namespace BRIRARIA.Utils
                 {
                     ConnectionType = int.Parse(items[0]),
                     IsActive = bool.Parse(items[1]),
-                    ConnectionString = items[2],
+                    ConnectionString = Common.DecryptConnectionString(items[2]),
                     ConnectionTimeout = int.Parse(items[3]),
                     SqlScript = items[4]
                 };
@@ -215,16 +220,23 @@ namespace BRIRARIA.Utils
                 return string.Empty;
             using (var connection = CreateConnection())
             {
-                connection.ConnectionString = Common.DecryptConnectionString(DbScriptItems.ConnectionString);
+                connection.ConnectionString = DbScriptItems.ConnectionString;
                 connection.Open();
                 using (var command = connection.CreateCommand())
                 {
                     command.CommandText = DbScriptItems.SqlScript;
                     command.CommandTimeout = DbScriptItems.ConnectionTimeout;
-                    AddParameter(command, "@HardwareId", hardwareId);
-                    AddParameter(command, "@HardwareCode", hardwareCode);
-                    AddParameter(command, "@CardNumber", clockRecord.ID);
-                    AddParameter(command, "@DateTime", clockRecord.DateTime);
+                    // As in DBExportFieldInOutDate, a year below 2000 holds Persian year, month and day.
+                    var dateTime = clockRecord.DateTime;
+                    if (dateTime.Year < 2000)
+                        dateTime = new System.Globalization.PersianCalendar().ToDateTime(dateTime.Year, dateTime.Month, dateTime.Day, dateTime.Hour, dateTime.Minute, dateTime.Second, 0);
+                    AddParameter(command, "@CardNo", clockRecord.ID);
+                    AddParameter(command, "@DeviceSerial", new DBExportFieldHardwareSerial(DbField, _connectionString).GetHardwareSerialNumber(hardwareId));
+                    AddParameter(command, "@DeviceCode", hardwareCode);
+                    AddParameter(command, "@DateTimeGregorian", dateTime);
+                    AddParameter(command, "@DateTimeSolar", Common.GetShamsiDate(dateTime));
+                    AddParameter(command, "@DateSolar", Common.GetShamsiDate(dateTime, false));
+                    AddParameter(command, "@Time", dateTime.ToString("HH:mm"));
                     var result = command.ExecuteScalar();
                     return result == null || result is DBNull ? string.Empty : result;
                 }

@@ -533,7 +533,7 @@ namespace BRIRARIA.Utils
                     field = new DBExportFieldIpAddress(dbField, _connectionStringMain);
                     break;
                 case DBExportFieldsType.DatabaseScript:
-                    field = new DBExportFieldDbScript(dbField);
+                    field = new DBExportFieldDbScript(dbField, _connectionStringMain);
                     break;
 
             }

@@ -255,9 +255,13 @@ namespace BRIRARIA.Utils
     /// </summary>
     public static class BRIRARIATypesToString
     {
+        /// <summary>
+        /// The name declared first for the value: an alias shares it, and ToString may give either.
+        /// </summary>
         public static string HardwareTypesToString(HardwareTypes hardwareTypes)
         {
-            return hardwareTypes.ToString();
+            return typeof(HardwareTypes).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static)
+                .FirstOrDefault(f => (HardwareTypes) f.GetValue(null) == hardwareTypes)?.Name ?? hardwareTypes.ToString();
         }
 
         public static string DateTypeToString(DateType dateType)

@@ -12,7 +12,7 @@ namespace Manager.Tests
 {
     /// <summary>
     /// Clocks (the Hardware tab): a hardware group made in FrmHardwareGroups; a clock added to it in
-    /// FrmHardwareDetails with its TCP/IP connection (address taken from the network modules'
+    /// FrmHardwareDetails with its type and its TCP/IP connection (address taken from the network modules'
     /// address book, port and timeouts from the advanced settings, a read schedule); the clock
     /// edited (its gate endpoint from the IP address dialog) and disabled (the Active box); and
     /// deleted, as the code deletes clocks: with their group.
@@ -91,6 +91,12 @@ namespace Manager.Tests
                 var group = Get<ComboBox>(form, "hardwareGroups");
                 group.SelectedIndex = group.Items.IndexOf("Hall");
                 Get<TextBox>(form, "hardwareName").Text = "Door 1";
+                // Each type is listed once, none of the vendor types (Hysoon110 to EClock_E512) that this licence lacks.
+                var types = Get<ComboBox>(form, "hardwareType").Items.Cast<string>().Select(t => (HardwareTypes)Enum.Parse(typeof(HardwareTypes), t)).ToList();
+                Assert.Equal(types.Distinct(), types);
+                Assert.DoesNotContain(types, t => t >= HardwareTypes.Hysoon110 && t <= HardwareTypes.EClock_E512);
+                // A type from 12 on, listed after the hidden ones.
+                Get<ComboBox>(form, "hardwareType").SelectedItem = "St300";
                 Call(form, "BtnShowActiveNetworkModulesClick");
                 Assert.True("127.0.0.1" == Get<IPTextBox>(form, "ipAddress").IP, string.Join("|", dialogs.Seen));
                 Call(form, "BtnAdvancedIpSettingsClick");
@@ -107,6 +113,7 @@ namespace Manager.Tests
                 var clock = eosdb.Hardwares.Single(h => h.HardwareName == "Door 1");
                 id = clock.HardwareId;
                 Assert.True(clock.IsActive);
+                Assert.Equal(HardwareTypes.St300, clock.HardwareType);
                 Assert.Equal("Hall", clock.HardwareGroup.HardwareGroupName);
                 var connection = (TCPIPConnection)clock.Connections.Single();
                 Assert.Equal(("127.0.0.1", 41020, 4000), (connection.IPAddress, connection.PortNumber, connection.ReadTimeout));
@@ -131,6 +138,7 @@ namespace Manager.Tests
                 form.Show();
                 Application.DoEvents();
                 Assert.Equal("127.0.0.1", Get<IPTextBox>(form, "ipAddress").IP);
+                Assert.Equal("St300", Get<ComboBox>(form, "hardwareType").Text);
                 Get<TextBox>(form, "hardwareName").Text = "Door 1 east";
                 Get<ComboBox>(form, "cmbRelayType").SelectedIndex = 2;
                 Get<CheckBox>(form, "chkHasG4Device").Checked = true;
@@ -142,7 +150,7 @@ namespace Manager.Tests
             using (var eosdb = new EOSDB(_db.ConnectionString, false))
             {
                 var clock = eosdb.GetHardware(id);
-                Assert.Equal(("Door 1 east", false, 2), (clock.HardwareName, clock.IsActive, clock.RelayType));
+                Assert.Equal(("Door 1 east", false, 2, HardwareTypes.St300), (clock.HardwareName, clock.IsActive, clock.RelayType, clock.HardwareType));
                 var connection = (TCPIPConnection)clock.Connections.Single();
                 Assert.Equal(("127.0.0.1", 41020, "127.0.0.1:1", 41021), (connection.IPAddress, connection.PortNumber, connection.G4Device_IpAdress, connection.G4Device_Port));
             }

@@ -11,7 +11,7 @@ namespace Manager.Tests
     /// <summary>
     /// Jobs that stopped where Mono differs from .NET: the ribbon tabs bring their page to the front;
     /// the history windows end their ShowDialog and the main window is usable again; the WinKart
-    /// manual transfer writes EOSDB's records into the WinKart database and lists the repeated one;
+    /// manual transfer writes EOSDB's records into the WinKart database, marks each sent and lists the repeated one;
     /// the ETS manual transfer sends each record of a clock (its grid bound anew when sorted);
     /// the firmware update history search filters the history.
     /// </summary>
@@ -80,7 +80,8 @@ namespace Manager.Tests
                     db.Open();
                     new SqlCommand("INSERT INTO WinKartRecords VALUES ('5001', @p0, 0, 0, 0, 0, '')", db) { Parameters = { new SqlParameter("@p0", DateTime.Today.AddHours(17.05)) } }.ExecuteNonQuery();
                 }
-                foreach (var record in new[] { Tuple.Create(5001L, 7.9), Tuple.Create(5002L, 8.1), Tuple.Create(5001L, 17.05) })
+                // Kept in another order than their times, so the transfer sends their ids as 2, 1, 3.
+                foreach (var record in new[] { Tuple.Create(5002L, 8.1), Tuple.Create(5001L, 7.9), Tuple.Create(5001L, 17.05) })
                     _db.AddRecord(group, clock, record.Item1, DateTime.Today.AddHours(record.Item2), BrirariaClocks.ClockRecord.BuildRawData(record.Item1, DateTime.Today.AddHours(record.Item2), "00", "00"));
                 using (var form = new FrmWinKart())
                 using (new Dialogs(d => d.DialogResult = DialogResult.OK))
@@ -106,6 +107,8 @@ namespace Manager.Tests
                     Assert.Equal(3, Convert.ToInt32(new SqlCommand("SELECT COUNT(*) FROM WinKartRecords WHERE CardNo IN ('5001', '5002')", db).ExecuteScalar()));
                     Assert.Equal(1, Convert.ToInt32(new SqlCommand("SELECT COUNT(*) FROM WinKartRecords WHERE CardNo = '5002'", db).ExecuteScalar()));
                 }
+                // Each record sent is marked sent, the last one too.
+                Assert.Equal(0, Convert.ToInt32(_db.Scalar("SELECT COUNT(*) FROM ClockRecord WHERE HardwareId = @p0 AND WinKartIISP1 = 0", clock)));
             }
             finally
             {

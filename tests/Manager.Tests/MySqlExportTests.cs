@@ -10,7 +10,8 @@ namespace Manager.Tests
     /// <summary>
     /// Export to MySQL: MariaDB (services.sh: 127.0.0.1:3306, login standin/standin) is the server, reached through
     /// ODBC under the driver name the code uses. The MySQL dialog's test connection; a group's export to a MySQL
-    /// table set up in FrmExportDatabase, and its records sent there by the manual transfer (the service's own DB
+    /// table set up in FrmExportDatabase, with a time field and a Database Script field whose script, made in the
+    /// script creator, reads EOSDB, and its records sent there by the manual transfer (the service's own DB
     /// export is off behind its licence check).
     /// </summary>
     [Collection("Manager jobs database")]
@@ -66,6 +67,7 @@ namespace Manager.Tests
         public void ManualTransferWritesTheGroupsRecordsIntoAMySqlTable()
         {
             var hardwareId = _db.AddClock("MySQL clock", 41019, true);
+            _db.Scalar("UPDATE Hardware SET HardwareSerialNumber = '84000019' WHERE HardwareId = @p0", hardwareId);
             int groupId;
             using (var db = new EOSDB(_db.ConnectionString, false))
             {
@@ -86,7 +88,19 @@ namespace Manager.Tests
             try
             {
                 using (var form = new FrmExportDatabase())
-                using (new Dialogs(d => d.DialogResult = DialogResult.OK))
+                using (new Dialogs(d =>
+                {
+                    // The script finds the record by the parameters the creator offers and returns its solar date (ten characters, the field's size).
+                    if (d is FrmSqlScriptCreator)
+                    {
+                        FirstRunJobsTests.Field<TextBox>(d, "txtSqlScript").Text = "SELECT @DateSolar FROM ClockRecord r JOIN Hardware h ON h.HardwareId = r.HardwareId " +
+                            "WHERE r.RecordId = @CardNo AND h.HardwareSerialNumber = @DeviceSerial AND r.HardwareCode = @DeviceCode " +
+                            "AND r.RecordDateTime = @DateTimeGregorian AND @DateTimeSolar = CONCAT(@DateSolar, ' - ', @Time, ':00')";
+                        ExportJobsTests.Call(d, "BtnOkClick");
+                    }
+                    else
+                        d.DialogResult = DialogResult.OK;
+                }))
                 {
                     var groups = ExportJobsTests.Get<ComboBox>(form, "hardwareGroups");
                     groups.SelectedIndex = groups.Items.IndexOf("MySQL export");
@@ -100,18 +114,28 @@ namespace Manager.Tests
                     ExportJobsTests.Get<RadioButton>(form, "newTable").Checked = true;
                     ExportJobsTests.Get<TextBox>(form, "newTableName").Text = "ClockPunches";
                     ExportJobsTests.Call(form, "btnNewField_Click");
+                    ExportJobsTests.Call(form, "btnNewField_Click");
+                    ExportJobsTests.Get<ComboBox>(form, "fieldTypes").SelectedIndex = (int)BRIRARIA.Utils.DBExportFieldsType.DatabaseScript;
+                    var script = ExportJobsTests.Get<TextBox>(form, "txtDbScriptConnectionstring");
+                    script.Tag = _db.ConnectionString;
+                    script.Text = "EOSDB";
+                    ExportJobsTests.Get<CheckBox>(form, "chkDbScriptIsactive").Checked = true;
+                    ExportJobsTests.Call(form, "btnDbScriptCreateScript_Click");
                     Assert.Equal(RibbonTabFormSaveState.Saved, form.Save());
                 }
                 using (var form = new FrmWinKartManualTransfer(AppUtils.ManualTransferMode.DbExport, false) { HardwareGroupId = groupId })
                 using (var dialogs = new Dialogs(d => d.DialogResult = DialogResult.OK))
                 {
+                    // What is stored holds no clear connection string; the transfer reloads the field and runs it.
+                    Assert.DoesNotContain("Password=", (string)_db.Scalar("SELECT Data FROM DBExportField WHERE FieldType = @p0", (int)BRIRARIA.Utils.DBExportFieldsType.DatabaseScript));
                     ExportJobsTests.Call(form, "BtnRefreshClick");
                     ExportJobsTests.Call(form, "BtnTransferClick");
                     Assert.Contains(AppResources.TransferFinishedSuccessfully, string.Join("|", dialogs.Seen));
                 }
 
-                // The new field is an in/out time (HHmm).
+                // The first field is an in/out time (HHmm), the second what the script returns for the record.
                 Assert.Equal("0730,1700", MySql("mgrexport", "SELECT GROUP_CONCAT(Field0 ORDER BY Field0) FROM ClockPunches"));
+                Assert.Equal(BRIRARIA.Utils.Common.GetShamsiDate(DateTime.Today, false), MySql("mgrexport", "SELECT GROUP_CONCAT(DISTINCT Field1) FROM ClockPunches"));
             }
             finally
             {
