@@ -211,9 +211,11 @@ namespace BRIRARIA.HardwareManager
                             updateFirmwareItems.EndRangeOfSerial;
                         cmd.Parameters.Add("@PersisDateTimeUpdate", SqlDbType.DateTime).Value =
                             Common.GetServerDateTime();
+                        // The Elite and Shine loaders set no file name or MD5: they are stored as the
+                        // columns' default '' (a null value is a parameter not supplied).
                         cmd.Parameters.Add("@UpdateFileName", SqlDbType.VarChar).Value =
-                            updateFirmwareItems.UpdateFileName;
-                        cmd.Parameters.Add("@UpdateFileMd5", SqlDbType.VarChar).Value = updateFirmwareItems.UpdateFileMd5;
+                            updateFirmwareItems.UpdateFileName ?? string.Empty;
+                        cmd.Parameters.Add("@UpdateFileMd5", SqlDbType.VarChar).Value = updateFirmwareItems.UpdateFileMd5 ?? string.Empty;
                         cnn.Open();
                         cmd.ExecuteNonQuery();
                         cmd.Dispose();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -15,8 +16,8 @@ using static Manager.Tests.FirstRunJobsTests;
 namespace Manager.Tests
 {
     /// <summary>
-    /// Jobs a returning user found broken (issue 23): renaming a hardware group, and the Service
-    /// tab's Refresh.
+    /// Jobs a returning user found broken (issues 23 and 26): renaming a hardware group, the Service
+    /// tab's Refresh, and the Elite firmware file that its first visit loads from the firmware folders.
     /// </summary>
     [Collection("Manager jobs database")]
     public class ReturningUserGroupsAndServiceTests
@@ -26,6 +27,27 @@ namespace Manager.Tests
         public ReturningUserGroupsAndServiceTests(JobsDatabase db)
         {
             _db = db;
+        }
+
+        /// <summary>The folders are the test host's (the program's folder here), made as the build makes them.</summary>
+        [Fact]
+        public void EliteFirmwareFileIsLoadedIntoTheDatabaseAndLeavesItsFolder()
+        {
+            var update = Path.Combine(AppUtils.GetExePath(false), "Update");
+            var folder = Path.Combine(update, "Firmwares", "StEliteFirmwares", "S1");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "ST-ELITE S1 USER 125.bin"), "firmware");
+            try
+            {
+                using (var main = new FrmMain())
+                    Assert.True((bool)Call(main, "CheckForChangingDeviceHardwareUpdateFile_Elite", "S1"));
+                Assert.Empty(Directory.GetFiles(folder));
+                Assert.Equal("125", _db.Scalar("SELECT UpdateSign FROM HardwareUpdatePlatform WHERE DevicePlatform = 'S1'"));
+            }
+            finally
+            {
+                Directory.Delete(update, true);
+            }
         }
 
         [Fact]
