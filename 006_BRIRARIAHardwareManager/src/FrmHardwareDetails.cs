@@ -713,7 +713,9 @@ namespace BRIRARIA.HardwareManager {
 					hardware.HardwareName = hardwareName.Text.Trim();
                     hardware.HardwareSerialNumber = string.IsNullOrEmpty(hardwareSerial.Text) ? "0" : hardwareSerial.Text.Trim();
 					hardware.HardwareCode = AppUtils.StrToIntDef(hardwareCode.Text, 0);
-					hardware.HardwareType = GethardwareType(hardwareType.SelectedIndex);
+					// A clock opened with no type selected (its type hidden by the licence) keeps its stored type.
+					if (hardwareType.SelectedIndex >= 0)
+						hardware.HardwareType = GethardwareType(hardwareType.SelectedIndex);
 					hardware.InOutState = (hardware.HardwareType == HardwareTypes.Parking) ? 3 : IOType.SelectedIndex;
 
 					hardware.SupportDumpingWithRange = chkVirdiHasRangeDumping.Checked;

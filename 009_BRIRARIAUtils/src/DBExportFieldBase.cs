@@ -179,6 +179,8 @@ namespace BRIRARIA.Utils
         public DBExportFieldDbScript(DBField dbField, string connectionString) : base(dbField)
         {
             _connectionString = connectionString;
+            // What a script returns is free text, sized as the special data's raw data is.
+            SetDbFieldSize(50);
             DbScriptItems = new DatabaseScriptItems();
             _hasChanges = true;
         }

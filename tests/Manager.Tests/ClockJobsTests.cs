@@ -155,6 +155,19 @@ namespace Manager.Tests
                 Assert.Equal(("127.0.0.1", 41020, "127.0.0.1:1", 41021), (connection.IPAddress, connection.PortNumber, connection.G4Device_IpAdress, connection.G4Device_Port));
             }
 
+            // A type the licence hides (EClock_E500, as a licensed site stores it) opens with none selected and is kept when saved.
+            _db.Scalar("UPDATE Hardware SET HardwareType = @p0 WHERE HardwareId = @p1", (int)HardwareTypes.EClock_E500, id);
+            using (var form = new FrmHardwareDetails())
+            using (new Dialogs(d => d.DialogResult = DialogResult.Yes))
+            {
+                form.SetHardware(id);
+                form.Show();
+                Application.DoEvents();
+                Assert.Equal(-1, Get<ComboBox>(form, "hardwareType").SelectedIndex);
+                Assert.Equal(RibbonTabFormSaveState.Saved, form.Save());
+            }
+            Assert.Equal((int)HardwareTypes.EClock_E500, Convert.ToInt32(_db.Scalar("SELECT HardwareType FROM Hardware WHERE HardwareId = @p0", id)));
+
             using (var groups = new FrmHardwareGroups())
             using (new Dialogs(d => d.DialogResult = DialogResult.Yes))
             {

@@ -90,10 +90,10 @@ namespace Manager.Tests
                 using (var form = new FrmExportDatabase())
                 using (new Dialogs(d =>
                 {
-                    // The script finds the record by the parameters the creator offers and returns its solar date (ten characters, the field's size).
+                    // The script finds the record by the parameters the creator offers and returns its solar date and time (21 characters).
                     if (d is FrmSqlScriptCreator)
                     {
-                        FirstRunJobsTests.Field<TextBox>(d, "txtSqlScript").Text = "SELECT @DateSolar FROM ClockRecord r JOIN Hardware h ON h.HardwareId = r.HardwareId " +
+                        FirstRunJobsTests.Field<TextBox>(d, "txtSqlScript").Text = "SELECT @DateTimeSolar FROM ClockRecord r JOIN Hardware h ON h.HardwareId = r.HardwareId " +
                             "WHERE r.RecordId = @CardNo AND h.HardwareSerialNumber = @DeviceSerial AND r.HardwareCode = @DeviceCode " +
                             "AND r.RecordDateTime = @DateTimeGregorian AND @DateTimeSolar = CONCAT(@DateSolar, ' - ', @Time, ':00')";
                         ExportJobsTests.Call(d, "BtnOkClick");
@@ -135,7 +135,8 @@ namespace Manager.Tests
 
                 // The first field is an in/out time (HHmm), the second what the script returns for the record.
                 Assert.Equal("0730,1700", MySql("mgrexport", "SELECT GROUP_CONCAT(Field0 ORDER BY Field0) FROM ClockPunches"));
-                Assert.Equal(BRIRARIA.Utils.Common.GetShamsiDate(DateTime.Today, false), MySql("mgrexport", "SELECT GROUP_CONCAT(DISTINCT Field1) FROM ClockPunches"));
+                Assert.Equal(BRIRARIA.Utils.Common.GetShamsiDate(DateTime.Today.AddHours(7.5)) + "," + BRIRARIA.Utils.Common.GetShamsiDate(DateTime.Today.AddHours(17)),
+                    MySql("mgrexport", "SELECT GROUP_CONCAT(Field1 ORDER BY Field1) FROM ClockPunches"));
             }
             finally
             {
