@@ -173,12 +173,13 @@ namespace BRIRARIA.Utils
     /// </summary>
     public class DBExportFieldDbScript : DBExportField
     {
-        private readonly string _connectionString;
+        private readonly DBExportFieldHardwareSerial _hardwareSerial;
 
         /// <summary>connectionString is the main database's, where the clock's serial is read.</summary>
         public DBExportFieldDbScript(DBField dbField, string connectionString) : base(dbField)
         {
-            _connectionString = connectionString;
+            // The serial field's lookup, on a DBField of its own: its constructor sets its field's size.
+            _hardwareSerial = new DBExportFieldHardwareSerial(new DBField(dbField.Name, typeof(string), 0, true), connectionString);
             // What a script returns is free text, sized as the special data's raw data is.
             SetDbFieldSize(50);
             DbScriptItems = new DatabaseScriptItems();
@@ -233,7 +234,7 @@ namespace BRIRARIA.Utils
                     if (dateTime.Year < 2000)
                         dateTime = new System.Globalization.PersianCalendar().ToDateTime(dateTime.Year, dateTime.Month, dateTime.Day, dateTime.Hour, dateTime.Minute, dateTime.Second, 0);
                     AddParameter(command, "@CardNo", clockRecord.ID);
-                    AddParameter(command, "@DeviceSerial", new DBExportFieldHardwareSerial(DbField, _connectionString).GetHardwareSerialNumber(hardwareId));
+                    AddParameter(command, "@DeviceSerial", _hardwareSerial.GetHardwareSerialNumber(hardwareId));
                     AddParameter(command, "@DeviceCode", hardwareCode);
                     AddParameter(command, "@DateTimeGregorian", dateTime);
                     AddParameter(command, "@DateTimeSolar", Common.GetShamsiDate(dateTime));
