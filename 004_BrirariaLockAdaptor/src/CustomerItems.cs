@@ -83,20 +83,20 @@ namespace Briraria.LockAdaptor
                 }
 
                 // If the key is not found directly, the 32-bit view under Wow6432Node is tried.
-                softwareKey = localMachineKey.OpenSubKey("BRIRARIA", true);
+                softwareKey = localMachineKey.OpenSubKey("BRIRARIA", false);
                 if (softwareKey == null)
                 {
-                    softwareKey = localMachineKey.OpenSubKey("Wow6432Node", true);
+                    softwareKey = localMachineKey.OpenSubKey("Wow6432Node", false);
                     if (softwareKey == null)
                         return String.Empty;
 
-                    softwareKey = softwareKey.OpenSubKey("BRIRARIA", true);
+                    softwareKey = softwareKey.OpenSubKey("BRIRARIA", false);
 
                     if (softwareKey == null)
                         return String.Empty;
                 }
 
-                BRIRARIAKey = softwareKey.OpenSubKey("BRIRARIAHardwareWinService", true);
+                BRIRARIAKey = softwareKey.OpenSubKey("BRIRARIAHardwareWinService", false);
                 if (BRIRARIAKey == null)
                     return String.Empty;
 

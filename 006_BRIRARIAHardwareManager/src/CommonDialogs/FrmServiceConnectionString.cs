@@ -196,12 +196,12 @@ namespace BRIRARIA.HardwareManager.CommonDialogs
                     return string.Empty;
                 }
 
-                reg2 = reg1.OpenSubKey("BRIRARIA", true);
+                reg2 = reg1.OpenSubKey("BRIRARIA", false);
                 if (reg2 == null)
                 {
                     return string.Empty;
                 }
-                reg3 = reg2.OpenSubKey("BRIRARIAHardwareWinService", true);
+                reg3 = reg2.OpenSubKey("BRIRARIAHardwareWinService", false);
                 if (reg3 == null)
                 {
                     return string.Empty;
