@@ -398,7 +398,8 @@ namespace BRIRARIA.DataAccessLayer.Hardware
     {
       try
       {
-         return 0 < ExecuteCommand("TRUNCATE TABLE [" + tableName.Replace("]", "]]") + "]");
+         ExecuteCommand("TRUNCATE TABLE [" + tableName.Replace("]", "]]") + "]");
+         return true;
       }
       catch
       {
