@@ -236,13 +236,13 @@ namespace BRIRARIA.DataAccessLayer.Hardware
 
                         sqlCommand.Parameters.AddWithValue("@SetId", appSettings.SetId);
                         sqlCommand.Parameters.AddWithValue("@DateType", appSettings.DateType);
-                        sqlCommand.Parameters.AddWithValue("@UserDataConnString", appSettings.UserDataConnString);
-                        sqlCommand.Parameters.AddWithValue("@ParkingDBConnString", appSettings.ParkingDBConnString);
+                        sqlCommand.Parameters.AddWithValue("@UserDataConnString", appSettings.UserDataConnString ?? string.Empty);
+                        sqlCommand.Parameters.AddWithValue("@ParkingDBConnString", appSettings.ParkingDBConnString ?? string.Empty);
                         sqlCommand.Parameters.AddWithValue("@UserDataConnectionType", appSettings.UserDataConnectionType);
-                        sqlCommand.Parameters.AddWithValue("@UserDataServiceEndPointIp", appSettings.UserDataServiceEndPointIp);
+                        sqlCommand.Parameters.AddWithValue("@UserDataServiceEndPointIp", appSettings.UserDataServiceEndPointIp ?? string.Empty);
                         sqlCommand.Parameters.AddWithValue("@UserDataServicePort", appSettings.UserDataServicePort);
-                        sqlCommand.Parameters.AddWithValue("@UserDataServiceUserName", appSettings.UserDataServiceUserName);
-                        sqlCommand.Parameters.AddWithValue("@UserDataServicePassword", appSettings.UserDataServicePassword);
+                        sqlCommand.Parameters.AddWithValue("@UserDataServiceUserName", (object)appSettings.UserDataServiceUserName ?? DBNull.Value);
+                        sqlCommand.Parameters.AddWithValue("@UserDataServicePassword", (object)appSettings.UserDataServicePassword ?? DBNull.Value);
                         sqlCommand.Parameters.AddWithValue("@LoggingEvents", appSettings.LoggingEvents);
                         sqlCommand.Parameters.AddWithValue("@HasPingControl", appSettings.HasPingControl);
                         sqlCommand.Parameters.AddWithValue("@DeviceRepeatCheck", appSettings.DeviceRepeatCheck);
@@ -250,9 +250,9 @@ namespace BRIRARIA.DataAccessLayer.Hardware
                         sqlCommand.Parameters.AddWithValue("@DeviceRepeatCheckDuration", appSettings.DeviceRepeatCheckDuration);
                         sqlCommand.Parameters.AddWithValue("@PcCheckActivationDays", appSettings.PcCheckActivationDays);
                         sqlCommand.Parameters.AddWithValue("@IoPicWinDelay", appSettings.IoPicWinDelay);
-                        sqlCommand.Parameters.AddWithValue("@ReadfromExcelFile_ImagePath", appSettings.ReadfromExcelFile_ImagePath);
-                        sqlCommand.Parameters.AddWithValue("@ReadfromExcelFile_ExcelFullName", appSettings.ReadfromExcelFile_ExcelFullName);
-                        sqlCommand.Parameters.AddWithValue("@ReadfromExcelFile_ExcelSheetName", appSettings.ReadfromExcelFile_ExcelSheetName);
+                        sqlCommand.Parameters.AddWithValue("@ReadfromExcelFile_ImagePath", appSettings.ReadfromExcelFile_ImagePath ?? string.Empty);
+                        sqlCommand.Parameters.AddWithValue("@ReadfromExcelFile_ExcelFullName", appSettings.ReadfromExcelFile_ExcelFullName ?? string.Empty);
+                        sqlCommand.Parameters.AddWithValue("@ReadfromExcelFile_ExcelSheetName", appSettings.ReadfromExcelFile_ExcelSheetName ?? string.Empty);
                         sqlCommand.Parameters.AddWithValue("@UpdateVersion", appSettings.UpdateVersion ?? string.Empty);
                         sqlCommand.Parameters.AddWithValue("@ServiceVersion", appSettings.ServiceVersion ?? string.Empty);
                         sqlCommand.Parameters.AddWithValue("@SendValidCardsJobsTitle", appSettings.SendValidCardsJobsTitle ?? string.Empty);
