@@ -2,6 +2,7 @@ namespace BRIRARIA.DataAccessLayer.Hardware.Entity_Framework
 {
     using System.Data.Objects;
     using System.Data.EntityClient;
+    using System.Data.SqlClient;
 
     /// <summary>
     /// Builds Entity Framework contexts over SqlClient, each bound to the embedded csdl, ssdl and
@@ -44,11 +45,17 @@ namespace BRIRARIA.DataAccessLayer.Hardware.Entity_Framework
         /// </summary>
         public static EOSDBEntities CreateBrirariaServiceModel(string serverName, string userName, string Password)
         {
-            // The values are placed into the string by plain formatting, so a semicolon or equals
-            // sign in any of them changes the connection string; the catalog is always EOSDB.
+            // The values are set through a SqlConnectionStringBuilder, which keeps each one a
+            // single value; the catalog is always EOSDB.
             EntityConnectionStringBuilder entityBuilder = new EntityConnectionStringBuilder();
             entityBuilder.Provider = "System.Data.SqlClient";
-            entityBuilder.ProviderConnectionString = string.Format("Data Source={0};Persist Security Info=True;User ID={1};Password={2};Initial Catalog=EOSDB", serverName, userName, Password);
+            SqlConnectionStringBuilder sqlBuilder = new SqlConnectionStringBuilder();
+            sqlBuilder.DataSource = serverName ?? string.Empty;
+            sqlBuilder.PersistSecurityInfo = true;
+            sqlBuilder.UserID = userName ?? string.Empty;
+            sqlBuilder.Password = Password ?? string.Empty;
+            sqlBuilder.InitialCatalog = "EOSDB";
+            entityBuilder.ProviderConnectionString = sqlBuilder.ConnectionString;
             entityBuilder.Metadata = @"res://*/Entity Framework.WinServiceDbModel.csdl|res://*/Entity Framework.WinServiceDbModel.ssdl|res://*/Entity Framework.WinServiceDbModel.msl";
 
             return new EOSDBEntities(new EntityConnection(entityBuilder.ToString()));
