@@ -1083,6 +1083,8 @@ namespace BRIRARIA.DataAccessLayer.Hardware
             // HardwareGroupId setter usable until a group object is attached.
             this._hardwareGroup = default(EntityRef<HardwareGroup>);
             this._hardwareName = string.Empty;
+            this._pcCheckFailMessage = string.Empty;
+            this._face120_160DeleteRecTime = string.Empty;
             this._hardwareCode = 0;
             // The serial number starts as the text "0" rather than empty, so the NOT NULL
             // VarChar(20) column always has a value.
@@ -1105,7 +1107,7 @@ namespace BRIRARIA.DataAccessLayer.Hardware
             this._dateTime = null;
             this._firmwareVersion = string.Empty;
             this._model = string.Empty;
-            this._lastDumpDateTime = null;
+            this._lastDumpDateTime = string.Empty;
             this._getDateTimeAction = false;
             this._setDateTimeAction = null;
             // This pending-action string starts as "0".
@@ -1117,6 +1119,7 @@ namespace BRIRARIA.DataAccessLayer.Hardware
             // The daylight-saving action starts as "-1", the same as the password-change action.
             this._daylighSavingStatus = "-1";
             this._status = string.Empty;
+            this._lastError = string.Empty;
             this._rangeDumpingValueAction = string.Empty;
             // The insert timestamp is taken from the local clock when the object is built, not
             // when the row is saved.
