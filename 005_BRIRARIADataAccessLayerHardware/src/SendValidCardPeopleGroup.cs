@@ -13,10 +13,10 @@ namespace BRIRARIA.DataAccessLayer.Hardware
         private string _personCode;
 
         /// <summary>
-        /// IsDbGenerated is false, so LINQ to SQL sends whatever Id is set on the object when the
-        /// row is inserted.
+        /// IsDbGenerated is true, so the database assigns the Id when the row is inserted and
+        /// LINQ to SQL reads it back.
         /// </summary>
-        [Column(Storage = "_id", AutoSync = AutoSync.OnInsert, DbType = "Int NOT NULL IDENTITY", IsPrimaryKey = true, IsDbGenerated = false)]
+        [Column(Storage = "_id", AutoSync = AutoSync.OnInsert, DbType = "Int NOT NULL IDENTITY", IsPrimaryKey = true, IsDbGenerated = true)]
         public int Id
         {
             get
