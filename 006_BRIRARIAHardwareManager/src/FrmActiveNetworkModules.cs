@@ -527,7 +527,13 @@ namespace BRIRARIA.HardwareManager
                 foreach (String serverKeyName in serverEntries)
                 {
                     RegistryKey rkey3 = rkey2 != null ? rkey2.OpenSubKey(serverKeyName, false) : null;
-                    int destinationIp = (int)rkey3?.GetValue("DestinationIp");
+                    object destinationIpValue = rkey3?.GetValue("DestinationIp");
+                    if (!(destinationIpValue is int))
+                    {
+                        rkey3?.Close();
+                        continue;
+                    }
+                    int destinationIp = (int)destinationIpValue;
                     // DestinationIp is read as a 32-bit int and turned into dotted form by hex
                     // digit pairs, most significant first. Example: 0x0A00010F prints as
                     // "a00010f", is padded to "0a00010f" and gives 10.0.1.15. A value with the top
