@@ -99,6 +99,7 @@ namespace BRIRARIA.HardwareManager
 
                     try
                     {
+                        txtPassword.Text = string.Empty;
                         if (!string.IsNullOrEmpty(_etsTimeAttendance.Password) || !string.IsNullOrEmpty(Common.EtsLocalPassword))
                         {
                             // The key is the fixed prefix plus the trimmed user name, so a stored
