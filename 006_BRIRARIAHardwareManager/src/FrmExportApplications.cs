@@ -483,8 +483,14 @@ namespace BRIRARIA.HardwareManager
                         db.SubmitChanges();
                         break;
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        if (i == 4)
+                        {
+                            PelriLio.MessageBox.Show(ex.Message, AppResources.ErrorStr, MessageBoxButtons.OK,
+                                MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, AppUtils.MessageBoxOption, false);
+                            return;
+                        }
                         Thread.Sleep(1000);
                     }
                 }
@@ -528,8 +534,14 @@ namespace BRIRARIA.HardwareManager
                         db.SubmitChanges();
                         break;
                     }
-                    catch(Exception)
+                    catch(Exception ex)
                     {
+                        if (i == 4)
+                        {
+                            PelriLio.MessageBox.Show(ex.Message, AppResources.ErrorStr, MessageBoxButtons.OK,
+                                MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, AppUtils.MessageBoxOption, false);
+                            return;
+                        }
                         Thread.Sleep(1000);
                     }
                 }
