@@ -434,7 +434,10 @@ namespace BRIRARIA.HardwareManager {
 					ChkIsClient.Checked = hardware.IsClientRequester;
 				}
 			}
-			catch {}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message, false);
+			}
 		}
 
 	    /// <summary>
@@ -936,11 +939,21 @@ namespace BRIRARIA.HardwareManager {
 						hardware.Connections.Clear();
 						// Setting the LINQ to SQL association adds conn to hardware.Connections,
 						// which is why index 0 is available just below. For a serial or modem
-						// connection the cast throws and the catch skips the DNS reset.
+						// connection the cast throws and the catch skips the DNS and relay fields.
 						conn.Hardware = hardware;
 					    try
 					    {
-							((TCPIPConnection)hardware.Connections[0]).DnsAddress = string.Empty;
+							((TCPIPConnection)hardware.Connections[0]).DnsAddress = chkDns.Checked ? txtDnsAddress.Text.Trim() : string.Empty;
+							string port, channel_Timeout;
+							var tcpConn = (TCPIPConnection)hardware.Connections[0];
+							tcpConn.G4Device_IpAdress = GetCurrentIP_Channel_Timeout(out port, out channel_Timeout);
+							if (channel_Timeout.Equals("0") || channel_Timeout.Equals("1"))
+							{
+								tcpConn.G4Device_IpAdress = tcpConn.G4Device_IpAdress + ":" + channel_Timeout;
+								channel_Timeout = String.Empty;
+							}
+							tcpConn.G4Device_Channel = channel_Timeout;
+							tcpConn.G4Device_Port = int.Parse(port.Trim());
 						}
 					    catch { }
 					}
@@ -1068,6 +1081,8 @@ namespace BRIRARIA.HardwareManager {
                 catch (Exception ex)
                 {
                     var str = ex.Message;
+                    if (i == ctry - 1)
+                        throw;
                     Thread.Sleep(1000);
                 }
             }
