@@ -75,7 +75,7 @@ namespace BRIRARIA.HardwareManager
                     string[] newNames = newGroupName.Split(new char[] { '<', '>' });
                     newGroupName = newNames[0];
                     chkAutoSetGroupDevicesDatetime.Checked =Boolean.Parse(newNames[2]);
-                    chkDonotCheckRepeatRecords.Checked = Boolean.Parse(newNames[3]);
+                    chkDonotCheckRepeatRecords.Checked = Boolean.Parse(newNames[4]);
                 }
                 // A new group's flags come from the check boxes at this moment. The -1 id only
                 // marks it as not yet stored.
@@ -109,7 +109,7 @@ namespace BRIRARIA.HardwareManager
                 for (int i = 0; i < _hardwareGroupData.Count; i++)
                 {
                     // Skips the edited item itself, so keeping the same name is allowed.
-                    if (i != index && _hardwareGroupData[i].GroupName == newGroupName)
+                    if (i != index && _hardwareGroupData[i].GroupName == newGroupName.Split(new char[] {'<', '>'}, StringSplitOptions.RemoveEmptyEntries)[0])
                     {
                         PelriLio.MessageBox.Show(string.Format("{0} {1}", AppResources.HardwareGroupNameStr, AppResources.AlreadyExistStr), AppResources.ErrorStr, 
                             MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, AppUtils.MessageBoxOption, false);
@@ -202,13 +202,15 @@ namespace BRIRARIA.HardwareManager
                             // the stored item.
                             hg.IsForHardware = chkHardwareGroups.Checked;
                             // Up to five attempts, with a one-second pause after each failure.
-                            // After the fifth failure the loop ends without raising, and the log
-                            // entry below is still written.
+                            // After the fifth failure the loop ends without raising; the user is
+                            // told and no log entry is written.
+                            bool saved = false;
                             for (int j = 0; j < 5; j++)
                             {
                                 try
                                 {
                                     eosdb.SubmitChanges();
+                                    saved = true;
                                     break;
                                 }
                                 catch (Exception)
@@ -216,7 +218,11 @@ namespace BRIRARIA.HardwareManager
                                     System.Threading.Thread.Sleep(1000);
                                 }
                             }
-                            if (AppUtils.LoggingEvents)
+                            if (!saved)
+                            {
+                                PelriLio.MessageBox.Show(AppResources.ErrorStr, false);
+                            }
+                            else if (AppUtils.LoggingEvents)
                             {
                                 AppUtils.RegisterLog(string.Format("{0} -> {3} {1}, {4} {2} ", AppResources.EditGroup, oldGroupName, hg.HardwareGroupName, AppResources.HardwareGroupNameOldWithColonStr, AppResources.HardwareGroupNameNewWithColonStr));
                             }
@@ -231,12 +237,14 @@ namespace BRIRARIA.HardwareManager
                         hg.IsForHardware = chkHardwareGroups.Checked;
                         // The same bounded retry as for edits, with the insert queued inside each
                         // attempt.
+                        bool saved = false;
                         for (int j = 0; j < 5; j++)
                         {
                             try
                             {
                                 eosdb.HardwareGroups.InsertOnSubmit(hg);
                                 eosdb.SubmitChanges();
+                                saved = true;
                                 break;
                             }
                             catch (Exception)
@@ -244,7 +252,11 @@ namespace BRIRARIA.HardwareManager
                                 System.Threading.Thread.Sleep(1000);
                             }
                         }
-                        if (AppUtils.LoggingEvents)
+                        if (!saved)
+                        {
+                            PelriLio.MessageBox.Show(AppResources.ErrorStr, false);
+                        }
+                        else if (AppUtils.LoggingEvents)
                         {
                             AppUtils.RegisterLog(string.Format("{0} -> {2} {1} ", AppResources.CreateGroup, hg.HardwareGroupName, AppResources.HardwareGroupNameWithColonStr));
                         }
