@@ -399,8 +399,8 @@ namespace BRIRARIA.HardwareManager
                 return;
             }
 
-            // The device object is built only when none exists. Each test ends by disconnecting
-            // and clearing it, so every test connects afresh.
+            // The device object is built only when none exists. A failed test and any settings
+            // change disconnect and clear it, so every test connects afresh.
             if (_mode == FrmIpAddressModeType.G4Device && _gate == null)
             {
                 _gate = new GateControler(G4DeviceIpAddress.Text.Trim(), Convert.ToInt32(numG4DevicePort.Text), 3000);
@@ -468,8 +468,11 @@ namespace BRIRARIA.HardwareManager
             if (status != null && _mode == FrmIpAddressModeType.G4Device)
                 btnG4DeviceSendCommand.Enabled = isReady && status.ToLower().Contains("gc");
 
-            _gate?.Disconnect();
-            _gate = null;
+            if (!btnG4DeviceSendCommand.Enabled)
+            {
+                _gate?.Disconnect();
+                _gate = null;
+            }
 
             _clock?.Disconnect();
             _clock = null;
