@@ -42,6 +42,7 @@ namespace BRIRARIA.HardwareManager
 
         private void AddClocksToEosdb()
         {
+            var workStarted = false;
             try
             {
                 if (SelectedClocksListBox.Items.Count == 0) return;
@@ -63,6 +64,7 @@ namespace BRIRARIA.HardwareManager
                 if (_ds.Tables[0].Rows.Count > 0)
                 {
                     AppUtils.BeginApplicationWork(AppResources.LoadingHardwaresFromWinkartStr, _ds.Tables[0].Rows.Count);
+                    workStarted = true;
                     using (var brirariaDB = DALUtils.CreateNewEOSDB(false))
                     {
                         var repeated = false;
@@ -234,6 +236,10 @@ namespace BRIRARIA.HardwareManager
             catch (Exception e1)
             {
                 var message = e1.Message;
+                if (workStarted) AppUtils.EndApplicationWork();
+                PelriLio.MessageBox.Show(message, AppResources.SystemMessage,
+                                MessageBoxButtons.OK, MessageBoxIcon.Error,
+                                MessageBoxDefaultButton.Button1, AppUtils.MessageBoxOption, false);
             }
         }
 
