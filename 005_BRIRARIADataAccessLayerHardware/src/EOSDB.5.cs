@@ -223,8 +223,8 @@ namespace BRIRARIA.DataAccessLayer.Hardware
 
         #region Schema probes
         /// <summary>
-        /// True when the database still lacks the table or view (empty column name) or the column
-        /// of it, i.e. when the structure check has to run.
+        /// True when the database has the table or view (empty column name) or the column of it;
+        /// false when it lacks it or the probe fails.
         /// </summary>
         public bool CheckColumnInViewOfTable(string tableOrViewName, string columnName)
         {
@@ -233,27 +233,26 @@ namespace BRIRARIA.DataAccessLayer.Hardware
                 int count = string.IsNullOrEmpty(columnName)
                     ? ExecuteQuery<int>("SELECT COUNT(*) FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME = {0}", tableOrViewName).First()
                     : ExecuteQuery<int>("SELECT COUNT(*) FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = {0} AND COLUMN_NAME = {1}", tableOrViewName, columnName).First();
-                return count == 0;
+                return count > 0;
             }
             catch
             {
-                return true;
+                return false;
             }
         }
 
         /// <summary>
-        /// True when the database still lacks the function, i.e. when the structure check has to
-        /// run.
+        /// True when the database has the function; false when it lacks it or the probe fails.
         /// </summary>
         public bool CheckFunctionExists(string functionName)
         {
             try
             {
-                return ExecuteQuery<int>("SELECT COUNT(*) FROM INFORMATION_SCHEMA.ROUTINES WHERE ROUTINE_NAME = {0}", functionName).First() == 0;
+                return ExecuteQuery<int>("SELECT COUNT(*) FROM INFORMATION_SCHEMA.ROUTINES WHERE ROUTINE_NAME = {0}", functionName).First() > 0;
             }
             catch
             {
-                return true;
+                return false;
             }
         }
         #endregion

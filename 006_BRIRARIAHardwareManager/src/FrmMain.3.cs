@@ -118,10 +118,10 @@ namespace BRIRARIA.HardwareManager
                     () => { return brirariaDb.CheckColumnInViewOfTable("ClockRecord", "StatusForClientele"); },
                     () => { return brirariaDb.CheckColumnInViewOfTable("UserHardwareDumpRecords", "StatusForClientele"); },
                 };
-                // Any() stops at the first check that returns true, so later checks do not run
-                // once one has passed. The result becomes the needUpdate flag passed to every
+                // Any() stops at the first check that returns false, so later checks do not run
+                // once one object is found missing. The result becomes the needUpdate flag passed to every
                 // EOSDB built from it.
-                return listToCheck.Any(check => check());
+                return listToCheck.Any(check => !check());
             }
         }
 
