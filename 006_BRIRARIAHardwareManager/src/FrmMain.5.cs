@@ -209,7 +209,7 @@ namespace BRIRARIA.HardwareManager
                 while (!_isClosing)
                 {
                     var timeDifference = DateTime.Now.Subtract(_lastRunTime);
-                    if ((!_updateSettingInProgress && isForFirstTime) || timeDifference.TotalSeconds >= 1800000)
+                    if ((!_updateSettingInProgress && isForFirstTime) || timeDifference.TotalMilliseconds >= 1800000)
                     {
                         DownloadWinServiceUpdates();
                         isForFirstTime = false;
@@ -230,7 +230,7 @@ namespace BRIRARIA.HardwareManager
             while (!_isClosing)
             {
                 var timeDifference = DateTime.Now.Subtract(_lastRunTimeForStEliteFirmwareUpdate);
-                if (isForFirstTime || timeDifference.TotalSeconds >= 2400000)
+                if (isForFirstTime || timeDifference.TotalMilliseconds >= 2400000)
                 {
                     CheckForEliteFirmwareUpdateSetting(ref isForFirstTime);
                 }
