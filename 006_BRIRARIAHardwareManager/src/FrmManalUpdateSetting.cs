@@ -96,7 +96,13 @@ namespace BRIRARIA.HardwareManager
                 }
                 // Characters 8 to 17 of the name become the version, with underscores turned to
                 // dots: "Manager_1_2_3_4567.zip" gives "1.2.3.4567". A name shorter than 18
-                // characters throws here.
+                // characters is rejected.
+                if (fileName.Length < 18)
+                {
+                    fileName = string.Empty;
+                    managerModifiDateTime = DateTime.MinValue;
+                    return null;
+                }
                 fileVersion = fileName.Substring(8, 10).Replace("_", ".");
                 return File.ReadAllBytes(dlg.FileName);
             }
