@@ -223,6 +223,20 @@ namespace BRIRARIA.HardwareManager
 
             using (var brirariaDb = DALUtils.CreateNewEOSDB())
             {
+                // The connection is opened here so that the delete and the inserts share one
+                // transaction; it is closed again when the save ends.
+                try
+                {
+                    brirariaDb.Connection.Open();
+                }
+                catch (Exception exc)
+                {
+                    PelriLio.MessageBox.Show(exc.Message, false);
+                    return;
+                }
+                var transaction = brirariaDb.Connection.BeginTransaction();
+                brirariaDb.Transaction = transaction;
+
                 // Runs before the new rows are queued; the inserted rows carry AddedManual =
                 // false, while added or edited entries are saved with true.
                 brirariaDb.DeleteOfficalHolidaysAutoAddedRecord();
@@ -238,21 +252,28 @@ namespace BRIRARIA.HardwareManager
                     brirariaDb.OfficialHolidays.InsertOnSubmit(offHolidayNew);
                 }
                 // Up to five attempts, one second apart, on the UI thread. After the fifth failure
-                // the method returns without saving and shows nothing.
+                // the delete and inserts are rolled back together and the last error is shown.
+                Exception lastError = null;
                 for (int tryCounter = 0; tryCounter < 5; tryCounter++ )
                 {
                     try
                     {
                         
                         brirariaDb.SubmitChanges();
+                        transaction.Commit();
+                        brirariaDb.Connection.Close();
                         return;
                     }
-                    catch (Exception)
+                    catch (Exception exc)
                     {
+                        lastError = exc;
                         System.Threading.Thread.Sleep(1000);
                     }
                     
                 }
+                transaction.Dispose();
+                brirariaDb.Connection.Close();
+                PelriLio.MessageBox.Show(lastError.Message, false);
             }
         }
         private static CalendarDayTypeDetail[] OfficialHolidays(EtsTimeAttendanceExport.EtsTimeAttendanceServiceReference.CalendarType calendarType)
