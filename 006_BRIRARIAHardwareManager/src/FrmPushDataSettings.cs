@@ -72,6 +72,7 @@ namespace BRIRARIA.HardwareManager
             }
             var currSetting = (MultiServiceSetting)cmbServiceList.SelectedItem;
             cmbServiceList.Tag = currSetting.Id;
+            ClearItems();
             // تمامی تنظیمات انتقال اطلاعات از دستگاه ها توسط کلاینت را خوانده و نمایش می دهیم
             var items = currSetting.ClockPushDatas.Split(new[] { ',' });
             if (items.Length == 0) return;
@@ -119,12 +120,16 @@ namespace BRIRARIA.HardwareManager
 
         private void ClearItems()
         {
-            // Only check boxes are reset. Port text boxes keep their last values.
+            // Check boxes are reset, and port text boxes return to their default port from Tag.
             foreach (var control in pnlClientModeItems.Controls)
             {
                 if (control is CheckBox check)
                 {
                     check.Checked = false;
+                }
+                else if (control is TextBox port)
+                {
+                    port.Text = port.Tag?.ToString() ?? string.Empty;
                 }
             }
         }
@@ -142,18 +147,27 @@ namespace BRIRARIA.HardwareManager
                     }
                     // SubmitChanges is tried up to five times, one second apart, stopping at the
                     // first success.
+                    bool saved = false;
+                    string lastError = null;
                     for (int i = 0; i < 5; i++)
                     {
                         try
                         {
                             brirariaDb.SubmitChanges();
+                            saved = true;
                             break;
                         }
                         catch (Exception x)
                         {
                             var err = x.Message;
+                            lastError = err;
                             System.Threading.Thread.Sleep(1000);
                         }
+                    }
+                    if (!saved)
+                    {
+                        updatedDb = false;
+                        PelriLio.MessageBox.Show(lastError, AppResources.ErrorStr, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1, AppUtils.MessageBoxOption);
                     }
                 }
             }
