@@ -193,7 +193,7 @@ namespace BRIRARIA.HardwareManager
                 {
                     conn.Open();
                     var adapter = new SqlDataAdapter(cmd);
-                    var table = new DataTable();
+                    var table = _dtSendSmsHistory.Clone();
                     adapter.Fill(table);
 
                     foreach (DataRow row in table.Rows)
@@ -202,13 +202,17 @@ namespace BRIRARIA.HardwareManager
                         // the original value for filtering.
                         if (row["SendingTime"] != DBNull.Value)
                         {
-                            DateTime miladiDate = (DateTime)row["SendingTime"];
+                            DateTime miladiDate = (DateTime)row["SendingTimeMiladi"];
                             row["SendingTime"] = ToJalali(miladiDate);
                         }
                     }
                     // The grid is bound through _bindingSource, because DoSearch filters it.
                     _bindingSource.DataSource = table;
                     dgSendSmsHistory.DataSource = _bindingSource;
+                    for (int i = 0; i < dgSendSmsHistory.Columns.Count; i++)
+                        dgSendSmsHistory.Columns[i].HeaderText = table.Columns[dgSendSmsHistory.Columns[i].DataPropertyName].Caption;
+                    dgSendSmsHistory.Columns["Id"].Visible = false;
+                    dgSendSmsHistory.Columns["SendingTimeMiladi"].Visible = false;
 
                     lblRecordCount.Text = dgSendSmsHistory.RowCount.ToString();
 
