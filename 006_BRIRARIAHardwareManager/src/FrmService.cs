@@ -1699,7 +1699,7 @@ namespace BRIRARIA.HardwareManager
         }
         /// <summary>
         /// Reloads the last 48 hours of records into the grid, then fills in names, states and
-        /// dates on a background task.
+        /// dates on the UI thread.
         /// </summary>
         private void LoadOldIOs(bool onlyRefresh = false)
         {
@@ -1723,7 +1723,7 @@ namespace BRIRARIA.HardwareManager
                 }
                 catch { }
 
-                // Cleared before the background task starts. Setting it again stops that task at
+                // Cleared before the enrichment loop starts. Setting it again stops that loop at
                 // its next row.
                 GridLineDataGridView.IsFilterRemoved = false;
 
@@ -1759,7 +1759,7 @@ namespace BRIRARIA.HardwareManager
                         statusForClientele = ",A.StatusForClientele ";
                     }
                     // The aliases match the _dtIOs column names, so Fill maps by name. UserNo,
-                    // UserName and IOState start empty and are filled in by the task below. The
+                    // UserName and IOState start empty and are filled in by the loop below. The
                     // record time lands in the string DateTime column.
                     SqlDataAdapter sda = new SqlDataAdapter("Select A.HardwareId,'' userNo,'' UserName,A.RecordDateTime DateTime,'' IOState,"
                         + "A.RecordId CardNo,B.HardwareName,A.Limited " + statusForClientele + "From [ClockRecord4Monitoring] A,[Hardware] B "
@@ -1790,10 +1790,10 @@ namespace BRIRARIA.HardwareManager
                 UserData userData = null;
                 {
                     if (_dtIOs?.Rows.Count == 0) return;
-                    // Rows are enriched one by one on a background task, so this method returns
-                    // while names, states and dates are still being filled in. The loop stops when
-                    // the filter is removed, the grid empties, or the IO list is hidden.
-                    Task.Factory.StartNew(() =>
+                    // Rows are enriched one by one on the UI thread, which keeps responding
+                    // through DoEvents. The loop stops when the filter is removed, the grid
+                    // empties, or the IO list is hidden.
+                    Invoke(new Action(() =>
                     {
                         if (_dtIOs?.Rows.Count == 0) return;
                         for (int i = 0; i < _dtIOs.Rows.Count; i++)
@@ -1806,9 +1806,9 @@ namespace BRIRARIA.HardwareManager
                             // PrepareiosGridView: 1 UserNo, 2 UserName, 3 DateTime, 5 CardNo.
                             var cardNo = (long)_dtIOs.Rows[i][5];
                             // The DateTime column is a string, so the stored value is parsed back
-                            // with the invariant culture. The display format is applied at the end
+                            // with the table's culture. The display format is applied at the end
                             // of the loop.
-                            DateTime cardDateTime = Convert.ToDateTime((_dtIOs.Rows[i][3]).ToString().Trim(), CultureInfo.InvariantCulture);
+                            DateTime cardDateTime = Convert.ToDateTime((_dtIOs.Rows[i][3]).ToString().Trim(), _dtIOs.Locale);
                             var userDataFound = false;
                             IOType ioType = IOType.Unknown;
                             // The cache is used only in WinKart mode; other modes query again for
@@ -1857,8 +1857,8 @@ namespace BRIRARIA.HardwareManager
                                     ioType = GetUserIoType(userData.UserNo?.Replace("\r\n", string.Empty), cardDateTime);
                                 }
                                 var ioStateStr = string.Empty;
-                                // The loop runs off the UI thread. That thread's UI culture
-                                // decides which language the AppResources strings come in.
+                                // The current thread's UI culture decides which language the
+                                // AppResources strings come in.
                                 SetCultureInfo();
                                 switch (ioType)
                                 {
@@ -1892,7 +1892,7 @@ namespace BRIRARIA.HardwareManager
                             AppUtils.DoApplicationProgress(1);
                             Application.DoEvents();
                         }
-                    });
+                    }));
                 }
                 AppUtils.EndApplicationWork();
 
