@@ -298,9 +298,10 @@ namespace BRIRARIA.HardwareManager
 
         private void BtnConnectionWizardClick(object sender, EventArgs e)
         {
-            _userDataConnectionString = GetConnectionString(true);
-            if (!string.IsNullOrEmpty(_userDataConnectionString))
+            var connStr = GetConnectionString(true);
+            if (!string.IsNullOrEmpty(connStr))
             {
+                _userDataConnectionString = connStr;
                 userDataConnectionString.Text = ExtractServerAndDbName(_userDataConnectionString);
             }
         }
@@ -361,7 +362,9 @@ namespace BRIRARIA.HardwareManager
 
         private void btnConnectionWizardParking_Click(object sender, EventArgs e)
         {
-            _parkingConnectionString = GetConnectionString(true, false, true);
+            var connStr = GetConnectionString(true, false, true);
+            if (string.IsNullOrEmpty(connStr)) return;
+            _parkingConnectionString = connStr;
             parkingConnectionString.Text = ExtractServerAndDbName(_parkingConnectionString);
         }
 
@@ -677,8 +680,9 @@ namespace BRIRARIA.HardwareManager
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception error)
             {
+                PelriLio.MessageBox.Show(error.Message, AppResources.ErrorStr, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1, AppUtils.MessageBoxOption);
             }
         }
 
