@@ -609,7 +609,8 @@ namespace BRIRARIA.HardwareManager
             };
 
             int loginPassword = 1;
-            int.TryParse(hardware.LoginPassword, out loginPassword);
+            if (!int.TryParse(hardware.LoginPassword, out loginPassword))
+                loginPassword = 1;
             BrirariaClocks.Device device = new BrirariaClocks.EClock_E500(connection, loginPassword,hardware.DeviceId);
 
             HardwareConnection hardwareConnection = new HardwareConnection()
@@ -1012,6 +1013,7 @@ namespace BRIRARIA.HardwareManager
                             if (!DeleteUserFromDevice(burntIdList, device))
                             {
                                 lblResultMessage.Text = Common.Message_DeleteUserFromDeviceFailed;
+                                message = Common.Message_DeleteUserFromDeviceFailed;
                                 AppUtils.Log(string.Format("{0}-> burnt card count : {1} \r\n HardwareId: {2} \r\n", Common.Message_DeleteUserFromDeviceFailed, burntResultList.Count, hardwareId));
                                 return;
                             }
@@ -1079,10 +1081,9 @@ namespace BRIRARIA.HardwareManager
                     // every send and history write for this hardware without a message.
                     if (cards.Count > 0 && cards.Count == cardNeededCount)
                     {
-                        // The batch stays 1 unless InsertBulkCardsForClientele runs and writes its
-                        // own number through the out parameter. With existing history or in
-                        // API-only mode the insert is short-circuited away.
-                        batchNumber = 1;
+                        // batchNumber is the reused batch's number, or the one
+                        // InsertBulkCardsForClientele writes through the out parameter. With
+                        // existing history or in API-only mode the insert is short-circuited away.
                         if (historyIsExists || sendType == SendType.API || _brirariaDb.InsertBulkCardsForClientele(cards, out batchNumber))
                         {
                             DateTime sendDateTime = DateTime.Now;
@@ -1124,6 +1125,14 @@ namespace BRIRARIA.HardwareManager
                             else if (devicesIsSend && !sendApiResult && sendType != SendType.DEVICE)
                             {
                                 message = "ارسال کارت(ها) به دستگاه با موفقیت انجام شد. ولی ارسال کارت(ها) به سیستم ارباب رجوع، با خطا مواجه شد";
+                            }
+                            else if (!sendApiResult && sendType == SendType.API)
+                            {
+                                message = "ارسال کارت(ها) به سیستم ارباب رجوع، با خطا مواجه شد";
+                            }
+                            else if (!sendApiResult && !devicesIsSend)
+                            {
+                                message = "ارسال کارت(ها) به سیستم ارباب رجوع و دستگاه، با خطا مواجه شد";
                             }
                         }
                         else
