@@ -395,7 +395,16 @@ namespace BRIRARIA.HardwareManager
                                                                                       && myRows.Field<long>("LastUpdateDateTime") <= Convert.ToInt64(_LogEndDateTime.ToString("yyyyMMdd"))).CopyToDataTable(dataView.Table, LoadOption.OverwriteChanges);
                 // Rebinding to the filtered view replaces the full table as the grid's source
                 // until the next search.
+                dataView.Sort = "LastUpdateDateTime desc";
                 dgShowFirmwareUpdateHistories.DataSource = dataView;
+                for (int index = 0; index < dgShowFirmwareUpdateHistories.Columns.Count; index++)
+                {
+                    dgShowFirmwareUpdateHistories.Columns[index].HeaderText = _dtShowFirmwareUpdateStatus.Columns[index].Caption;
+                    dgShowFirmwareUpdateHistories.Columns[index].SortMode = DataGridViewColumnSortMode.Automatic;
+                    dgShowFirmwareUpdateHistories.Columns[index].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
+                }
+                if (dgShowFirmwareUpdateHistories.Columns.Contains("LastUpdateDateTime"))
+                    dgShowFirmwareUpdateHistories.Columns["LastUpdateDateTime"].Visible = false;
 
                 recordsCount = dataView.Count;
 
