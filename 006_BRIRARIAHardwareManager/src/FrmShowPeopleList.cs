@@ -376,13 +376,20 @@ namespace BRIRARIA.HardwareManager
     {
       //update database
 
+      long personCode;
+      if (!long.TryParse(txtPersonCode.Text, out personCode))
+      {
+        MessageBox.Show(AppResources.InputDataAreInvalid, @"پیغام سیستم", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        return;
+      }
+
       using (var brirariaDB = DALUtils.CreateNewEOSDB(false))
       {
         // _changeMode is set only by the Add and Edit buttons. Any other value submits nothing and
         // just reloads.
         if (_changeMode.Equals("New"))
         {
-          var personItem = brirariaDB.PersonItems.FirstOrDefault(personItems => personItems.PersonCode.Equals(txtPersonCode.Text.Trim()));
+          var personItem = brirariaDB.PersonItems.FirstOrDefault(personItems => personItems.PersonCode == personCode);
           if (personItem != null)
           {
             MessageBox.Show(@"کد تکراری است", @"پیغام سیستم", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -396,7 +403,7 @@ namespace BRIRARIA.HardwareManager
             ParentMobile1 = txtMobile1.Text.Trim(),
             ParentMobile2 = txtMobile2.Text.Trim(),
             ParentMobile3 = txtMobile3.Text.Trim(),
-            PersonCode = Convert.ToInt64(txtPersonCode.Text),
+            PersonCode = personCode,
             PersonImage = btnChoosePicture.Tag != null ? (byte[])btnChoosePicture.Tag : null,
             Section = txtSection.Text.Trim(),
             SmsPermission = chkSmsPermission.Checked,
@@ -412,7 +419,7 @@ namespace BRIRARIA.HardwareManager
             return;
           // The row being edited is excluded, so saving a person with their own unchanged code is
           // not reported as a duplicate.
-          var existPersonCode = brirariaDB.PersonItems.FirstOrDefault(personItems => personItems.PersonCode.Equals(txtPersonCode.Text.Trim()) && personItems.Id != _currentId);
+          var existPersonCode = brirariaDB.PersonItems.FirstOrDefault(personItems => personItems.PersonCode == personCode && personItems.Id != _currentId);
           if (existPersonCode != null)
           {
             MessageBox.Show(@"کد تکراری است", @"پیغام سیستم", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -427,7 +434,7 @@ namespace BRIRARIA.HardwareManager
             currentPersonItem.ParentMobile1 = txtMobile1.Text.Trim();
             currentPersonItem.ParentMobile2 = txtMobile2.Text.Trim();
             currentPersonItem.ParentMobile3 = txtMobile3.Text.Trim();
-            currentPersonItem.PersonCode = Convert.ToInt64(txtPersonCode.Text);
+            currentPersonItem.PersonCode = personCode;
             // A null Tag clears the stored photo. FillPersonItems puts the row's bytes into Tag,
             // so an unchanged photo is written back as it was.
             currentPersonItem.PersonImage = btnChoosePicture.Tag != null ? (byte[])btnChoosePicture.Tag : null;
@@ -656,9 +663,8 @@ namespace BRIRARIA.HardwareManager
       {
         using (var brirariaDB = DALUtils.CreateNewEOSDB(false))
         {
-          // The row is found by the code in the edit box, so that box must still hold the selected
-          // person's code.
-          var currentPersonItem = brirariaDB.PersonItems.FirstOrDefault(personItems => personItems.PersonCode.Equals(txtPersonCode.Text.Trim()));
+          // The row is found by the Id of the selected person.
+          var currentPersonItem = brirariaDB.PersonItems.FirstOrDefault(personItems => personItems.Id == _currentId);
           if (currentPersonItem == null)
           {
             return;
