@@ -130,6 +130,7 @@ namespace BRIRARIA.HardwareManager
         private void btnOk_Click(object sender, EventArgs e) {
             // While either text is still the "-" placeholder, SmsConfigSetting is left unset.
             if (lblTitleInput.Text.Equals("-") || lblTitleOutput.Text.Equals("-")) {
+                DialogResult = DialogResult.None;
                 return;
             }
             SmsConfigSetting = new SmsConfig {
