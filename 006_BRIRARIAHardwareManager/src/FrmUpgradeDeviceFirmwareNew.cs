@@ -213,6 +213,7 @@ namespace BRIRARIA.HardwareManager
                         return false;
 
                     result.HardwareSelectedCount = hardwareUpdateSetting.HardwareSelectedCount;
+                    result.MultiServiceSettingId = hardwareUpdateSetting.MultiServiceSettingId;
                     result.HardwareTypesName = hardwareUpdateSetting.HardwareTypesName;
                     result.UpdateStartTime = hardwareUpdateSetting.UpdateStartTime;
                     result.UpdateEndTime = hardwareUpdateSetting.UpdateEndTime;
@@ -459,10 +460,11 @@ namespace BRIRARIA.HardwareManager
                         // one needs its Id.
                         if (hasSettingAdded && _selectedClock != null && _selectedClock.Count > 0)
                         {
+                            hasClockAdded = true;
                             foreach (vwHardware item in _selectedClock)
                             {
                                 HardwareUpdateSetting_Detail hardwareUpdateSettingDetail = GetHardwareUpdateSettingDetail(hardwareUpdateSetting.Id, item.HardwareId);
-                                hasClockAdded = AddDeleteNewItemDetail(hardwareUpdateSettingDetail);
+                                hasClockAdded = AddDeleteNewItemDetail(hardwareUpdateSettingDetail) && hasClockAdded;
                             }
                             hasError = !hasClockAdded;
                         }
@@ -483,10 +485,11 @@ namespace BRIRARIA.HardwareManager
 
                         if (EditItem(hardwareUpdateSetting) && _selectedClock != null && _selectedClock.Count > 0)
                         {
+                            hasClockAdded = true;
                             foreach (vwHardware item in _selectedClock)
                             {
                                 HardwareUpdateSetting_Detail hardwareUpdateSettingDetail = GetHardwareUpdateSettingDetail(hardwareUpdateSetting.Id, item.HardwareId);
-                                hasClockAdded = AddDeleteNewItemDetail(hardwareUpdateSettingDetail);
+                                hasClockAdded = AddDeleteNewItemDetail(hardwareUpdateSettingDetail) && hasClockAdded;
                             }
 
                             hasError = !hasClockAdded;
