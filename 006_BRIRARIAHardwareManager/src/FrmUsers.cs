@@ -246,7 +246,8 @@ namespace BRIRARIA.HardwareManager
                     newRow["UserId"] = usr.UserId;
                     newRow["UserName"] = usr.UserName;
                     newRow["ManagerLastVersion"] = usr.ManagerLastVersion;
-                    newRow["AliasName"] = brirariaDB.MultiServiceSettings.FirstOrDefault(n => n.Id == usr.MultiServiceSettingId).AliasName.Trim();
+                    MultiServiceSetting serviceSetting = brirariaDB.MultiServiceSettings.FirstOrDefault(n => n.Id == usr.MultiServiceSettingId);
+                    newRow["AliasName"] = serviceSetting != null && serviceSetting.AliasName != null ? serviceSetting.AliasName.Trim() : string.Empty;
                     newRow["LastLoginDateTime"] = usr.LastLoginDateTime.ToString(AppResources.DateTimeFormatStr);
                     newRow["IsActive"] = usr.IsActive;
                     dtUsers.Rows.Add(newRow);
@@ -688,20 +689,26 @@ namespace BRIRARIA.HardwareManager
                 }
 
                 //submit changes to db server and return UsertId parameter
+                Exception submitError = null;
                 for (int i = 0; i < 5; i++)
                 {
                     try
                     {
                         brirariaDB.SubmitChanges();
+                        submitError = null;
                         break;//break if everything is OK
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        submitError = ex;
                         System.Threading.Thread.Sleep(1000);//sleep for one second and continue loop
                     }
                 }
 
-                if (AppUtils.LoggingEvents)
+                if (submitError != null)
+                    PelriLio.MessageBox.Show(submitError.Message, AppResources.ErrorStr, MessageBoxButtons.OK,
+                        MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, AppUtils.MessageBoxOption);
+                else if (AppUtils.LoggingEvents)
                     using (DALUtils.CreateNewEOSDB())
                         AppUtils.RegisterLog(String.Format("{0} -> " + AppResources.UserNameWithColonStr + " {1}, " + AppResources.UserTypeWithColonStr + " {2}, " + AppResources.StateWithColonStr + " {3} ",
                             _inEditMode ? AppResources.EditUserStr : AppResources.NewUserStr, user.UserName, AppUtils.GetUserType(user), user.IsActive ? AppResources.ActivateStr : AppResources.DeactivateStr));
