@@ -337,6 +337,8 @@ namespace BRIRARIA.HardwareManager
                         }
                         catch (Exception)
                         {
+                            if (i == 4)
+                                throw;
                             System.Threading.Thread.Sleep(1000);
                         }
                     }
