@@ -105,7 +105,7 @@ namespace BRIRARIA.HardwareManager
             }
             else if (numMaxCreateCardNum.Value > val)
             {
-                numMaxCreateCardNum.Value = (decimal)val;
+                numMaxCreateCardNum.Maximum = (decimal)val;
             }
             else
             {
@@ -136,7 +136,7 @@ namespace BRIRARIA.HardwareManager
             }
             else if (numMaxCreateCardNum.Value > val)
             {
-                numMaxCreateCardNum.Value = (decimal)val;
+                numMaxCreateCardNum.Maximum = (decimal)val;
             }
             else
             {
@@ -238,7 +238,8 @@ namespace BRIRARIA.HardwareManager
             }
             catch (Exception ex)
             {
-
+                grpClientele.Enabled = false;
+                MessageBox.Show(ex.Message);
             }
             return null;
         }
