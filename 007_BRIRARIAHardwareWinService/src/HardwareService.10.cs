@@ -371,12 +371,12 @@ namespace BRIRARIA.Hardware.WinService
                 IsDeath = false,
                 HardWareSerial = string.Empty,
             };
-            // myClock is a new object, so Remove only drops that same instance; stale entries with
-            // the same IP are not removed here, and the Add check below then finds the stale
-            // entry.
+            // Dead or disconnected entries with the same IP are removed here, so the Add check
+            // below can then add the new clock.
             if (ClientStFaceZClockList.Any(n => ((TCPIPConnection)(n.Clock.Connection)).IP == ((TCPIPConnection)(((StFaceZ)myClock.Clock).Connection)).IP
                                                    && (n.IsDeath || (!n.IsDeath && !((TCPIPConnection)n.Clock.Connection).Connected))))
-                ClientStFaceZClockList.Remove(myClock);
+                ClientStFaceZClockList.RemoveAll(n => ((TCPIPConnection)(n.Clock.Connection)).IP == ((TCPIPConnection)(((StFaceZ)myClock.Clock).Connection)).IP
+                                                   && (n.IsDeath || (!n.IsDeath && !((TCPIPConnection)n.Clock.Connection).Connected)));
 
             // Only one StFaceZ entry per IP address is kept.
             if (!ClientStFaceZClockList.Any(n => ((TCPIPConnection)(n.Clock.Connection)).IP == ((TCPIPConnection)(((StFaceZ)myClock.Clock).Connection)).IP))
@@ -731,12 +731,12 @@ namespace BRIRARIA.Hardware.WinService
             var tkc = Environment.TickCount;
             // Environment.TickCount is a signed int that wraps after about 24.9 days of uptime;
             // when the current tick is below the stored one, the elapsed time is taken as the
-            // distance to int.MaxValue plus the current tick. Example: last = 2147480000, now =
-            // 5000 gives 3647 + 5000 = 8647 ms. If both ticks are equal, must stays false.
+            // wrapped difference of the two ticks. Example: last = 2147480000, now =
+            // -2147480000 gives 7296 ms. If both ticks are equal, must stays false.
             if (tkc > _lastReadDateTimeTickCount)
                 must = (tkc - _lastReadDateTimeTickCount) >= _nextRefreshTickCount;
             else if (tkc < _lastReadDateTimeTickCount)
-                must = ((int.MaxValue - _lastReadDateTimeTickCount) + tkc) >= _nextRefreshTickCount;
+                must = unchecked((uint)(tkc - _lastReadDateTimeTickCount)) >= _nextRefreshTickCount;
 
             if (must)
             {
@@ -760,7 +760,7 @@ namespace BRIRARIA.Hardware.WinService
                        _nextRefreshTickCountForAutomaticAdjustDateTime;
             else if (tkc < _lastReadDateTimeTickCountForAutomaticAdjustDateTime)
                 must =
-                    ((int.MaxValue - _lastReadDateTimeTickCountForAutomaticAdjustDateTime) + tkc) >=
+                    unchecked((uint)(tkc - _lastReadDateTimeTickCountForAutomaticAdjustDateTime)) >=
                     _nextRefreshTickCountForAutomaticAdjustDateTime;
 
             if (must)
@@ -783,7 +783,7 @@ namespace BRIRARIA.Hardware.WinService
             if (tkc > _lastReadDateTimeTickCount)
                 must = (tkc - _lastReadDateTimeTickCount) >= CheckDateTimeTickCount;
             else if (tkc < _lastReadDateTimeTickCount)
-                must = ((int.MaxValue - _lastReadDateTimeTickCount) + tkc) >= CheckDateTimeTickCount;
+                must = unchecked((uint)(tkc - _lastReadDateTimeTickCount)) >= CheckDateTimeTickCount;
             return must;
         }
 
@@ -800,7 +800,7 @@ namespace BRIRARIA.Hardware.WinService
             if (tkc > wkd.LastGetRecordTickCount)
                 must = (tkc - wkd.LastGetRecordTickCount) >= RunWinKartIdleTime;
             else if (tkc < wkd.LastGetRecordTickCount)
-                must = ((int.MaxValue - wkd.LastGetRecordTickCount) + tkc) >= RunWinKartIdleTime;
+                must = unchecked((uint)(tkc - wkd.LastGetRecordTickCount)) >= RunWinKartIdleTime;
             return must;
         }
     }
