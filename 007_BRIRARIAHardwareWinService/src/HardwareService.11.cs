@@ -207,6 +207,11 @@ namespace BRIRARIA.Hardware.WinService
                             // 500; BETWEEN ranges do not.
                             if (!_continue || wkd.Canceled || clRecountToIISP2 >= 500 || i + 1 >= clockRecords.Count)
                             {
+                                if (cr1EndId != -1)
+                                {
+                                    if (q2.Length != 0) q2.Append(" OR ");
+                                    q2.Append("ClockRecordId Between " + cr1EndId + " AND " + crIdLast);
+                                }
                                 q1.Append(")");
                                 using (var conIn = new SqlConnection(_appConnectionString))
                                 {
@@ -215,9 +220,8 @@ namespace BRIRARIA.Hardware.WinService
                                     cmdIn.CommandText = "Update ClockRecord " +
                                                         "Set WinKartIISP1=1" + extraFieldIISP2;
                                     // The WHERE clause is built from whichever of the IN list and
-                                    // the BETWEEN ranges has content. If both are empty, the
-                                    // UPDATE has no WHERE clause and applies to every row in
-                                    // ClockRecord.
+                                    // the BETWEEN ranges has content. An open run is added to
+                                    // the BETWEEN ranges above, so one of them always has content.
                                     if (clRecountToIISP2 > 0)
                                     {
                                         cmdIn.CommandText += " Where ClockRecordId in" + q1;
@@ -356,11 +360,9 @@ namespace BRIRARIA.Hardware.WinService
                             if (flags[h1Index])
                                 avg += sump[h1Index, hardCount];
 
-                        // The sum is divided by the count of all devices, including disconnected
-                        // ones, so the threshold falls as more devices are offline. For example,
-                        // totals 4, 6 and 20 with four devices give an average of 7.5, which keeps
-                        // the first two.
-                        avg /= hardCount;
+                        // The sum is divided by the count of connected devices. For example,
+                        // totals 4, 6 and 20 give an average of 10, which keeps the first two.
+                        avg /= flags.Count(f => f);
                         for (var h1Index = 0; h1Index < hardCount; h1Index++)
                             if (flags[h1Index])
                                 flags[h1Index] = sump[h1Index, hardCount] <= avg;
