@@ -68,10 +68,12 @@ namespace BRIRARIA.Hardware.WinService
                             Logout(rt.RemoteEndPoint);
                             return;
                         case SocketRecordType.ChangeDbConnection:
+                            if (!_serviceUsers.Any(u => u.RemoteEndPoint == rt.RemoteEndPoint)) return;
                             SaveAppConnectionString(sr.Data);
                             _logProvider?.Log("change connString ended", LogLevel.Information);
                             return;
                         case SocketRecordType.SendValidCards:
+                            if (!_serviceUsers.Any(u => u.RemoteEndPoint == rt.RemoteEndPoint)) return;
                             StartSendingValidCards(sr.Data);
                             _logProvider?.Log("sending valid cards started", LogLevel.Information);
                             return;
