@@ -610,8 +610,7 @@ namespace BRIRARIA.Hardware.WinService
         }
         /// <summary>
         /// A hardwareId of 0 flags every thread as disabled; otherwise only threads with a matching
-        /// HardwareId are flagged. The capture-stop switch below runs for every thread in the list,
-        /// not only the selected ones.
+        /// HardwareId are flagged. The capture-stop switch below runs only for the selected threads.
         /// </summary>
         private async Task DisableHardwareManual(int hardwareId)
         {
@@ -623,8 +622,9 @@ namespace BRIRARIA.Hardware.WinService
                     disable = true;
                 else if (hardwareId == hardwareThread.HardwareId)
                     disable = true;
-                if (disable)
-                    hardwareThread.IsDisable = true;
+                if (!disable)
+                    continue;
+                hardwareThread.IsDisable = true;
 
                 //Check clock connected first and Start GetSerial
                 try
@@ -667,8 +667,7 @@ namespace BRIRARIA.Hardware.WinService
                 catch (Exception ex)
                 {
                     _logProvider?.Log(string.Format("DisableHardware StopCapture : \r\n {0} - hardwareType : {1}", ex.Message, hardwareThread.HardwareType), LogLevel.Error);
-                    // When the stop fails, the thread is marked disabled even if it was not the
-                    // one selected.
+                    // When the stop fails, the thread is still marked disabled.
                     hardwareThread.IsDisable = true;
                 }
             }
