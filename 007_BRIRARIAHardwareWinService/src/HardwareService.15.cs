@@ -91,7 +91,7 @@ namespace BRIRARIA.Hardware.WinService
                     HardwareType = e.HardwareType,
                     HardwareCode = e.HardwareCode,
                     HardwareName = e.HardwareName,
-                    DateTime = Convert.ToDateTime(e.DateTime.ToString("yyyy/MM/dd HH:mm:ss tt", ci))
+                    DateTime = Convert.ToDateTime(e.DateTime.ToString("yyyy/MM/dd HH:mm:ss tt", ci), ci)
                 };
                 // The dictionary indexer throws if the group id has no entry. The exception is
                 // then only logged, and no record is built for that event.
@@ -106,13 +106,13 @@ namespace BRIRARIA.Hardware.WinService
 
                     case HardwareStateType.GetDateTime:
                         hardwareData.HardwareState = HardwareState.GetDateTime;
-                        hardwareData.DateTime = Convert.ToDateTime(e.DateTime.ToString("yyyy/MM/dd HH:mm:ss tt", ci));
+                        hardwareData.DateTime = Convert.ToDateTime(e.DateTime.ToString("yyyy/MM/dd HH:mm:ss tt", ci), ci);
                         socketRecord.SocketRecordType = SocketRecordType.SendHardwareStatus;
                         break;
 
                     case HardwareStateType.SetDateTime:
                         hardwareData.HardwareState = HardwareState.SetDateTime;
-                        hardwareData.DateTime = Convert.ToDateTime(e.DateTime.ToString("yyyy/MM/dd HH:mm:ss tt", ci));
+                        hardwareData.DateTime = Convert.ToDateTime(e.DateTime.ToString("yyyy/MM/dd HH:mm:ss tt", ci), ci);
                         socketRecord.SocketRecordType = SocketRecordType.SendHardwareStatus;
                         break;
 
