@@ -67,7 +67,7 @@ namespace BRIRARIA.Hardware.WinService
                             byte[] updateServiceData = null;
                             var updateServiceDone = false;
                             string lockItems = null;
-                            var isServiceX64 = false;
+                            var isServiceX64 = Environment.Is64BitProcess;
 
                             // Any type value without a case here leaves updateQuery as the SELECT,
                             // which is then run through the non-query path with only @SetId bound.
