@@ -172,10 +172,10 @@ namespace BRIRARIA.Hardware.WinService
 
         private bool StopingHardwareThreads()
         {
-            // Returns false when no non-null worker is idle. A null list gives a null count, which
+            // Returns false when no non-null worker is running. A null list gives a null count, which
             // is not equal to 0, so the method goes on. The foreach below would then throw on the
             // null sequence.
-            if (HardwareThreads?.Count(i => i != null && !i.Started) == 0)
+            if (HardwareThreads?.Count(i => i != null && i.Started) == 0)
                 return false;
 
             var nItems = 0;
