@@ -101,13 +101,15 @@ namespace BRIRARIA.Hardware.WinService
                             // A successful submit leaves the loop at once, with no pause.
                             break;
                         }
-                        catch (Exception) { }
+                        catch (Exception ex)
+                        {
+                            _logProvider?.Log("Error submitting EClock WebSocket logRecords : " + ex.Message, LogLevel.Error);
+                        }
                         Thread.Sleep(1000);
                         tryCount++;
                     }
-                    // The result becomes true whenever the loop finishes without the context
-                    // throwing outside it, including when all five attempts failed.
-                    result = true;
+                    // The result becomes true only when one of the five attempts succeeded.
+                    result = tryCount < 5;
                 }
             }
             catch (Exception ex)
@@ -348,7 +350,7 @@ namespace BRIRARIA.Hardware.WinService
 
         public int DisconnectedProcMethod(int handle, uint deviceID, int deviceType, int connectionType, int functionType, string ipAddress)
         {
-            return DisconnectedProcMethod(handle, deviceID, deviceType, connectionType, functionType, ipAddress);
+            return 0;
         }
 
         /// <summary>
