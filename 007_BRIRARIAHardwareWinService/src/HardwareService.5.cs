@@ -139,9 +139,9 @@ namespace BRIRARIA.Hardware.WinService
                         KartNo = item[2].Trim(),
                         Section = item[3].Trim(),
                         WorkGroup = item[4].Trim(),
-                        Gender = item[5].Trim(),
-                        SectionId = item[6].Trim(),
-                        WorkGroupId = item[7].Trim()
+                        Gender = item.ElementAtOrDefault(5)?.Trim(),
+                        SectionId = item.ElementAtOrDefault(6)?.Trim(),
+                        WorkGroupId = item.ElementAtOrDefault(7)?.Trim()
                     });
                 }
                 return resultList;
@@ -156,14 +156,20 @@ namespace BRIRARIA.Hardware.WinService
         {
             _timerSendingScheduledValidCard.Enabled = false;
             if (_validCardSendingSchedulesList == null || _validCardSendingSchedulesList.Count == 0)
+            {
+                _timerSendingScheduledValidCard.Enabled = true;
                 return;
+            }
             var model = EntityContextModel.CreateBrirariaServiceModel(LoadAppConnectionString());
             int hardWareId = 0;
             var grouplessPeopleFlag = false;
             //Only one for SendingGroupId in all jobs
             var SendingGroupId = 0;
             if (model == null)
+            {
+                _timerSendingScheduledValidCard.Enabled = true;
                 return;
+            }
             try
             {
                 TimeSpan t2 = TimeSpan.Zero;
@@ -171,6 +177,8 @@ namespace BRIRARIA.Hardware.WinService
                 long secondLastSentT2 = 0;
                 long secondLastSentT3 = 0;
                 List<SP_GetPersonInfo_Result> perPersonList = new List<SP_GetPersonInfo_Result>();
+                List<SP_GetPersonInfo_Result> winKartPersonList = new List<SP_GetPersonInfo_Result>();
+                List<SP_GetPersonInfo_Result> etsPersonList = new List<SP_GetPersonInfo_Result>();
                 List<string> validCardList = new List<string>();
                 foreach (var item in _validCardSendingSchedulesList)
                 {
@@ -178,6 +186,10 @@ namespace BRIRARIA.Hardware.WinService
                     // whole minutes, e.g. "07:30" becomes 07:30:00.
                     var t1 = TimeSpan.Parse(item.SendingTime + ":00");
                     var currentTime = DateTime.Now.TimeOfDay;
+                    t2 = TimeSpan.Zero;
+                    t3 = TimeSpan.Zero;
+                    secondLastSentT2 = 0;
+                    secondLastSentT3 = 0;
                     // This is negative before the sending time, and only the positive values
                     // within the two-minute window count below.
                     var secondLastSentT1 = (long)(currentTime - t1).TotalSeconds;
@@ -224,21 +236,22 @@ namespace BRIRARIA.Hardware.WinService
                             {
                                 // The personnel list is fetched once per tick and reused by every
                                 // later group and clock of the same source.
-                                if (perPersonList.Count == 0)
+                                if (winKartPersonList == null || winKartPersonList.Count == 0)
                                 {
                                     var errStr = String.Empty;
-                                    perPersonList = hardwareThread.WinKart?.GetPersonnelList(out errStr);
+                                    winKartPersonList = hardwareThread.WinKart?.GetPersonnelList(out errStr);
                                     if (!String.IsNullOrEmpty(errStr))
                                         _logProvider?.Log("WinKart GetPersonnelList error : " + errStr, LogLevel.Error);
-                                    if (perPersonList == null || perPersonList.Count == 0)
+                                    if (winKartPersonList == null || winKartPersonList.Count == 0)
                                     {
                                         break;
                                     }
                                 }
+                                perPersonList = winKartPersonList;
                             }
                             else
                             {
-                                if (validCardList.Count == 0)
+                                if (validCardList == null || validCardList.Count == 0)
                                 {
                                     // The valid card list is tried up to five times. An empty list
                                     // is treated as an error so it is retried, while a null result
@@ -255,7 +268,7 @@ namespace BRIRARIA.Hardware.WinService
                                                 throw new Exception();
                                             if (validCardList.Count > 0)
                                             {
-                                                perPersonList = ParseToPersonInfoResult(validCardList);
+                                                etsPersonList = ParseToPersonInfoResult(validCardList);
                                                 break;
                                             }
                                         }
@@ -276,6 +289,7 @@ namespace BRIRARIA.Hardware.WinService
                                         break;
                                     }
                                 }
+                                perPersonList = etsPersonList;
                             }
                             // FilterOrgChart starts with a two-letter kind and a separator, then a
                             // comma list of ids, e.g. "ra*12,15" gives kind "ra" and ids "12" and
@@ -300,7 +314,7 @@ namespace BRIRARIA.Hardware.WinService
                             // as the filtered ones.
                             if (grouplessPeopleFlag)
                             {
-                                var grouplessPerPersonNoList = perPersonList.Where(n => n.SectionId == null).Select(n => n.PerNo).ToList();
+                                var grouplessPerPersonNoList = perPersonList.Where(n => string.IsNullOrEmpty(n.SectionId)).Select(n => n.PerNo).ToList();
                                 if (grouplessPerPersonNoList != null && grouplessPerPersonNoList.Count > 0 && sendPerPersonNoList != null)
                                     sendPerPersonNoList.AddRange(grouplessPerPersonNoList);
                             }
