@@ -77,7 +77,7 @@ namespace BRIRARIA.Hardware.WinService
                         {
                             // Reloads this terminal's disk buffer so punches held while no worker
                             // existed are handed over now.
-                            CrecClientModeFace = DeserilizeClockRecord(terminalID);
+                            CrecClientModeFace = DeserilizeClockRecord(terminalID) ?? new List<ClockRecordStruct>();
                             for (int i = 0; i < CrecClientModeFace.Count; i++)
                             {
                                 var item = CrecClientModeFace[i];
@@ -105,6 +105,7 @@ namespace BRIRARIA.Hardware.WinService
                     {
                         // Uses the same duplicate rule as the worker path: user ID plus timestamp.
                         // A repeat punch does not rewrite the file.
+                        CrecClientModeFace = DeserilizeClockRecord(terminalID) ?? new List<ClockRecordStruct>();
                         if (!CrecClientModeFace.Any(n => n.ClockRecord != null && n.ClockRecord.ID == rec.ID && n.ClockRecord.DateTime == rec.DateTime))
                         {
                             ClockRecordStruct crs = new ClockRecordStruct
