@@ -496,9 +496,9 @@ namespace BRIRARIA.Hardware.WinService
                                         bool canContinue = false;
                                         if (recordList.Where(c => c.isDumped == true).Count() > 0)
                                         {
-                                            for (int i = 0; i < recordList.Count; i++)
+                                            for (int i = recordList.Count - 1; i >= 0; i--)
                                             {
-                                                canContinue = recordList[i].clockRecord.ID != 0;
+                                                canContinue = recordList[i].isDumped && recordList[i].clockRecord.ID != 0;
                                                 if (canContinue && hardwareThread.GetIoImageState) canContinue = recordList[i].clockRecord.ImageData != null;
                                                 if (canContinue)
                                                     RemoveFromList(recordList[i]);
@@ -543,9 +543,9 @@ namespace BRIRARIA.Hardware.WinService
                                         bool canContinue = false;
                                         if (recordList.Where(c => c.isDumped == true).Count() > 0)
                                         {
-                                            for (int i = 0; i < recordList.Count; i++)
+                                            for (int i = recordList.Count - 1; i >= 0; i--)
                                             {
-                                                canContinue = recordList[i].clockRecord.ID != 0;
+                                                canContinue = recordList[i].isDumped && recordList[i].clockRecord.ID != 0;
                                                 if (canContinue && hardwareThread.GetIoImageState) canContinue = recordList[i].clockRecord.ImageData != null;
                                                 if (canContinue)
                                                     RemoveFromList(recordList[i]);
