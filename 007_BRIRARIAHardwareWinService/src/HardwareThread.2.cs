@@ -122,7 +122,7 @@ namespace BRIRARIA.Hardware.WinService
                                                 "INSERT INTO UserHardwareDumpRecords (UserId, HardwareRecord, HardwareId, StatusForClientele) " +
                                                 "SELECT [User].UserId, @Record, @HardwareId, @StatusForClientele FROM [User] LEFT OUTER JOIN " +
                                                 "UserHardware ON [User].UserId = UserHardware.UserId " +
-                                                "WHERE ([User].IsActive = 1) AND (ISNULL(UserHardware.HardwareId, -1) = @hardwareId) OR (ISNULL(UserHardware.HardwareId, -1) = -1)";
+                                                "WHERE ([User].IsActive = 1) AND ((ISNULL(UserHardware.HardwareId, -1) = @hardwareId) OR (ISNULL(UserHardware.HardwareId, -1) = -1))";
                                         else if (currentHardware.Status.ToLower().Contains("reset"))
                                             queryString =
                                                 "DELETE FROM UserHardwareDumpRecords WHERE PersistDateTime < DATEADD(HOUR, -24, GETDATE())";
@@ -600,7 +600,7 @@ namespace BRIRARIA.Hardware.WinService
                 mustRead = (tickCount - this._lastReadRecordTickCount) >= 60000;
             else
                 if (tickCount < this._lastReadRecordTickCount)// ?!
-                mustRead = ((int.MaxValue - this._lastReadRecordTickCount) + tickCount) >= 60000;
+                mustRead = unchecked((uint)(tickCount - this._lastReadRecordTickCount)) >= 60000;
             return mustRead;
         }
 
@@ -612,7 +612,7 @@ namespace BRIRARIA.Hardware.WinService
                 mustRetry = (tickCount - this._lastRetryConnectHardwareTickCount) >= 60000;
             else
                 if (tickCount < this._lastRetryConnectHardwareTickCount)// ?!
-                mustRetry = ((int.MaxValue - this._lastRetryConnectHardwareTickCount) + tickCount) >= 60000;
+                mustRetry = unchecked((uint)(tickCount - this._lastRetryConnectHardwareTickCount)) >= 60000;
             return mustRetry;
         }
 
@@ -656,7 +656,7 @@ namespace BRIRARIA.Hardware.WinService
                 mustReadDateTime = (tickCount - this._lastReadDateTimeTickCount) >= ReadDateTimePeriod;
             else
                 if (tickCount < this._lastReadDateTimeTickCount)// ?!
-                mustReadDateTime = ((int.MaxValue - this._lastReadDateTimeTickCount) + tickCount) >= ReadDateTimePeriod;
+                mustReadDateTime = unchecked((uint)(tickCount - this._lastReadDateTimeTickCount)) >= ReadDateTimePeriod;
             return mustReadDateTime;
         }
 
