@@ -145,11 +145,10 @@ namespace BRIRARIA.Hardware.WinService
                     }
 
                     // Keeps only entries that parse as a whole number, then only those of one to
-                    // eight characters, so ten-digit cards padded for Sharp clocks are dropped
-                    // here even though they passed the earlier checks.
+                    // eight characters, or up to ten characters for Sharp clocks.
                     var strCardList = validCards.Where(str => { long l; return long.TryParse(str, out l); }).Select(str => str).ToList();
 
-                    validCards = strCardList.Where(str => str.Length > 0 && str.Length <= 8).Select(str => str).ToList();
+                    validCards = strCardList.Where(str => str.Length > 0 && str.Length <= (isSharpClock ? 10 : 8)).Select(str => str).ToList();
 
                     validCards.Sort();
                     // The terminator is appended after sorting so it stays last in the list; it is
@@ -938,9 +937,10 @@ namespace BRIRARIA.Hardware.WinService
         private void ProcessActivateVirdiDoor(BrirariaClocks.Device clock, HardwareJob hj)
         {
             var command = (List<string>)hj.Data;
-            // The terminal is looked up by group, hardware and the job tag; a missing key throws
-            // from the dictionary indexer.
-            var currentTerminal = _currentTerminals?[Tuple.Create(HardwareGroupId, HardwareId, hj.Tag)];
+            // The terminal is looked up by group, hardware and the job tag; a missing key gives
+            // null.
+            var terminalKey = Tuple.Create(HardwareGroupId, HardwareId, hj.Tag);
+            var currentTerminal = _currentTerminals != null && _currentTerminals.ContainsKey(terminalKey) ? _currentTerminals[terminalKey] : null;
 
             if (command != null && command.Count >= 3 && currentTerminal != null && currentTerminal.TermainalType == (int)DataAccessLayer.Hardware.Virdi.Contracts.VirdiTerminalType.AccessControllerOut)
             {
