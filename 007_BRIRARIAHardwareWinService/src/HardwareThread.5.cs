@@ -222,7 +222,7 @@ namespace BRIRARIA.Hardware.WinService
             bool error = true;
 
             // This loop has no attempt limit and only ends once the parking module accepts the
-            // record.
+            // record, or at once when there is no parking module.
             do
             {
                 try
@@ -235,6 +235,7 @@ namespace BRIRARIA.Hardware.WinService
                             error = false;
                         }
                     }
+                    if (error) break;
                 }
                 catch (Exception ex)
                 {
@@ -357,6 +358,7 @@ namespace BRIRARIA.Hardware.WinService
                                 {
                                     crec.ImageData.Position = 0;
                                     strimgFinal.WriteTo(crec.ImageData);
+                                    crec.ImageData.SetLength(strimgFinal.Length);
                                 }
                             }
                         }
@@ -618,12 +620,12 @@ namespace BRIRARIA.Hardware.WinService
 
             // Environment.TickCount wraps around after int.MaxValue. If the current count is below
             // the last one, the elapsed time is counted across the wrap. For example, a last count
-            // of int.MaxValue − 1000 and a current count of 500 give 1500 ms. Equal counts never
+            // of int.MaxValue − 1000 and a current count of int.MinValue + 500 give 1501 ms. Equal counts never
             // trigger a check.
             if (currTickCount > _lastReadPcCheckTickCount)
                 mustCheck = (currTickCount - _lastReadPcCheckTickCount >= MustCheckPcCheckConnectionPeriod);
             else if (currTickCount < _lastReadPcCheckTickCount)
-                mustCheck = (int.MaxValue - _lastReadPcCheckTickCount + currTickCount) >= MustCheckPcCheckConnectionPeriod;
+                mustCheck = unchecked((uint)(currTickCount - _lastReadPcCheckTickCount)) >= MustCheckPcCheckConnectionPeriod;
 
             return mustCheck;
         }
