@@ -483,10 +483,10 @@ namespace BRIRARIA.Hardware.WinService
                                 Thread.Sleep(2000);
                             }
 
-                            // batchNumber stays 1 for a resend, because only
+                            // batchNumber is the resent batch for a resend; for a new batch
                             // InsertBulkCardsForClientele sets it. The history row below is then
-                            // written under batch 1.
-                            int batchNumber = 1;
+                            // written under that batch.
+                            int batchNumber = isGenerateNewCards ? 1 : lastBatchNumber;
                             var generateCardSuccessed = isGenerateNewCards ? _brirariaDb.InsertBulkCardsForClientele(cards, out batchNumber) : true;
 
                             if (generateCardSuccessed)
