@@ -69,6 +69,9 @@ namespace PelriLio
 
             // if time is finished this is fired
             _myTimer.Tick += OnTimer_Tick;
+
+            // detach from the shared timer once this form is closed
+            FormClosed += (s, args) => _myTimer.Tick -= OnTimer_Tick;
         }
 
 
@@ -89,6 +92,11 @@ namespace PelriLio
             else if (_defaultButton == MessageBoxDefaultButton.Button2)
             {
                 Button2Operation();
+            }
+            // if button3 is default then operate by button3
+            else if (_defaultButton == MessageBoxDefaultButton.Button3)
+            {
+                DialogResult = Button3.DialogResult;
             }
 
             // reset timer after operation
@@ -113,7 +121,7 @@ namespace PelriLio
         // button2 click method
         private void Button2Operation()
         {
-            // Only Cancel, No, OK and Yes are mapped. The two chains test values that exclude each
+            // Only Cancel, No, OK, Yes and Retry are mapped. The two chains test values that exclude each
             // other, so at most one assignment runs, and any other result on the button leaves the
             // form's DialogResult as it was.
             if (Button2.DialogResult == DialogResult.Cancel)
@@ -136,6 +144,10 @@ namespace PelriLio
             else if (Button2.DialogResult == DialogResult.Yes)
             {
                 DialogResult = DialogResult.Yes;
+            }
+            else if (Button2.DialogResult == DialogResult.Retry)
+            {
+                DialogResult = DialogResult.Retry;
             }
         }
 
