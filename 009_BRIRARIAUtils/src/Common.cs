@@ -165,6 +165,7 @@ namespace BRIRARIA.Utils
                         {
                             crec.ImageData.Position = 0L;
                             ms.WriteTo(crec.ImageData);
+                            crec.ImageData.SetLength(ms.Length);
                         }
                     }
                 }
@@ -834,7 +835,8 @@ namespace BRIRARIA.Utils
             else
             {
                 using (var memStream = new MemoryStream(inputImage))
-                using (Bitmap resizedImage = ResizeImage(Image.FromStream(memStream), width, height))
+                using (var sourceImage = Image.FromStream(memStream))
+                using (Bitmap resizedImage = ResizeImage(sourceImage, width, height))
                 {
                     resizedImage.SetResolution(72f, 72f);
                     using (var memStreamResult = new MemoryStream())
