@@ -780,8 +780,8 @@ namespace BRIRARIA.Utils
             }
             else
             {
-                // Number columns get the record ID, not CardId.
-                return clockRecord.ID;
+                // Number columns get CardId, falling back to the record ID when CardId is 0 or negative.
+                return (clockRecord.CardId > 0) ? (object)clockRecord.CardId : clockRecord.ID;
             }
         }
     }
@@ -1295,7 +1295,8 @@ namespace BRIRARIA.Utils
                         }
                     case DBExportSpecialDataType.MVClockKey:
                         {
-                            // Unlike the string branch, this adds 1 even for normal records.
+                            // As in the string branch, normal records give 0.
+                            if (!clockRecord.IsMission && !clockRecord.IsLeaveOfAbsence) return 0;
                             return (clockRecord.AbsenceType + 1);
                         }
                     case DBExportSpecialDataType.IsFingerprint:
