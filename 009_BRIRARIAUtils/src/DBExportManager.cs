@@ -94,6 +94,8 @@ namespace BRIRARIA.Utils
             _isActive = false;
             _isVirtual = false;
             _loaded = false;
+            _initialized = false;
+            _saveRecordCommandText = string.Empty;
             _filePath = string.Empty;
         }
 
@@ -770,7 +772,7 @@ namespace BRIRARIA.Utils
                     dbExportField.IsUniqueId = field.IsUniqueID ? 1 : 0;
                 }
                 try { context.SubmitChanges(); }
-                catch (Exception ex) { }
+                catch (Exception ex) { return false; }
                 return true;
             }
         }
@@ -1219,8 +1221,8 @@ namespace BRIRARIA.Utils
             try
             {
                 // ExecuteNonQuery runs the insert a second time whenever the first call reports an
-                // affected-row count other than 1, within the same transaction, before committing.
-                if (dbCommand.ExecuteNonQuery() != 1) { dbCommand.ExecuteNonQuery(); }
+                // affected-row count of 0, within the same transaction, before committing.
+                if (dbCommand.ExecuteNonQuery() == 0) { dbCommand.ExecuteNonQuery(); }
                 curTransaction.Commit();
             }
             catch (Exception ex)
@@ -1234,6 +1236,8 @@ namespace BRIRARIA.Utils
                 }
                 catch
                 {
+                    try { curTransaction.Rollback(); } catch { }
+                    curTransaction.Dispose();
                     throw new Exception(ex.Message, ex?.InnerException);
                 }
             }
