@@ -160,7 +160,8 @@ namespace BRIRARIA.Utils.Hardware
                     int readSpeedPulseCount = 1;
                     // For these models LoginPassword carries the read-speed pulse count, not a
                     // password.
-                    int.TryParse(hardware.LoginPassword, out readSpeedPulseCount);
+                    if (!int.TryParse(hardware.LoginPassword, out readSpeedPulseCount))
+                        readSpeedPulseCount = 1;
                     BrirariaClocks.Hardware eClock1 = null;
                     if (hardware.HardwareType == HardwareTypes.E500)
                         eClock1 = new BrirariaClocks.EClock_E500((BrirariaClocks.TCPIPConnection)connection,  readSpeedPulseCount,hardware.DeviceId);
