@@ -89,11 +89,11 @@ namespace BRIRARIA.Utils
                 // Endpoint text is split on ':' to keep only the address, so several terminals
                 // from one host match.
                 var ip = _terminal.m_Client.Client.RemoteEndPoint.ToString().Split(':')[0];
-                // Added when the address is missing from either list, so a host known to only one
-                // list is added again.
-                if (!_terminalList.Any(n => n.m_Client.Client.RemoteEndPoint.ToString().Contains(ip))
+                // Every terminal is tracked; its socket is added when the address is missing from
+                // either list, so a host known to only one list is added again.
+                if (!_terminalList.Any(n => n.m_Client.Client.RemoteEndPoint.ToString().Split(':')[0] == ip)
                     ||
-                    !SocketList.Any(n => n.Client.RemoteEndPoint.ToString().Contains(ip)))
+                    !SocketList.Any(n => n.Client.RemoteEndPoint.ToString().Split(':')[0] == ip))
                 {
                     _terminalList.Add(_terminal);
                     // Dead sockets are dropped before the duplicate check so a reconnecting host
@@ -103,6 +103,10 @@ namespace BRIRARIA.Utils
                     {
                         SocketList.Add(_client);
                     }
+                }
+                else
+                {
+                    _terminalList.Add(_terminal);
                 }
 
             }
@@ -129,7 +133,7 @@ namespace BRIRARIA.Utils
 
         /// <summary>
         /// With an ip only terminals at that address are disposed and the listener keeps running,
-        /// yet the disposed flag is still set.
+        /// and the disposed flag is left unset.
         /// </summary>
         private void CleanUp(bool dispose, string ip = "")
         {
@@ -138,7 +142,7 @@ namespace BRIRARIA.Utils
             if (_disposed)// true when dispose called twice or Destructor called
                 return;
 
-            _disposed = true;
+            if (string.IsNullOrEmpty(ip)) _disposed = true;
 
             if (dispose)
             {
