@@ -60,7 +60,8 @@ namespace BRIRARIA.Utils
             if (min > max){ throw new ArgumentException("ابتدای بازه نباید از انتهای بازه بزرگتر باشد");}
             // تعداد اعداد ممکن در بازه
             long possibleNumbersCount = max - min + 1;
-            if (count > possibleNumbersCount) { throw new ArgumentException("تعداد درخواستی بیشتر از تعداد اعداد موجود در بازه است");}
+            long issuedInRange = _UserIdNumbers.LongCount(id => id >= min && id <= max);
+            if (count > possibleNumbersCount - issuedInRange) { throw new ArgumentException("تعداد درخواستی بیشتر از تعداد اعداد موجود در بازه است");}
             var generatedNumbers = new List<Tuple<long, int>>();
             using (RandomNumberGenerator rng = RandomNumberGenerator.Create())
             {
@@ -69,8 +70,8 @@ namespace BRIRARIA.Utils
                 {
                     using (var binaryWriter = new BinaryWriter(stream))
                     {
-                        // Loops until count new pairs are found; if the range or card numbers run
-                        // out of unused values this never ends.
+                        // Loops until count new pairs are found; if the card numbers run out of
+                        // unused values this never ends.
                         while (generatedNumbers.Count < count)
                         {
                             long randomValue = GetRandomLongWithTime(rng, min, max);
@@ -107,7 +108,7 @@ namespace BRIRARIA.Utils
             return generatedNumbers;
         }
         /// <summary>
-        /// Issues ids only and writes 8-byte records, which the 12-byte reader would misalign.
+        /// Issues ids only and writes each with its derived card number in the 12-byte layout.
         /// </summary>
         public static List<long> GenerateUniqueRandomNumbersOld(long min, long max, int count)
         {
@@ -118,8 +119,9 @@ namespace BRIRARIA.Utils
 
             // تعداد اعداد ممکن در بازه
             long possibleNumbersCount = max - min + 1;
+            long issuedInRange = _UserIdNumbers.LongCount(id => id >= min && id <= max);
 
-            if (count > possibleNumbersCount)
+            if (count > possibleNumbersCount - issuedInRange)
             {
                 throw new ArgumentException("تعداد درخواستی بیشتر از تعداد اعداد موجود در بازه است");
             }
@@ -143,7 +145,11 @@ namespace BRIRARIA.Utils
                             
                                 _UserIdNumbers.Add(randomValue);
                                 generatedNumbers.Add(randomValue);
+                                var endPoint = randomValue > int.MaxValue ? (randomValue - int.MaxValue) : randomValue;
+                                var cardNumber = (int)(randomValue > int.MaxValue ? int.MaxValue - (endPoint % int.MaxValue) : int.MaxValue - endPoint);
+                                _cardNumbers.Add(cardNumber);
                                 binaryWrite.Write(randomValue);
+                                binaryWrite.Write(cardNumber);
                             }
                         }
                     }
