@@ -35,9 +35,12 @@ namespace BRIRARIA.Utils.Service
                     return;
                 }
                 // The setter changes only the socket whose port equals the configured service
-                // port, and throws if no socket has that port.
-                _asynSocketList.FirstOrDefault(n => n.Port == Common.ServicePort).
-                    Port = value;
+                // port, and does nothing if no socket has that port.
+                var socket = _asynSocketList.FirstOrDefault(n => n.Port == Common.ServicePort);
+                if (socket != null)
+                {
+                    socket.Port = value;
+                }
             }
         }
         public bool ServiceLogState
@@ -519,16 +522,19 @@ namespace BRIRARIA.Utils.Service
 
         #region Socket Events
 
+        private readonly HashSet<object> _connectedSockets = new HashSet<object>();
+
         private void asynSocketList_OnConnected(object socket)
         {
             try
             {
-                // Each socket event has its own lock, so a connect and a disconnect can run at the
-                // same time and race on the connected flag.
+                // Connect and disconnect share one lock, so the connected flag is updated
+                // consistently.
                 lock (_asynSocketList_OnConnected_Lock)
                 {
                     // The flag is set before the listener check so commands are allowed even when
                     // no listener is attached.
+                    _connectedSockets.Add(socket);
                     _connected = true;
                     if (OnHardwareMonitorConnected == null)
                     {
@@ -549,9 +555,10 @@ namespace BRIRARIA.Utils.Service
         {
             try
             {
-                lock (_asynSocketList_OnDisConnected_Lock)
+                lock (_asynSocketList_OnConnected_Lock)
                 {
-                    _connected = false;
+                    _connectedSockets.Remove(socket);
+                    _connected = _connectedSockets.Count > 0;
                     // Clearing the table on disconnect leaves no stale device states visible.
                     _dtHardwares.Clear();
                     hardwares.Invalidate();
