@@ -610,9 +610,9 @@ namespace BRIRARIA.Utils.Service
                     var 년 = Convert.ToDateTime(items[dateTimeIndex], CultureInfo.InvariantCulture);
                     var isValid = int.Parse(년.ToString("yyyy")) >= 2000;
 
-                    if (!row.IsNull("Status")) row["Status"] = $"{DaldeTixResource.CardNumberStr}:{items[idIndex]} {DaldeTixResource.DateTimeStr}:{(isValid ? FormatDateTime(Convert.ToDateTime(items[dateTimeIndex])) : 년.ToString("HH:mm yyyy/MM/dd"))}";
+                    if (!row.IsNull("Status")) row["Status"] = $"{DaldeTixResource.CardNumberStr}:{items[idIndex]} {DaldeTixResource.DateTimeStr}:{(isValid ? FormatDateTime(년) : 년.ToString("HH:mm yyyy/MM/dd"))}";
 
-                    row["LastDumpedItem"] = "[ " + items[idIndex] + " ] " + (isValid ? FormatDateTime(Convert.ToDateTime(items[dateTimeIndex])) : 년.ToString("HH:mm yyyy/MM/dd"));
+                    row["LastDumpedItem"] = "[ " + items[idIndex] + " ] " + (isValid ? FormatDateTime(년) : 년.ToString("HH:mm yyyy/MM/dd"));
 
                     // Ping failures and grid index errors are swallowed so a display problem never
                     // stops event creation below.
