@@ -403,15 +403,16 @@ namespace BRIRARIA.Utils.Service
 											}
 										}
 									}
-									// This UPDATE has no WHERE clause, so it writes these two
-									// columns on every HardwareCommand row, not only on the row
-									// for Common.ServiceId that was read.
+									// This UPDATE writes these two columns only on the
+									// HardwareCommand row for Common.ServiceId that was read.
 									using (SqlCommand paramCmd = new SqlCommand(
 										"UPDATE HardwareCommand SET  PersistUpdate = GetDate(), " +
 										"SendValidCardsJobsTitle = @SendValidCardsJobsTitle, " +
-										"SetAutoAdjustDateTime = @SetAutoAdjustDateTime", connection))
+										"SetAutoAdjustDateTime = @SetAutoAdjustDateTime " +
+										"Where MultiServiceSettingId = @ServiceId", connection))
 									{
 										paramCmd.CommandTimeout = 300;
+										paramCmd.Parameters.AddWithValue("@ServiceId", Common.ServiceId);
 										paramCmd.Parameters.AddWithValue("@SendValidCardsJobsTitle", sendValidCardsJobsTitle ?? (object)DBNull.Value);
 										paramCmd.Parameters.AddWithValue("@SetAutoAdjustDateTime", setAutoAdjustDateTime ?? (object)DBNull.Value);
 										// The reader is closed before the UPDATE runs on the same
