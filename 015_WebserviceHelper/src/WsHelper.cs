@@ -398,7 +398,7 @@ namespace WebserviceHelper
                             xmlns:soap12=""http://www.w3.org/2003/05/soap-envelope"">
                 <soap12:Body>
                 <GetBurntCards xmlns=""http://tempuri.org/"">
-                <dateTime>{dateTime:yyyy-MM-ddTHH:mm:ss}</dateTime>
+                <dateTime>{dateTime.ToString("yyyy-MM-ddTHH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)}</dateTime>
                 </GetBurntCards>
                 </soap12:Body>
                 </soap12:Envelope>";
@@ -483,8 +483,8 @@ namespace WebserviceHelper
         }
 
         /// <summary>
-        /// The "string" step in the path has no namespace prefix, so it matches only unqualified
-        /// children; items in the tempuri namespace yield an empty list.
+        /// The "string" step in the path is qualified with the tempuri namespace, so it matches
+        /// items in the service's default namespace.
         /// </summary>
         public static List<string> GetBurntCards1(string urlAddress, DateTime dateTime)
         {
@@ -499,7 +499,7 @@ namespace WebserviceHelper
                   <dateTime>{0}</dateTime>
                 </GetBurntCards>
               </soap12:Body>
-            </soap12:Envelope>", dateTime.ToString("yyyy-MM-ddTHH:mm:ss"));
+            </soap12:Envelope>", dateTime.ToString("yyyy-MM-ddTHH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
 
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(urlAddress);
             request.Method = "POST";
@@ -524,7 +524,7 @@ namespace WebserviceHelper
                 nsmgr.AddNamespace("soap12", "http://www.w3.org/2003/05/soap-envelope");
                 nsmgr.AddNamespace("tns", "http://tempuri.org/");
 
-                var nodes = xmlDoc.SelectNodes("//tns:GetBurntCardsResult/string", nsmgr);
+                var nodes = xmlDoc.SelectNodes("//tns:GetBurntCardsResult/tns:string", nsmgr);
                 var results = new List<string>();
                 foreach (XmlNode node in nodes)
                 {
