@@ -13,7 +13,7 @@ namespace WinServiceUpdater
             if (args.Length < 1)
                 Environment.Exit(0);
 
-            var arg = args[0].Split('-');
+            var arg = args[0].Split(new[] { '-' }, 3);
 
             if (!arg[0].Equals("FromExe"))
                 Environment.Exit(0);
