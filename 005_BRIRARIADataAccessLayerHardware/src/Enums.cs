@@ -206,7 +206,7 @@ namespace BRIRARIA.DataAccessLayer.Hardware
         Unknown,
 
         /// <summary>
-        /// The type FrmMain.4.cs offers the clientele card history to. A value of its own: an alias
+        /// The type FrmMain.TabsAndConnection.cs offers the clientele card history to. A value of its own: an alias
         /// would change the name ToString gives an existing value, and the user passwords are
         /// encrypted with that name.
         /// </summary>

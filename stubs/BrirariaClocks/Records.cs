@@ -1,6 +1,6 @@
 // Stand-in for the record types of the maker's clock-device library BrirariaClocks (not in the tree,
 // served by no registry). The raw text form is the one the callers build themselves (007
-// HardwareService.7.cs UpdateRawData): three 0x01 characters, the ID as 10 digits, MMddhhmm,
+// HardwareService.TerminalRecords.cs UpdateRawData): three 0x01 characters, the ID as 10 digits, MMddhhmm,
 // RecType1 (2 digits), RecType2 (2 digits), 'A', a one-character XOR checksum of everything after
 // the 0x01 prefix, then 'B'.
 using System;
