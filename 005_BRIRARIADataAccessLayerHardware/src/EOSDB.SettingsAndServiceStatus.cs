@@ -526,19 +526,19 @@ namespace BRIRARIA.DataAccessLayer.Hardware
             {
                 using (SqlConnection con = new SqlConnection(_ConnectionString))
                 {
-                    SqlCommand Qcount = null;
+                    SqlCommand command = null;
 
                     try
                     {
                         con.Open();
 
-                        Qcount = con.CreateCommand();
-                        Qcount.CommandText = "Select GetDate()";
-                        var count = Qcount.ExecuteScalar();
+                        command = con.CreateCommand();
+                        command.CommandText = "Select GetDate()";
+                        var serverNow = command.ExecuteScalar();
 
-                        if (count != null)
+                        if (serverNow != null)
                         {
-                            return Convert.ToDateTime(count);
+                            return Convert.ToDateTime(serverNow);
                         }
                         return DateTime.MinValue;
                     }
@@ -549,8 +549,8 @@ namespace BRIRARIA.DataAccessLayer.Hardware
                     finally
                     {
 
-                        if (Qcount != null)
-                            Qcount.Dispose();
+                        if (command != null)
+                            command.Dispose();
                         if (con != null)
                             con.Dispose();
 

@@ -1070,8 +1070,8 @@ namespace BRIRARIA.HardwareManager {
         /// <param name="entity"></param>
         private void SubmitChanges(EOSDB entity)
         {
-            const int ctry = 5;
-            for (var i = 0; i < ctry; i++)
+            const int maxTries = 5;
+            for (var i = 0; i < maxTries; i++)
             {
                 try
                 {
@@ -1081,7 +1081,7 @@ namespace BRIRARIA.HardwareManager {
                 catch (Exception ex)
                 {
                     var str = ex.Message;
-                    if (i == ctry - 1)
+                    if (i == maxTries - 1)
                         throw;
                     Thread.Sleep(1000);
                 }
@@ -1344,9 +1344,9 @@ namespace BRIRARIA.HardwareManager {
 		    lblDeleteFacesRecordsTime.Visible = haveRecordDeletTime;
 		    mskDeleteFacesRecordsTime.Visible = haveRecordDeletTime;
 
-            bool havedevice = hardwareType.SelectedIndex + 1 == 6 || hardwareType.SelectedIndex + 1 == 10 || hardwareType.SelectedIndex + 1 == 11 || hardwareType.SelectedIndex + 1 == 9 || hardwareType.SelectedIndex + 1 == 5 || hardwareType.SelectedIndex + 1 == 7 || hardwareType.SelectedIndex + 1 == 8;
-		    lblDeviceId.Visible = havedevice;
-            numDeviceId.Visible = havedevice;
+            bool showDeviceId = hardwareType.SelectedIndex + 1 == 6 || hardwareType.SelectedIndex + 1 == 10 || hardwareType.SelectedIndex + 1 == 11 || hardwareType.SelectedIndex + 1 == 9 || hardwareType.SelectedIndex + 1 == 5 || hardwareType.SelectedIndex + 1 == 7 || hardwareType.SelectedIndex + 1 == 8;
+		    lblDeviceId.Visible = showDeviceId;
+            numDeviceId.Visible = showDeviceId;
 
             lblDeleteFacesDayofmonth.Visible = haveRecordDeletTime;
             mskDeleteFacesDayofMonth.Visible = haveRecordDeletTime;

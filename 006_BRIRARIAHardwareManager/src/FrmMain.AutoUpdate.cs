@@ -77,7 +77,7 @@ namespace BRIRARIA.HardwareManager
                     if (stEliteHardwareIdsList != null)
                     {
                         int hardwareId = 0;
-                        string hardwareFirid = string.Empty;
+                        string hardwareFirmwareVersion = string.Empty;
                         string hardwareSerialNumber = string.Empty;
                         string hardwareTypeName = string.Empty;
                         bool versionFilesFound = true;
@@ -85,7 +85,7 @@ namespace BRIRARIA.HardwareManager
                         {
                             hardwareId = GetHardwareId(objValue);
                             hardwareSerialNumber = GethardwareSerialNumber(objValue);
-                            hardwareFirid = GetHardwareFirmwareVersion(objValue);
+                            hardwareFirmwareVersion = GetHardwareFirmwareVersion(objValue);
                             hardwareTypeName = _brirariaDb.HardwareUpdateTypes
                                 .Where(n => n.SerialStartWith.Equals(hardwareSerialNumber.Substring(0, 4)))
                                 .FirstOrDefault()?.HardwareTypesName;
@@ -100,7 +100,7 @@ namespace BRIRARIA.HardwareManager
                             if (latestBinFile == null)
                                 return;
                             int latestHardwareVersion = GetStEliteFirmwareVersion(latestBinFile.FullName);
-                            if (Convert.ToInt32(hardwareFirid) < Convert.ToInt32(latestHardwareVersion))
+                            if (Convert.ToInt32(hardwareFirmwareVersion) < Convert.ToInt32(latestHardwareVersion))
                             {
                                 bool haveSetting = HasSettingForUpdateFirmware(hardwareId, latestHardwareVersion, ref versionFilesFound, out settingNotCompleated);
                                 if (!settingNotCompleated)
@@ -209,7 +209,7 @@ namespace BRIRARIA.HardwareManager
                 while (!_isClosing)
                 {
                     var timeDifference = DateTime.Now.Subtract(_lastRunTime);
-                    if ((!_updateSettingInProgress && isForFirstTime) || timeDifference.TotalMilliseconds >= 1800000)
+                    if ((!_updateSettingInProgress && isForFirstTime) || timeDifference.TotalMilliseconds >= AutoUpdateIntervalMilliseconds)
                     {
                         DownloadWinServiceUpdates();
                         isForFirstTime = false;
@@ -230,7 +230,7 @@ namespace BRIRARIA.HardwareManager
             while (!_isClosing)
             {
                 var timeDifference = DateTime.Now.Subtract(_lastRunTimeForStEliteFirmwareUpdate);
-                if (isForFirstTime || timeDifference.TotalMilliseconds >= 2400000)
+                if (isForFirstTime || timeDifference.TotalMilliseconds >= AutoUpdateIntervalMillisecondsStElite)
                 {
                     CheckForEliteFirmwareUpdateSetting(ref isForFirstTime);
                 }

@@ -39,14 +39,14 @@ namespace BRIRARIA.HardwareManager
                         using (var cmd = new System.Data.SqlClient.SqlCommand("SELECT TOP 1 SetId FROM Settings ORDER BY SetId", con))
                         {
                             cmd.CommandTimeout = 300;
-                            using (System.Data.SqlClient.SqlDataReader sqlsqldr = ExecuteReader(cmd))
+                            using (System.Data.SqlClient.SqlDataReader reader = ExecuteReader(cmd))
                             {
-                                if (sqlsqldr == null)
+                                if (reader == null)
                                     return false;
 
                                 // An empty Settings table writes nothing, yet the method still
                                 // reaches the success return.
-                                if (sqlsqldr.Read())
+                                if (reader.Read())
                                 {
                                     switch (type)
                                     {
@@ -99,7 +99,7 @@ namespace BRIRARIA.HardwareManager
                                             // SetId has to be read into the parameter here, while
                                             // the reader is still open; after the reader is closed
                                             // below, the column can no longer be read.
-                                            cmdUpdate.Parameters.AddWithValue("@setId", sqlsqldr["SetId"]);
+                                            cmdUpdate.Parameters.AddWithValue("@setId", reader["SetId"]);
                                             switch (type)
                                             {
                                                 case DownLoadTypeFromDB.ManagerVersion:
@@ -135,8 +135,8 @@ namespace BRIRARIA.HardwareManager
                                             // the same connection, because a connection without
                                             // multiple active result sets cannot execute a second
                                             // command while a reader is still open.
-                                            if (sqlsqldr != null)
-                                                sqlsqldr.Close();
+                                            if (reader != null)
+                                                reader.Close();
 
                                             ExecuteNonQueryCommand(cmdUpdate, 5);
                                         }

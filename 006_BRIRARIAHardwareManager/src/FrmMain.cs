@@ -32,8 +32,8 @@ namespace BRIRARIA.HardwareManager
         private EOSDB _brirariaDb;
         private Thread _workerHardwareActionThread;
         private bool _updateSettingInProgress;
-        private const int AutoUpdateInterValSecond = 1800000;
-        private const int AutoUpdateInterValSecondStElite = 2400000;
+        private const int AutoUpdateIntervalMilliseconds = 1800000;
+        private const int AutoUpdateIntervalMillisecondsStElite = 2400000;
         private bool _logOnce;
         private string _remoteFileVersionStr = string.Empty;
         private bool _mustLogin = true;
@@ -273,8 +273,8 @@ namespace BRIRARIA.HardwareManager
                     {
                         using (var eosdb = DALUtils.CreateNewEOSDB(false))
                         {
-                            bool succeet = eosdb.SetInvalidSerialNumbersToDatabase(selectedItems);
-                            if (succeet)
+                            bool stored = eosdb.SetInvalidSerialNumbersToDatabase(selectedItems);
+                            if (stored)
                             {
                                 File.Delete(filePath);
                             }

@@ -103,9 +103,9 @@ namespace BRIRARIA.HardwareManager
 
         private void LoadWinKart(int hardwareGroupsId)
         {
-            using (EOSDB brirariaDBAnsor = DALUtils.CreateNewEOSDB())
+            using (EOSDB brirariaDb = DALUtils.CreateNewEOSDB())
             {
-                var winKart = brirariaDBAnsor.GetWinKart(hardwareGroupsId);
+                var winKart = brirariaDb.GetWinKart(hardwareGroupsId);
                 if (winKart != null)
                 {
                     AppUtils.HasWinkartOutput                         = winKart.IsActive;
@@ -295,14 +295,14 @@ namespace BRIRARIA.HardwareManager
                 }
 
                 int hardwareGroupsId = _hardwareGroupsId[hardwareGroups.SelectedIndex];
-                using (EOSDB brirariaDBAnsor = DALUtils.CreateNewEOSDB())
+                using (EOSDB brirariaDb = DALUtils.CreateNewEOSDB())
                 {
                     DataAccessLayer.Hardware.WinKart winKart;
                     // In edit mode the record is read again in this context so LINQ to SQL tracks
                     // the edits. A new record is queued with InsertOnSubmit further down.
                     if (_inEditMode)
                     {
-                        winKart = brirariaDBAnsor.GetWinKart(hardwareGroupsId);
+                        winKart = brirariaDb.GetWinKart(hardwareGroupsId);
                     }
                     else
                     {
@@ -325,14 +325,14 @@ namespace BRIRARIA.HardwareManager
                     winKart.IsActiveIOApproved                   = chkActiveIOApprove.Checked;
                     AppUtils.HasWinkartOutput                    = winKart.IsActive;
                     if (!_inEditMode)
-                        brirariaDBAnsor.WinKarts.InsertOnSubmit(winKart);
+                        brirariaDb.WinKarts.InsertOnSubmit(winKart);
                     // SubmitChanges gets up to five tries, one second apart, and the loop stops at
                     // the first success.
                     for (int i = 0; i < 5; i++)
                     {
                         try
                         {
-                            brirariaDBAnsor.SubmitChanges();
+                            brirariaDb.SubmitChanges();
                             break;
                         }
                         catch (Exception)

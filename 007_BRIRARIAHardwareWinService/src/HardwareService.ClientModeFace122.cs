@@ -100,15 +100,15 @@ namespace BRIRARIA.Hardware.WinService {
                     connection.Open();
                     // Each thread gets its own update with its own catch, so one failed row is
                     // logged for that thread and the rest are still marked.
-                    foreach (var nanValue in enumerableReadyToStart) {
+                    foreach (var hardwareThread in enumerableReadyToStart) {
                         try {
                             using (
                                 var command = new SqlCommand("UPDATE Hardware SET ThreadStarted = 1 WHERE HardwareId = @HardwareId", connection)) {
-                                command.Parameters.AddWithValue("@HardwareId",nanValue.HardwareId);
+                                command.Parameters.AddWithValue("@HardwareId",hardwareThread.HardwareId);
                                 ExecuteNonQueryCommand(command, 5);
                             }
                         } catch (Exception ex) {
-                            nanValue.LogHardwareThreadInFile($"Error updating hardware thread started: " + ex.Message);
+                            hardwareThread.LogHardwareThreadInFile($"Error updating hardware thread started: " + ex.Message);
                         }
                     }
 

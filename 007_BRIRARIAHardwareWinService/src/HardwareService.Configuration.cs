@@ -223,7 +223,7 @@ namespace BRIRARIA.Hardware.WinService
                     // The update check runs at once on start and then every 40 minutes (40 * 60 *
                     // 1000 ms). Since the loop wakes every 10 s, the real interval can run up to
                     // 10 s past that.
-                    if (firstRun || timeDiff.TotalMilliseconds >= 40 * 60 * 1000)
+                    if (firstRun || timeDiff.TotalMilliseconds >= AutoUpdateIntervalMilliseconds)
                     {
                         UpdateDownloadedWinService();
 

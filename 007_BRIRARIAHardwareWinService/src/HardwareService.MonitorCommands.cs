@@ -294,9 +294,9 @@ namespace BRIRARIA.Hardware.WinService
         }
         private void ProcessSetStartEndDateTime(string remoteEndPoint, string data, bool isStartTime)
         {
-            var ish = data[0] == '1';
+            var hasDateTime = data[0] == '1';
             var dateTime = DateTime.Now;
-            if (ish)
+            if (hasDateTime)
             {
                 var year = int.Parse(data.Substring(1, 4));
                 var month = int.Parse(data.Substring(5, 2));
@@ -309,9 +309,9 @@ namespace BRIRARIA.Hardware.WinService
             {
                 if (item.RemoteEndPoint != remoteEndPoint) continue;
                 if (isStartTime)
-                    item.SetStartDateTime(ish, dateTime);
+                    item.SetStartDateTime(hasDateTime, dateTime);
                 else
-                    item.SetEndDateTime(ish, dateTime);
+                    item.SetEndDateTime(hasDateTime, dateTime);
             }
         }
         private void GetServiceLogPath(string remoteEndPoint, string data)

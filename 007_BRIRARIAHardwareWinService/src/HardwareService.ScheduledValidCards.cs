@@ -39,31 +39,31 @@ namespace BRIRARIA.Hardware.WinService
             _timer.Enabled = false;
             _timer.Stop();
             bool isNewSocketExist = false;
-            var temcClientList = new List<TcpClient>();
+            var clientSockets = new List<TcpClient>();
             // The socket list is copied so that the devices can be taken over while the server
             // keeps its own list.
-            temcClientList.AddRange(_logServer?.SocketList);
+            clientSockets.AddRange(_logServer?.SocketList);
             try
             {
-                for (int i = 0; i < temcClientList.Count; i++)
+                for (int i = 0; i < clientSockets.Count; i++)
                 {
-                    var client = temcClientList[i];
+                    var client = clientSockets[i];
                     if (client != null)
                     {
                         if (AddNewDeviceClientModeFace122(client))
                         {
                             // An entry taken over as a device is cleared here and removed after
                             // the loop, so the indexes stay valid during the loop.
-                            temcClientList[i] = null;
+                            clientSockets[i] = null;
                             isNewSocketExist = true;
                         }
                     }
                 }
                 if (isNewSocketExist)
                 {
-                    temcClientList?.RemoveAll(q => q == null);
+                    clientSockets?.RemoveAll(q => q == null);
                     // The server's list is emptied only when every socket has been taken over.
-                    if (temcClientList.Count == 0)
+                    if (clientSockets.Count == 0)
                         _logServer.SocketList.Clear();
                     // Waits three seconds before the hardware threads are started for the new
                     // devices.

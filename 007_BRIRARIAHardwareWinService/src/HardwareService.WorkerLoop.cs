@@ -316,7 +316,7 @@ namespace BRIRARIA.Hardware.WinService
                 var flags = new bool[hardCount];
                 // Each row holds a device's absolute differences in minutes from every other
                 // connected device. The extra last column holds the row total.
-                var sump = new double[hardCount, hardCount + 1];
+                var minuteDifferences = new double[hardCount, hardCount + 1];
 
                 for (var i = 0; i < hardCount; i++)
                     if (HardwareThreads[i].LastHardwareState == HardwareStateType.Connected)
@@ -340,16 +340,16 @@ namespace BRIRARIA.Hardware.WinService
                             for (var h2Index = 0; h2Index < hardCount; h2Index++)
                             {
                                 if (h1Index == h2Index || !flags[h2Index])
-                                    sump[h1Index, h2Index] = 0;
+                                    minuteDifferences[h1Index, h2Index] = 0;
                                 else
                                 {
-                                    sump[h1Index, h2Index] = Math.Abs(dates[h1Index].Subtract(dates[h2Index])
+                                    minuteDifferences[h1Index, h2Index] = Math.Abs(dates[h1Index].Subtract(dates[h2Index])
                                         .TotalMinutes);
-                                    sum += sump[h1Index, h2Index];
+                                    sum += minuteDifferences[h1Index, h2Index];
                                 }
                             }
 
-                            sump[h1Index, hardCount] = sum;
+                            minuteDifferences[h1Index, hardCount] = sum;
                         }
                     }
 
@@ -358,23 +358,23 @@ namespace BRIRARIA.Hardware.WinService
                         var avg = 0D;
                         for (var h1Index = 0; h1Index < hardCount; h1Index++)
                             if (flags[h1Index])
-                                avg += sump[h1Index, hardCount];
+                                avg += minuteDifferences[h1Index, hardCount];
 
                         // The sum is divided by the count of connected devices. For example,
                         // totals 4, 6 and 20 give an average of 10, which keeps the first two.
                         avg /= flags.Count(f => f);
                         for (var h1Index = 0; h1Index < hardCount; h1Index++)
                             if (flags[h1Index])
-                                flags[h1Index] = sump[h1Index, hardCount] <= avg;
+                                flags[h1Index] = minuteDifferences[h1Index, hardCount] <= avg;
                     }
                     else
                     {
                         var minIndex = -1;
                         var min = double.MaxValue;
                         for (var h1Index = 0; h1Index < hardCount; h1Index++)
-                            if (flags[h1Index] && sump[h1Index, hardCount] < min)
+                            if (flags[h1Index] && minuteDifferences[h1Index, hardCount] < min)
                             {
-                                min = sump[h1Index, hardCount];
+                                min = minuteDifferences[h1Index, hardCount];
                                 minIndex = h1Index;
                             }
 

@@ -48,7 +48,7 @@ namespace BRIRARIA.Hardware.WinService {
         private const int AutoSetDateTimeDuration = 14400000; //every 4 hours
         private const string Key_ConfigAutoUpdate = "AutoUpdateActivate";
         private const string Key_ConfigHasMultiService = "HasMultiService";
-        private const int AutoUpdateInterValSecond = 2400000;
+        private const int AutoUpdateIntervalMilliseconds = 2400000;
         private const string OkStr = "OK";
         private const string ErrorStr = "ERROR";
 

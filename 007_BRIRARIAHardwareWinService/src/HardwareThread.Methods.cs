@@ -261,21 +261,21 @@ namespace BRIRARIA.Hardware.WinService
     /// </summary>
     uint GetDailyPassword(BrirariaClocks.Device clock)
     {
-        var clockk = (BrirariaClocks.Clock)clock;
-        var currentDeviceDateTime = clockk.GetDateTime().ToString();
-        bool isForShamsi = (clockk.GetCalendarType() == DateType.Shamsi);
+        var shineClock = (BrirariaClocks.Clock)clock;
+        var currentDeviceDateTime = shineClock.GetDateTime().ToString();
+        bool isForShamsi = (shineClock.GetCalendarType() == DateType.Shamsi);
         if (isForShamsi)
             currentDeviceDateTime = Common.GetShamsiDate(Convert.ToDateTime(currentDeviceDateTime), true).ToString();
 
-        int yearr = 0;
-        int monthh = 0;
-        int dayy = 0;
-        int hourr = 0;
-        int minutee = 0;
-        GetDateTimeItems(currentDeviceDateTime.ToString(), ref yearr, ref monthh, ref dayy, ref hourr, ref minutee);
+        int year = 0;
+        int month = 0;
+        int day = 0;
+        int hour = 0;
+        int minute = 0;
+        GetDateTimeItems(currentDeviceDateTime.ToString(), ref year, ref month, ref day, ref hour, ref minute);
         // HardwareSerial must parse as a 64-bit integer or this throws. ProcessResetSetupPassword
         // only checks that it is non-empty.
-        var result = BRIRARIA.Utils.ResourceDLLReader.GetSetupDailyPassword(yearr, monthh, dayy, hourr, minutee, Int64.Parse(HardwareSerial));
+        var result = BRIRARIA.Utils.ResourceDLLReader.GetSetupDailyPassword(year, month, day, hour, minute, Int64.Parse(HardwareSerial));
         // A result of zero or less comes back as 0, and ForceResetSetupPassword treats 0 as "no
         // password" and skips the set call for that attempt.
         return (uint)(result > 0 ? (uint)result : 0);

@@ -73,7 +73,7 @@ namespace BRIRARIA.Hardware.WinService
                         return;
                     }
 
-                    int mustgetserial = 0;
+                    int serialReadCount = 0;
                     string getSerial = string.Empty;
 
                     try
@@ -86,7 +86,7 @@ namespace BRIRARIA.Hardware.WinService
                         while (!hardwaremodel.Contains("VIRDI")
                                && !hardwaremodel.Contains("R2")
                                && (string.IsNullOrEmpty(getSerial) || getSerial.Trim().Length <= 1)
-                               && (++mustgetserial) < 5)
+                               && (++serialReadCount) < 5)
                         {
                             Thread.Sleep(2000);
                             getSerial = clock.GetSerial();
@@ -353,12 +353,12 @@ namespace BRIRARIA.Hardware.WinService
 
                             if (smallerImage != null)
                             {
-                                MemoryStream strimgFinal = Common.ByteArrayToMemoryStream(smallerImage);
-                                if (strimgFinal != null)
+                                MemoryStream resizedImageStream = Common.ByteArrayToMemoryStream(smallerImage);
+                                if (resizedImageStream != null)
                                 {
                                     crec.ImageData.Position = 0;
-                                    strimgFinal.WriteTo(crec.ImageData);
-                                    crec.ImageData.SetLength(strimgFinal.Length);
+                                    resizedImageStream.WriteTo(crec.ImageData);
+                                    crec.ImageData.SetLength(resizedImageStream.Length);
                                 }
                             }
                         }

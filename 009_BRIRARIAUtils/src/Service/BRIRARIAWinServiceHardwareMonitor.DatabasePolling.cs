@@ -334,10 +334,10 @@ namespace BRIRARIA.Utils.Service
                     // GetHardwareInfoItems), so the grid cell is left untouched.
                     if (!row.IsNull("DateTime") && hardware.DateTime != DateTime.MinValue)
                     {
-                        var 년 = Convert.ToDateTime(hardware.DateTime, CultureInfo.InvariantCulture);
+                        var clockDateTime = Convert.ToDateTime(hardware.DateTime, CultureInfo.InvariantCulture);
                         // Years before 2000 are shown raw as "yyyy/MM/dd HH:mm" instead of going
                         // through FormatDateTime.
-                        var isValid = int.Parse(년.ToString("yyyy")) >= 2000;
+                        var isValid = int.Parse(clockDateTime.ToString("yyyy")) >= 2000;
                         row["DateTime"] = isValid ? FormatDateTime(hardware.DateTime) : hardware.DateTime.ToString("yyyy/MM/dd HH:mm");
                     }
 
@@ -607,12 +607,12 @@ namespace BRIRARIA.Utils.Service
                     isLimited = Convert.ToBoolean(items[1].Trim());
                     // Parsed with the invariant culture; a parse failure throws and is logged by
                     // the outer catch.
-                    var 년 = Convert.ToDateTime(items[dateTimeIndex], CultureInfo.InvariantCulture);
-                    var isValid = int.Parse(년.ToString("yyyy")) >= 2000;
+                    var recordDateTime = Convert.ToDateTime(items[dateTimeIndex], CultureInfo.InvariantCulture);
+                    var isValid = int.Parse(recordDateTime.ToString("yyyy")) >= 2000;
 
-                    if (!row.IsNull("Status")) row["Status"] = $"{DaldeTixResource.CardNumberStr}:{items[idIndex]} {DaldeTixResource.DateTimeStr}:{(isValid ? FormatDateTime(년) : 년.ToString("HH:mm yyyy/MM/dd"))}";
+                    if (!row.IsNull("Status")) row["Status"] = $"{DaldeTixResource.CardNumberStr}:{items[idIndex]} {DaldeTixResource.DateTimeStr}:{(isValid ? FormatDateTime(recordDateTime) : recordDateTime.ToString("HH:mm yyyy/MM/dd"))}";
 
-                    row["LastDumpedItem"] = "[ " + items[idIndex] + " ] " + (isValid ? FormatDateTime(년) : 년.ToString("HH:mm yyyy/MM/dd"));
+                    row["LastDumpedItem"] = "[ " + items[idIndex] + " ] " + (isValid ? FormatDateTime(recordDateTime) : recordDateTime.ToString("HH:mm yyyy/MM/dd"));
 
                     // Ping failures and grid index errors are swallowed so a display problem never
                     // stops event creation below.
@@ -657,7 +657,7 @@ namespace BRIRARIA.Utils.Service
                         HardwareName = row["HardwareName"].ToString(),
                         HardwareCode = Convert.ToInt32(row["HardwareCode"].ToString().Trim()),
                         Id = Convert.ToInt64(items[idIndex]),
-                        DateTime = 년,
+                        DateTime = recordDateTime,
                         IsLimited = isLimited,
                         StatusForClientele = statusForClientele
                     };
