@@ -107,6 +107,41 @@ namespace DataAccess.Tests
         }
 
         [Fact]
+        public void PlainNewHardwareIsInserted()
+        {
+            int id;
+            using (var db = new EOSDB(NewDatabase.ConnectionString))
+            {
+                var group = new HardwareGroup { HardwareGroupName = "Doors", IsForHardware = true };
+                db.HardwareGroups.InsertOnSubmit(group);
+                db.SubmitChanges();
+                // the fail message, delete time, last error and last dump time are left as Initialize sets them
+                var hardware = new Hardware { HardwareGroupId = group.HardwareGroupId, HardwareName = "Door 1", MultiServiceSettingId = 1, PersistDateTimeUpdate = DateTime.Now };
+                db.Hardwares.InsertOnSubmit(hardware);
+                db.SubmitChanges();
+                id = hardware.HardwareId;
+            }
+            using (var db = new EOSDB(NewDatabase.ConnectionString))
+                Assert.Equal("Door 1", db.Hardwares.Single(h => h.HardwareId == id).HardwareName);
+        }
+
+        [Fact]
+        public void SettingsWithNullStringsAreSaved()
+        {
+            using (var db = new EOSDB(NewDatabase.ConnectionString))
+            {
+                db.ExecuteCommand("IF NOT EXISTS (SELECT * FROM Settings) INSERT INTO Settings(DateType, UserDataConnString, ParkingDBConnString, UserDataServiceUserName, LastDumpedVirtualId, PcCheckActivationDays) VALUES(0, '', 'p', N'u', 0, 0)");
+                var settings = db.GetApplicationSettings();
+                settings.ParkingDBConnString = null;
+                settings.UserDataServiceUserName = null;
+                Assert.True(db.SaveSetting(db.GetSetting(settings, settings.SetId)));
+                settings = db.GetApplicationSettings();
+                Assert.Equal("", settings.ParkingDBConnString);
+                Assert.Null(settings.UserDataServiceUserName);
+            }
+        }
+
+        [Fact]
         public void ServiceStatusIsWrittenAndReadBack()
         {
             new EOSDB(NewDatabase.ConnectionString).Dispose();

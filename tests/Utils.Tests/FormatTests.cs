@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using BRIRARIA.Utils;
 using BrirariaClocks;
 using Xunit;
@@ -19,6 +20,9 @@ namespace Utils.Tests
 
             var card = new DBExportFieldCardNumber(new DBField("C", typeof(string), 10, false), 8, '0');
             Assert.Equal("00012345", card.GetValue(1, 1, Punch));
+            // number columns: the card number, and key 0 for a normal record
+            Assert.Equal(678L, new DBExportFieldCardNumber(new DBField("C", typeof(long), 10, false)).GetValue(1, 1, new ClockRecord { ID = 12345, CardId = 678 }));
+            Assert.Equal(0, new DBExportFieldSpecialData(new DBField("M", typeof(int), 1, false), DBExportSpecialDataType.MVClockKey).GetValue(1, 1, Punch));
 
             var constant = new DBExportFieldConstantString(new DBField("K", typeof(string), 10, false));
             constant.ParsData("IN");
@@ -38,6 +42,14 @@ namespace Utils.Tests
             Assert.Equal(new Version(1401, 2, 0, 0), CommonStatic.VersionFormat(" 1401.2 "));
             Assert.Equal("10.0.0.5", "10.0.0.5:4370".ToIp());
             Assert.Equal(4370, "10.0.0.5:4370".ToPort());
+        }
+
+        [Fact]
+        public void IdsRunningOutOfTheRangeAreRefused()
+        {
+            // ids 100 and 101 are issued once (kept in GeneratedNumbers.bin beside the tests); a third asks for more than remain
+            var issue = Task.Run(() => Assert.Throws<ArgumentException>(() => { for (var i = 0; i < 3; i++) RandomGenerator.GenerateUniqueRandomNumbers(100, 101, 1); }));
+            Assert.True(issue.Wait(TimeSpan.FromSeconds(10)), "still drawing ids");
         }
     }
 }
