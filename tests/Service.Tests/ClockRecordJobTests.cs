@@ -215,6 +215,12 @@ namespace Service.Tests
             {
                 int hardwareId;
                 worker = CreateWorker(port, out hardwareId);
+                using (var db = new SqlConnection(ConnectionString))
+                {
+                    db.Open();
+                    new SqlCommand("INSERT INTO [User] (UserName, UserPass, UserType, UserServicePerms, LastLoginDateTime, IsActive) VALUES " +
+                        "('active', '', 0, 0, GETDATE(), 1), ('inactive', '', 0, 0, GETDATE(), 0)", db).ExecuteNonQuery();
+                }
                 var reported = new BlockingCollection<RecordData>();
                 worker.OnHardwareStateChanged += (s, e) =>
                 {
@@ -242,6 +248,20 @@ namespace Service.Tests
                     Assert.Equal(43L, rows[1].Item1);
                 }
                 Assert.Equal("30000017", worker.HardwareSerial);
+
+                // Each punch is queued (as it is reported) for the active users tied to no
+                // device, not for the inactive ones.
+                using (var db = new SqlConnection(ConnectionString))
+                {
+                    db.Open();
+                    var command = new SqlCommand("SELECT u.UserName FROM UserHardwareDumpRecords d JOIN [User] u ON u.UserId = d.UserId WHERE d.HardwareId = @id", db);
+                    command.Parameters.AddWithValue("@id", hardwareId);
+                    var users = new List<string>();
+                    using (var reader = command.ExecuteReader())
+                        while (reader.Read())
+                            users.Add(reader.GetString(0));
+                    Assert.Equal(new[] { "active", "active" }, users);
+                }
             }
             finally
             {
@@ -317,6 +337,36 @@ namespace Service.Tests
                 Assert.StartsWith("valid-card list received: 3 card(s)", line);
                 Assert.Matches("00001234.*00005678.*EEEEEEEE", line);
                 Assert.DoesNotContain("ABCD", line);
+            }
+            finally
+            {
+                worker?.Stop();
+                if (!clock.HasExited)
+                    clock.Kill();
+            }
+        }
+
+        [Fact]
+        public void ValidCardListReachesASharpClock()
+        {
+            var port = FreePort();
+            var output = new BlockingCollection<string>();
+            var clock = StartClock(port, "SHARP SIM", output);
+            HardwareThread worker = null;
+            try
+            {
+                int hardwareId;
+                worker = CreateWorker(port, out hardwareId, HardwareTypes.StElite);
+                worker.Start();
+                worker.AddJob(new HardwareJob(System.Threading.ThreadPriority.Highest, HardwareJobKind.SendValidCardsList,
+                    new List<string> { "1234", "5678901234" }, DateTime.Now, (int)ActionState.AddCardList));
+
+                string line = null;
+                var deadline = DateTime.Now.AddSeconds(40);
+                while (DateTime.Now < deadline && (line == null || !line.StartsWith("valid-card list")))
+                    output.TryTake(out line, 1000);
+                // A Sharp clock takes cards padded to ten digits, and a ten-character end mark.
+                Assert.Equal("valid-card list received: 3 card(s): 0000001234,5678901234,EEEEEEEEEE", line);
             }
             finally
             {

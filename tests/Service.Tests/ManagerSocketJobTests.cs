@@ -440,5 +440,26 @@ namespace Service.Tests
                     clock.Kill();
             }
         }
+
+        [Fact]
+        public void WinKartReplayMarksOnlyItsGroupsRecords()
+        {
+            // One pending record in each of two groups; the service's WinKart replay (the thread
+            // RunWinKartIntelligentIoStateProcessing starts) runs for the first group.
+            foreach (var groupId in new[] { 9001, 9002 })
+                _service.Execute("INSERT INTO ClockRecord (HardwareGroupId, HardwareId, HardwareAddress, HardwareCode, RecordId, RecordDateTime, RecordRawData, WinKartIISP1, WinKartIISP2) " +
+                    "VALUES (@p0, 1, 0, 21, 71, '2026-12-13 08:00:00', '', 0, 0)", groupId);
+            var server = new System.Data.SqlClient.SqlConnectionStringBuilder(_service.ConnectionString);
+            var winKart = new WinKartData
+            {
+                HardwareGroupId = 9001, HardwareGroupName = "Gate", IISP = IntelligentIOStateProcessing.Level1,
+                WinKart = new BRIRARIA.WinKart.WinKart(server.DataSource, SQLServerLoginType.SQLServerAuthentication, server.UserID, server.Password, "EOSDB", true, false, null)
+            };
+            typeof(HardwareService).GetMethod("WinKartThreadMethod", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(_service.Service, new object[] { winKart });
+
+            Assert.Equal(1, _service.Scalar("SELECT WinKartIISP1 FROM ClockRecord WHERE HardwareGroupId = 9001"));
+            Assert.Equal(0, _service.Scalar("SELECT WinKartIISP1 FROM ClockRecord WHERE HardwareGroupId = 9002"));
+        }
     }
 }
