@@ -11,6 +11,7 @@ using System.Text;
 
 namespace BrirariaClocks
 {
+    [Serializable]
     public class Record
     {
         public long ID { get; set; }
@@ -18,6 +19,7 @@ namespace BrirariaClocks
         public string RawData { get; set; }
     }
 
+    [Serializable]
     public class ClockRecord : Record
     {
         private const int RawLength = 28;
@@ -177,6 +179,7 @@ namespace BrirariaClocks
         }
     }
 
+    [Serializable]
     public class FaceIdRecord : ClockRecord
     {
         public string UserName { get; set; }

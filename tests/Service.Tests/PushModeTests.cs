@@ -54,6 +54,18 @@ namespace Service.Tests
             }
             Assert.True(_service.WaitForLogged("hardwareThread != null : False-hardwareSerial : 1220033-terminalID:3", 10));
             Assert.True(File.Exists(buffer));
+            // Another terminal's file holds its own punch alone.
+            var other = Path.Combine(Path.GetDirectoryName(buffer), "Face122Dump4.BIN");
+            File.Delete(other);
+            using (var terminal = Connect(_service.Face122Port))
+            {
+                var stream = terminal.GetStream();
+                var line = Encoding.ASCII.GetBytes("TIMELOG,FACE122,4,FK1220044,1,20261213080600,4712,1,DutyOn,Card,0,0,3650\n");
+                stream.Write(line, 0, line.Length);
+                Assert.Equal("OK", ReadLine(stream));
+            }
+            using (var file = File.OpenRead(other))
+                Assert.Single((System.Collections.ICollection)new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(file));
 
             // A FaceZ terminal announces itself over HTTP and gets its options; its records are
             // refused (no worker for its serial).
