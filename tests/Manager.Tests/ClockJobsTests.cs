@@ -59,6 +59,12 @@ namespace Manager.Tests
                             Call(modules, "btnOk_Click");
                         }));
                         break;
+                    case FrmIPAddress relay when relay.Text == AppResources.ClockDeviceConfigInfo:
+                        relay.G4Device_IpAddress = "127.0.0.1";
+                        relay.G4Device_Port = 41022;
+                        relay.rbStShine.Checked = true;
+                        Click(relay, "btnOk_Click");
+                        break;
                     case FrmIPAddress ip:
                         // The dialog's Edit mode parses a service number that the address book has
                         // none of, and refuses; its New mode (administrators) takes the address.
@@ -103,6 +109,11 @@ namespace Manager.Tests
                 Call(form, "BtnAdvancedSettingsClick");
                 Get<CheckBox>(form, "scheduled").Checked = true;
                 Call(form, "BtnNewScheduleClick");
+                // Reached by its DNS name, with a relay clock (its endpoint from the IP address dialog).
+                Get<CheckBox>(form, "chkDns").Checked = true;
+                Get<TextBox>(form, "txtDnsAddress").Text = "localhost";
+                Get<ComboBox>(form, "cmbRelayType").SelectedIndex = 2;
+                Call(form, "btnChooseG4Device_Click");
                 Get<CheckBox>(form, "active").Checked = true;
                 Assert.Equal(RibbonTabFormSaveState.Saved, form.Save());
                 id = form.HardwareId;
@@ -117,6 +128,7 @@ namespace Manager.Tests
                 Assert.Equal("Hall", clock.HardwareGroup.HardwareGroupName);
                 var connection = (TCPIPConnection)clock.Connections.Single();
                 Assert.Equal(("127.0.0.1", 41020, 4000), (connection.IPAddress, connection.PortNumber, connection.ReadTimeout));
+                Assert.Equal(("localhost", "127.0.0.1:0", 41022), (connection.DnsAddress, connection.G4Device_IpAdress, connection.G4Device_Port));
                 Assert.Equal("Night read", clock.ReadSchedules.Single().ScheduleName);
             }
 

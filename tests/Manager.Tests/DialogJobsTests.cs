@@ -34,6 +34,8 @@ namespace Manager.Tests
             _db.Run(_db.ConnectionString,
                 "INSERT INTO SendValidCardsJobs (Name, CreateOn, Status, AddedStatusCode) VALUES ('Night shift', GETDATE(), 0, -1)");
             _db.Scalar("IF NOT EXISTS (SELECT * FROM HardwareCommand WHERE MultiServiceSettingId = @p0) INSERT INTO HardwareCommand (SendValidCardsJobsTitle, SetAutoAdjustDateTime, MultiServiceSettingId, PersistUpdate) VALUES ('', '-1', @p0, GETDATE())", ServiceId);
+            // Another service's row, which this service's job must leave alone.
+            _db.Scalar("INSERT INTO HardwareCommand (SendValidCardsJobsTitle, SetAutoAdjustDateTime, MultiServiceSettingId, PersistUpdate) VALUES ('Day shift*3', '5', @p0, GETDATE())", ServiceId + 1);
             DALUtils.ApplicationUser = new User { UserType = UserType.Unknown };
             var services = new List<ServiceItems> { new ServiceItems { Id = 1, Port = 15960, ServiceName = "WinService", IpAddress = "127.0.0.1", IsActive = true } };
             using (var form = new FrmService(services))
@@ -43,6 +45,7 @@ namespace Manager.Tests
             }
             // The service takes "job*hardwareId" from here and sends the job's cards (HardwareService.11).
             Assert.Equal("Night shift*0", _db.Scalar("SELECT SendValidCardsJobsTitle FROM HardwareCommand WHERE MultiServiceSettingId = @p0", ServiceId));
+            Assert.Equal(1, Convert.ToInt32(_db.Scalar("SELECT COUNT(*) FROM HardwareCommand WHERE MultiServiceSettingId = @p0 AND SendValidCardsJobsTitle = 'Day shift*3' AND SetAutoAdjustDateTime = '5'", ServiceId + 1)));
         }
 
         [Fact]

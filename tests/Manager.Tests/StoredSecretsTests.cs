@@ -141,6 +141,23 @@ namespace Manager.Tests
             var ets = new TimeAttendanceServiceManager { HardwareGroupsId = group };
             ets.Load(_db.ConnectionString);
             Assert.True(ets.Initialize());
+            // Another group's output kept without a password, none kept locally: opened after Gate's and saved, it stays without one.
+            Common.EtsLocalUserName = Common.EtsLocalPassword = string.Empty;
+            Common.SaveEtsLocalUserPassword = false;
+            _db.Run(_db.ConnectionString, "INSERT INTO HardwareGroup (HardwareGroupName, IsForHardware) VALUES ('Annex', 1)",
+                "INSERT INTO EtsTimeAttendance (HardwareGroupId, IsActive, EndPointIP, Port, UserName, Password) SELECT HardwareGroupId, 0, '127.0.0.1', 18084, 'ets-export', '' FROM HardwareGroup WHERE HardwareGroupName = 'Annex'");
+            using (var form = new FrmEtsTimeAttendance())
+            using (new Dialogs(d => d.DialogResult = DialogResult.OK))
+            {
+                PickGate(form);
+                var groups = Field<ComboBox>(form, "hardwareGroups");
+                groups.SelectedIndex = groups.Items.IndexOf("Annex");
+                Assert.Equal(RibbonTabFormSaveState.Saved, form.Save());
+            }
+            var annexPassword = _db.Scalar("SELECT e.Password FROM EtsTimeAttendance e JOIN HardwareGroup g ON g.HardwareGroupId = e.HardwareGroupId WHERE g.HardwareGroupName = 'Annex'");
+            _db.Run(_db.ConnectionString, "DELETE FROM EtsTimeAttendance WHERE HardwareGroupId IN (SELECT HardwareGroupId FROM HardwareGroup WHERE HardwareGroupName = 'Annex')",
+                "DELETE FROM HardwareGroup WHERE HardwareGroupName = 'Annex'");
+            Assert.Equal("", annexPassword);
             SaveGateEtsOutput(true);
             // A person of region 1, the manager's default region, on the ETS stand-in.
             using (var client = new WebClient { Credentials = new NetworkCredential("ets-export", "Ets-Export-2024") })
