@@ -43,7 +43,7 @@ namespace Manager.Tests
             {
                 form.ShowValidPersonel4Sending2Clocks();
             }
-            // The service takes "job*hardwareId" from here and sends the job's cards (HardwareService.11).
+            // The service takes "job*hardwareId" from here and sends the job's cards (HardwareService.WorkerLoop).
             Assert.Equal("Night shift*0", _db.Scalar("SELECT SendValidCardsJobsTitle FROM HardwareCommand WHERE MultiServiceSettingId = @p0", ServiceId));
             Assert.Equal(1, Convert.ToInt32(_db.Scalar("SELECT COUNT(*) FROM HardwareCommand WHERE MultiServiceSettingId = @p0 AND SendValidCardsJobsTitle = 'Day shift*3' AND SetAutoAdjustDateTime = '5'", ServiceId + 1)));
         }

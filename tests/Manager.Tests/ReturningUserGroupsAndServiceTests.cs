@@ -16,7 +16,7 @@ using static Manager.Tests.FirstRunJobsTests;
 namespace Manager.Tests
 {
     /// <summary>
-    /// Jobs a returning user found broken (issues 23 and 26): renaming a hardware group, the Service
+    /// Jobs a returning user found broken: renaming a hardware group, the Service
     /// tab's Refresh, and the Elite firmware file that its first visit loads from the firmware folders.
     /// </summary>
     [Collection("Manager jobs database")]
@@ -74,7 +74,7 @@ namespace Manager.Tests
         public void RefreshAsksTheServiceToRefreshItsClocks()
         {
             var port = JobsDatabase.FreePort();
-            // The service's side of the socket (HardwareService.13 answers RefreshHardwares).
+            // The service's side of the socket (HardwareService.MonitorCommands answers RefreshHardwares).
             var received = new BlockingCollection<SocketRecordType>();
             var service = new AsynchronousSocket { IPAddress = "127.0.0.1", Port = port, SocketMode = AsynchronousSocketMode.Server };
             service.OnReceiveText += e =>
