@@ -315,9 +315,24 @@ namespace Service.Tests
         [Fact]
         public void ValidCardListReachesTheClock()
         {
+            var line = ValidCardListReceived("ST-ELITE SIM", new List<string> { "1234", " 5678 ", "0", "ABCD1234" });
+            // The two cards, padded and sorted, then the list's end mark; "0" and the
+            // hexadecimal card are left out.
+            Assert.StartsWith("valid-card list received: 3 card(s)", line);
+            Assert.Matches("00001234.*00005678.*EEEEEEEE", line);
+            Assert.DoesNotContain("ABCD", line);
+
+            // A Sharp clock takes cards padded to ten digits, and a ten-character end mark.
+            Assert.Equal("valid-card list received: 3 card(s): 0000001234,5678901234,EEEEEEEEEE",
+                ValidCardListReceived("SHARP SIM", new List<string> { "1234", "5678901234" }));
+        }
+
+        /// <summary>The line the clock of this model prints for the card list a worker sends it.</summary>
+        private static string ValidCardListReceived(string model, List<string> cards)
+        {
             var port = FreePort();
             var output = new BlockingCollection<string>();
-            var clock = StartClock(port, "ST-ELITE SIM", output);
+            var clock = StartClock(port, model, output);
             HardwareThread worker = null;
             try
             {
@@ -325,48 +340,14 @@ namespace Service.Tests
                 worker = CreateWorker(port, out hardwareId, HardwareTypes.StElite);
                 worker.Start();
                 worker.AddJob(new HardwareJob(System.Threading.ThreadPriority.Highest, HardwareJobKind.SendValidCardsList,
-                    new List<string> { "1234", " 5678 ", "0", "ABCD1234" }, DateTime.Now, (int)ActionState.AddCardList));
+                    cards, DateTime.Now, (int)ActionState.AddCardList));
 
                 string line = null;
                 var deadline = DateTime.Now.AddSeconds(40);
                 while (DateTime.Now < deadline && (line == null || !line.StartsWith("valid-card list")))
                     output.TryTake(out line, 1000);
                 Assert.NotNull(line);
-                // The two cards, padded and sorted, then the list's end mark; "0" and the
-                // hexadecimal card are left out.
-                Assert.StartsWith("valid-card list received: 3 card(s)", line);
-                Assert.Matches("00001234.*00005678.*EEEEEEEE", line);
-                Assert.DoesNotContain("ABCD", line);
-            }
-            finally
-            {
-                worker?.Stop();
-                if (!clock.HasExited)
-                    clock.Kill();
-            }
-        }
-
-        [Fact]
-        public void ValidCardListReachesASharpClock()
-        {
-            var port = FreePort();
-            var output = new BlockingCollection<string>();
-            var clock = StartClock(port, "SHARP SIM", output);
-            HardwareThread worker = null;
-            try
-            {
-                int hardwareId;
-                worker = CreateWorker(port, out hardwareId, HardwareTypes.StElite);
-                worker.Start();
-                worker.AddJob(new HardwareJob(System.Threading.ThreadPriority.Highest, HardwareJobKind.SendValidCardsList,
-                    new List<string> { "1234", "5678901234" }, DateTime.Now, (int)ActionState.AddCardList));
-
-                string line = null;
-                var deadline = DateTime.Now.AddSeconds(40);
-                while (DateTime.Now < deadline && (line == null || !line.StartsWith("valid-card list")))
-                    output.TryTake(out line, 1000);
-                // A Sharp clock takes cards padded to ten digits, and a ten-character end mark.
-                Assert.Equal("valid-card list received: 3 card(s): 0000001234,5678901234,EEEEEEEEEE", line);
+                return line;
             }
             finally
             {
