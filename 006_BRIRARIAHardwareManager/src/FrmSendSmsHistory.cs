@@ -58,6 +58,15 @@ namespace BRIRARIA.HardwareManager
         {
             if (!AddDatagridColumns())
                 return;
+            FormatGridColumns();
+        }
+
+        /// <summary>
+        /// Captions, sorting and sizing come from the table, and the two key columns are hidden.
+        /// Binding the grid again gives it plain columns, so each binding is followed by this.
+        /// </summary>
+        void FormatGridColumns()
+        {
             for (int i = 0; i < dgSendSmsHistory.Columns.Count; i++)
             {
                 // Headers are copied by index, so grid columns must keep the same order as the
@@ -209,10 +218,7 @@ namespace BRIRARIA.HardwareManager
                     // The grid is bound through _bindingSource, because DoSearch filters it.
                     _bindingSource.DataSource = table;
                     dgSendSmsHistory.DataSource = _bindingSource;
-                    for (int i = 0; i < dgSendSmsHistory.Columns.Count; i++)
-                        dgSendSmsHistory.Columns[i].HeaderText = table.Columns[dgSendSmsHistory.Columns[i].DataPropertyName].Caption;
-                    dgSendSmsHistory.Columns["Id"].Visible = false;
-                    dgSendSmsHistory.Columns["SendingTimeMiladi"].Visible = false;
+                    FormatGridColumns();
 
                     lblRecordCount.Text = dgSendSmsHistory.RowCount.ToString();
 

@@ -79,7 +79,15 @@ namespace BRIRARIA.HardwareManager
 		{
 			if (!AddDatagridColumns())
                 return;
+            FormatGridColumns();
+        }
 
+        /// <summary>
+        /// Captions, sorting and sizing come from the table, and the sort key column is hidden.
+        /// Binding the grid again gives it plain columns, so each binding is followed by this.
+        /// </summary>
+        private void FormatGridColumns()
+        {
             for (int index = 0; index < dgShowFirmwareUpdateHistories.Columns.Count; index++)
             {
                 dgShowFirmwareUpdateHistories.Columns[index].HeaderText = _dtShowFirmwareUpdateStatus.Columns[index].Caption;
@@ -397,14 +405,7 @@ namespace BRIRARIA.HardwareManager
                 // until the next search.
                 dataView.Sort = "LastUpdateDateTime desc";
                 dgShowFirmwareUpdateHistories.DataSource = dataView;
-                for (int index = 0; index < dgShowFirmwareUpdateHistories.Columns.Count; index++)
-                {
-                    dgShowFirmwareUpdateHistories.Columns[index].HeaderText = _dtShowFirmwareUpdateStatus.Columns[index].Caption;
-                    dgShowFirmwareUpdateHistories.Columns[index].SortMode = DataGridViewColumnSortMode.Automatic;
-                    dgShowFirmwareUpdateHistories.Columns[index].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
-                }
-                if (dgShowFirmwareUpdateHistories.Columns.Contains("LastUpdateDateTime"))
-                    dgShowFirmwareUpdateHistories.Columns["LastUpdateDateTime"].Visible = false;
+                FormatGridColumns();
 
                 recordsCount = dataView.Count;
 
