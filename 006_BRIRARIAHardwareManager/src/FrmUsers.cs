@@ -247,7 +247,7 @@ namespace BRIRARIA.HardwareManager
                     newRow["UserName"] = usr.UserName;
                     newRow["ManagerLastVersion"] = usr.ManagerLastVersion;
                     MultiServiceSetting serviceSetting = brirariaDB.MultiServiceSettings.FirstOrDefault(n => n.Id == usr.MultiServiceSettingId);
-                    newRow["AliasName"] = serviceSetting != null && serviceSetting.AliasName != null ? serviceSetting.AliasName.Trim() : string.Empty;
+                    newRow["AliasName"] = serviceSetting?.AliasName?.Trim() ?? string.Empty;
                     newRow["LastLoginDateTime"] = usr.LastLoginDateTime.ToString(AppResources.DateTimeFormatStr);
                     newRow["IsActive"] = usr.IsActive;
                     dtUsers.Rows.Add(newRow);

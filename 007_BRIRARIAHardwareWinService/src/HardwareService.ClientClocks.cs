@@ -373,9 +373,7 @@ namespace BRIRARIA.Hardware.WinService
             };
             // Dead or disconnected entries with the same IP are removed here, so the Add check
             // below can then add the new clock.
-            if (ClientStFaceZClockList.Any(n => ((TCPIPConnection)(n.Clock.Connection)).IP == ((TCPIPConnection)(((StFaceZ)myClock.Clock).Connection)).IP
-                                                   && (n.IsDeath || (!n.IsDeath && !((TCPIPConnection)n.Clock.Connection).Connected))))
-                ClientStFaceZClockList.RemoveAll(n => ((TCPIPConnection)(n.Clock.Connection)).IP == ((TCPIPConnection)(((StFaceZ)myClock.Clock).Connection)).IP
+            ClientStFaceZClockList.RemoveAll(n => ((TCPIPConnection)(n.Clock.Connection)).IP == ((TCPIPConnection)(((StFaceZ)myClock.Clock).Connection)).IP
                                                    && (n.IsDeath || (!n.IsDeath && !((TCPIPConnection)n.Clock.Connection).Connected)));
 
             // Only one StFaceZ entry per IP address is kept.
