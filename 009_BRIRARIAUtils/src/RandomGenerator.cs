@@ -79,13 +79,7 @@ namespace BRIRARIA.Utils
                             // بررسی تکراری نبودن
                             if (!_UserIdNumbers.Contains(randomValue))
                             {
-                                // Card number mirrors the id downward from int.MaxValue: id 100
-                                // gives 2147483547, id 2147483747 gives 2147483547 - 100 + 100
-                                // reduced, i.e. int.MaxValue - (id - int.MaxValue) % int.MaxValue.
-                                var endPoint = randomValue > int.MaxValue ? (randomValue - int.MaxValue): randomValue;
-                                var startPoint = int.MaxValue;
-
-                                var cardNumber = (int)(randomValue > startPoint ? startPoint - (endPoint % startPoint) : startPoint - endPoint);
+                                var cardNumber = CardNumberOf(randomValue);
                                 // Two ids can map to one card number; the second such id is
                                 // rejected and another is drawn.
                                 if (!_cardNumbers.Contains(cardNumber))
@@ -106,6 +100,18 @@ namespace BRIRARIA.Utils
                 }
             }
             return generatedNumbers;
+        }
+        /// <summary>
+        /// Card number mirrors the id downward from int.MaxValue: id 100 gives 2147483547, id
+        /// 2147483747 gives 2147483547 - 100 + 100 reduced, i.e.
+        /// int.MaxValue - (id - int.MaxValue) % int.MaxValue.
+        /// </summary>
+        private static int CardNumberOf(long randomValue)
+        {
+            var endPoint = randomValue > int.MaxValue ? (randomValue - int.MaxValue): randomValue;
+            var startPoint = int.MaxValue;
+
+            return (int)(randomValue > startPoint ? startPoint - (endPoint % startPoint) : startPoint - endPoint);
         }
         /// <summary>
         /// Issues ids only and writes each with its derived card number in the 12-byte layout.
@@ -145,8 +151,7 @@ namespace BRIRARIA.Utils
                             
                                 _UserIdNumbers.Add(randomValue);
                                 generatedNumbers.Add(randomValue);
-                                var endPoint = randomValue > int.MaxValue ? (randomValue - int.MaxValue) : randomValue;
-                                var cardNumber = (int)(randomValue > int.MaxValue ? int.MaxValue - (endPoint % int.MaxValue) : int.MaxValue - endPoint);
+                                var cardNumber = CardNumberOf(randomValue);
                                 _cardNumbers.Add(cardNumber);
                                 binaryWrite.Write(randomValue);
                                 binaryWrite.Write(cardNumber);
