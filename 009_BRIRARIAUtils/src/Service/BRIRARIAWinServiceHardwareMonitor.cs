@@ -63,7 +63,6 @@ namespace BRIRARIA.Utils.Service
 		private List<AsynchronousSocket>? _asynSocketList;
 		private object _asynSocketList_OnReceiveText_Lock = new object();
 		private object _asynSocketList_OnError_Lock = new object();
-		private object _asynSocketList_OnDisConnected_Lock = new object();
 		private object _asynSocketList_OnConnected_Lock = new object();
 		private BRIRARIAWinServiceGetRecordEventArgs? _lastRecord;
 		private object _CheckForHardwareChange_Lock = new object();
