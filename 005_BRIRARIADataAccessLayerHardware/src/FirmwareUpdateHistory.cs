@@ -21,7 +21,7 @@ namespace BRIRARIA.DataAccessLayer.Hardware
 
         private string _UpdateEndTime;
 
-        private int _UsedFirmwareVersion;
+        private int? _UsedFirmwareVersion;
 
         private System.DateTime _LastUpdateDateTime;
 
@@ -111,12 +111,8 @@ namespace BRIRARIA.DataAccessLayer.Hardware
             }
         }
 
-        /// <summary>
-        /// Non-nullable int over a nullable column, so a null version in the view cannot be read
-        /// into this property.
-        /// </summary>
         [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_UsedFirmwareVersion", DbType = "int")]
-        public int UsedFirmwareVersion
+        public int? UsedFirmwareVersion
         {
             get
             {

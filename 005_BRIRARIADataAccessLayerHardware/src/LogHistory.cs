@@ -12,10 +12,10 @@ namespace BRIRARIA.DataAccessLayer.Hardware
     public class LogHistory
     {
         #region Database Columns
-        private int _LogId;
+        private long _LogId;
 
         [Column(Storage = "_LogId", AutoSync = AutoSync.OnInsert, DbType = "bigint NOT NULL IDENTITY", IsPrimaryKey = true, IsDbGenerated = true)]
-        public int LogId
+        public long LogId
         {
             get
             {

@@ -163,10 +163,10 @@ namespace BRIRARIA.DataAccessLayer.Hardware
             set { if ((this._isServiceValidIp != value)) { this._isServiceValidIp = value; } }
         }
 
-        private DateTime _persistUpdate;
+        private DateTime? _persistUpdate;
 
         [Column(Storage = "_persistUpdate", DbType = "DateTime NULL")]
-        public DateTime PersistUpdate
+        public DateTime? PersistUpdate
         {
             get
             {

@@ -149,7 +149,7 @@ namespace BRIRARIA.DataAccessLayer.Hardware
             }
         }
 
-        [Column(Storage = "_recordDateTime", DbType = "DateTime NOT NULL")]
+        [Column(Storage = "_recordDateTime", DbType = "DateTime NULL")]
         public DateTime? RecordDateTime
         {
             get

@@ -10,7 +10,7 @@ namespace BRIRARIA.DataAccessLayer.Hardware
     {
         private int _id;
         private int _clockGroupId;
-        private string _hardwareId;
+        private int _hardwareId;
 
         /// <summary>
         /// IsDbGenerated is true, so the database assigns the Id when the row is inserted and
@@ -32,11 +32,8 @@ namespace BRIRARIA.DataAccessLayer.Hardware
             }
         }
 
-        /// <summary>
-        /// The property is a string, but the column is declared as int.
-        /// </summary>
         [Column(Storage = "_hardwareId", DbType = "int NOT NULL")]
-        public string HardwareId
+        public int HardwareId
         {
             get
             {
