@@ -362,8 +362,9 @@ namespace BRIRARIA.Hardware.WinService {
         {
             if (BRIRARIA.Utils.Common.ServiceId == 1)
             {
-                bool BoolAutoUpdate = Convert.ToBoolean(GetConfigSavedValue(Key_ConfigAutoUpdate));
-                bool BoolHasMultiService = Convert.ToBoolean(GetConfigSavedValue(Key_ConfigHasMultiService));
+                // A missing key reads as an empty string, which counts as off.
+                bool.TryParse(GetConfigSavedValue(Key_ConfigAutoUpdate).ToString(), out bool BoolAutoUpdate);
+                bool.TryParse(GetConfigSavedValue(Key_ConfigHasMultiService).ToString(), out bool BoolHasMultiService);
 
                 try
                 {
