@@ -66,7 +66,7 @@ namespace WebApiHelper.Dalnotro
         public string token_type { get; set; }
         public string scope { get; set; }
         /// <summary>
-        /// This is set locally in GetToken and is not read from the token response.
+        /// This is set locally in GetToken from the response's expires_in.
         /// </summary>
         public DateTime Expiry { get; set; }
         public string refresh_token { get; set; }
@@ -204,9 +204,9 @@ namespace WebApiHelper.Dalnotro
                     if (!string.IsNullOrEmpty(resp) && resp.Contains("access_token"))
                     {
                         var response = JsonConvert.DeserializeObject<ApiTokenResponse>(resp);
-                        // Expiry is always set to one hour from now, and the expires_in value from
-                        // the server is ignored. IsTokenExpired relies only on this value.
-                        response.Expiry = DateTime.Now.AddSeconds(3600);
+                        // Expiry is set from the server's expires_in, or one hour from now when
+                        // the server sends none. IsTokenExpired relies only on this value.
+                        response.Expiry = DateTime.Now.AddSeconds(response.expires_in > 0 ? response.expires_in : 3600);
                         ApiTokenResponse = response;
                         return httpResponse.StatusCode;
                     }

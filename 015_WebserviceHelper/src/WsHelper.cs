@@ -23,6 +23,12 @@ namespace WebserviceHelper
         private const string WebServiceLogFileName = "WebServiceLog.txt";
 
         /// <summary>
+        /// The proxy compiled for each WSDL address. A loaded assembly is never unloaded, so each
+        /// address is compiled once and its proxy reused by later calls.
+        /// </summary>
+        private static readonly Dictionary<string, CompilerResults> CompiledProxies = new Dictionary<string, CompilerResults>();
+
+        /// <summary>
         /// Returns "1" or "0" when no call is made, the flattened result text when a call is made,
         /// and an empty string when the WSDL names no service.
         /// </summary>
@@ -76,7 +82,7 @@ namespace WebserviceHelper
                                     // are thrown.
                                     var Parameter = new CompilerParameters(new string[] { "System.dll", "System.Web.Services.dll", "System.Web.dll", "System.Xml.dll", "System.Data.dll" });
                                     Parameter.GenerateInMemory = true;
-                                    var result = provider.CompileAssemblyFromDom(Parameter, unit);
+                                    var result = CompiledProxies.TryGetValue(srvUrl, out var compiled) ? compiled : (CompiledProxies[srvUrl] = provider.CompileAssemblyFromDom(Parameter, unit));
                                     if (result.Errors.Count != 0)
                                     {
                                         string errorList = string.Empty;
@@ -250,7 +256,8 @@ namespace WebserviceHelper
 
                                     var Parameter = new CompilerParameters(new string[] { "System.dll", "System.Web.Services.dll", "System.Web.dll", "System.Xml.dll", "System.Data.dll" });
                                     Parameter.GenerateInMemory = true;
-                                    var result = provider.CompileAssemblyFromDom(Parameter, unit);
+                                    var srvUrl = webServiceAsmxUrl + "?wsdl";
+                                    var result = CompiledProxies.TryGetValue(srvUrl, out var compiled) ? compiled : (CompiledProxies[srvUrl] = provider.CompileAssemblyFromDom(Parameter, unit));
                                     if (result.Errors.Count != 0)
                                     {
                                         string errorList = string.Empty;
