@@ -406,20 +406,20 @@ namespace BRIRARIA.Utils.Service
                                 if (!string.IsNullOrEmpty(record))
                                 {
                                     // Each record is handled on a worker thread with the culture
-                                    // set, but the loop waits up to 5 seconds per record so
-                                    // records are still processed one after another.
+                                    // set, but the loop waits for it so records are still
+                                    // processed one after another.
                                     Task.Factory.StartNew(() =>
                                     {
                                         SetCultureInfo();
 
                                         HandleNewRecordStatus(row, record, isShowingIos, statusForClientele);
                                         Thread.Sleep(20);
-                                    }).Wait(5000);
+                                    }).Wait();
                                 }
                             }
 
                             // Every record read in this pass is marked sent, including ones with
-                            // an empty body and ones whose handling timed out.
+                            // an empty body.
                             if (_usedRecordsIds?.Count > 0)
                             {
                                 UpdateSentRecordStatus(_usedRecordsIds, connection.ConnectionString);
