@@ -283,7 +283,7 @@ namespace BRIRARIA.HardwareManager {
 
             _isInternalChange = false;
             SetConnectionString(isForDbScript);
-            bool isSucc = TestConnection(sender);
+            bool isSucc = TestConnection(isForDbScript ? btnDbScriptTestCnn : sender);
             BtnCreateTableDumpingFields.Enabled = isSucc;
         }
 
@@ -409,8 +409,8 @@ namespace BRIRARIA.HardwareManager {
                 catch (Exception ex){
                     PelriLio.MessageBox.TimerInterval = 3000;
                     PelriLio.MessageBox.TimerActivate = true;
-                    PelriLio.MessageBox.Show(AppResources.TestConnectionOKStr, AppResources.ConnectStr,
-                                                  MessageBoxButtons.OK, MessageBoxIcon.Information,
+                    PelriLio.MessageBox.Show(AppResources.WebServiceConnectionFaild, AppResources.ConnectStr,
+                                                  MessageBoxButtons.OK, MessageBoxIcon.Exclamation,
                                                   MessageBoxDefaultButton.Button1, AppUtils.MessageBoxOption, false);
                     existingTables.Items.Clear();
                     return;

@@ -48,9 +48,10 @@ namespace BRIRARIA.HardwareManager
         private readonly BindingSource _dumpedRecordsBindingSource = new BindingSource();
         /// <summary>
         /// Cache of user data keyed by card number, shared by live records, history loading and row
-        /// selection.
+        /// selection. Live records fill it on the monitor's thread while the history loop runs on
+        /// the UI thread, so it is a concurrent dictionary.
         /// </summary>
-        private readonly Dictionary<long, UserData> _loadedUsersData = new Dictionary<long, UserData>();
+        private readonly IDictionary<long, UserData> _loadedUsersData = new System.Collections.Concurrent.ConcurrentDictionary<long, UserData>();
         /// <summary>
         /// WinKart settings keyed by hardware id, filled by LoadOldIOs.
         /// </summary>

@@ -96,7 +96,7 @@ namespace BRIRARIA.HardwareManager
         this.dgShowPeopleList.Columns["ParentMobile3"].Width = 100;
         // The photo bytes stay in a hidden column so that a click can show them and copy them into
         // the edit form.
-        this.dgShowPeopleList.Columns["PersonImage"].Width = 0;
+        this.dgShowPeopleList.Columns["PersonImage"].Width = this.dgShowPeopleList.Columns["PersonImage"].MinimumWidth;
 
         dgShowPeopleList.Columns["Id"].Visible = false;
         this.dgShowPeopleList.Columns["PersonImage"].Visible = false;

@@ -889,6 +889,15 @@ namespace BRIRARIA.HardwareManager
 
                             if (_cancelProgress || counter1 >= 100 || (i + 1) >= _dtClockRecords.Rows.Count)
                             {
+                                // A run still open when the transfer is cancelled is marked too.
+                                if (_cancelProgress && startRecordId != -1)
+                                {
+                                    if (wheres.Length != 0)
+                                    {
+                                        wheres.Append(" OR ");
+                                    }
+                                    wheres.Append("ClockRecordId Between " + startRecordId + " AND " + endRecordId);
+                                }
                                 clockRecordIds.Append(")");
 
                                 using (SqlConnection cnn = new SqlConnection(AppUtils.ApplicationConnectionStr))
@@ -913,7 +922,9 @@ namespace BRIRARIA.HardwareManager
                                         command.CommandText +=
                                            " Where " + wheres;
                                     }
-                                    command.ExecuteNonQuery();
+                                    // With nothing collected there is no WHERE, and nothing to mark.
+                                    if (counter1 > 0 || wheres.Length > 0)
+                                        command.ExecuteNonQuery();
                                 }
 
                                 counter1 = 0; //Must be after executing sql
@@ -931,8 +942,8 @@ namespace BRIRARIA.HardwareManager
                         {
                             mblnHasError = true;
                         }
-                        winKart.EndSavingRecords();
                     }
+                    winKart.EndSavingRecords();
                 }
                 else
                 {
@@ -1563,7 +1574,7 @@ namespace BRIRARIA.HardwareManager
 
                         if (this.clockRecords.Rows[i].Cells[8].Value != DBNull.Value)
                         {
-                            var binaryData = System.Text.Encoding.ASCII.GetBytes(this.clockRecords.Rows[i].Cells[8].ToString());
+                            var binaryData = (byte[])this.clockRecords.Rows[i].Cells[8].Value;
                             if (binaryData.Length != 0)
                             {
                                 var ms = new MemoryStream(binaryData);
@@ -1734,7 +1745,7 @@ namespace BRIRARIA.HardwareManager
 
                         if (this.clockRecords.Rows[i].Cells[8].Value != DBNull.Value)
                         {
-                            var binaryData = System.Text.Encoding.ASCII.GetBytes(this.clockRecords.Rows[i].Cells[8].ToString());
+                            var binaryData = (byte[])this.clockRecords.Rows[i].Cells[8].Value;
                             if (binaryData.Length != 0)
                             {
                                 var ms = new MemoryStream(binaryData);
