@@ -50,6 +50,30 @@ namespace Clients.Tests
         }
 
         [Fact]
+        public void GetToken_FromAServerWhoseTokensLiveShorter_IsExpiredAsTheServerSays()
+        {
+            // A token server that grants tokens for 30 seconds, under the expiry margin of a minute.
+            using (var server = new HttpListener { Prefixes = { "http://127.0.0.1:18090/" } })
+            {
+                server.Start();
+                server.BeginGetContext(result =>
+                {
+                    var context = server.EndGetContext(result);
+                    var body = System.Text.Encoding.ASCII.GetBytes("{\"access_token\":\"short\",\"expires_in\":30,\"token_type\":\"Bearer\"}");
+                    context.Response.OutputStream.Write(body, 0, body.Length);
+                    context.Response.Close();
+                }, null);
+                var helper = new WebApiHelper_Dalnotro(new WebApiParamDto
+                {
+                    TokenUrl = "http://127.0.0.1:18090/connect/token", UserName = "hardware-manager", Password = "x", Scope = "records", GrantType = "client_credentials"
+                });
+
+                Assert.Equal(HttpStatusCode.OK, helper.GetToken());
+                Assert.True(helper.IsTokenExpired);
+            }
+        }
+
+        [Fact]
         public void GetToken_WithAnotherSecret_IsUnauthorized()
         {
             var helper = Helper("wrong");

@@ -33,9 +33,12 @@ namespace Clients.Tests
 
             var registered = WsHelper.CallWebService(ProviderAddress, "RegisterQrCards",
                 new object[] { $"[\"{first}\",\"{first + 1}\"]" }, out names, out parameters);
+            var loaded = AppDomain.CurrentDomain.GetAssemblies().Length;
             WsHelper.CallWebService(ProviderAddress, "BurnCard", new object[] { first.ToString() }, out names, out parameters);
 
             Assert.Equal("2", registered);
+            // the second call reuses the proxy compiled for the address
+            Assert.Equal(loaded, AppDomain.CurrentDomain.GetAssemblies().Length);
             Assert.Equal(balance + 1, WsHelper.GetBalanceAsync(ProviderAddress).Result);
             Assert.Contains(first.ToString(), WsHelper.GetBurntCards(ProviderAddress, since));
         }

@@ -70,7 +70,8 @@ namespace DataAccess.Tests
                 Assert.Equal(new[] { 1781, 1781, 2705, 3728, 5074 }, database.StructureErrors.Select(e => e.Number).OrderBy(n => n));
             using (var db = new EOSDB(NewDatabase.ConnectionString))
             {
-                // every mapped table and view reads with every mapped column
+                // every mapped table and view reads with every mapped column, also a service's null update time
+                db.ExecuteCommand("UPDATE MultiServiceSetting SET PersistUpdate = NULL");
                 foreach (var field in typeof(EOSDB).GetFields().Where(f => f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(Table<>)))
                     db.GetTable(field.FieldType.GetGenericArguments()[0]).Cast<object>().Take(1).ToList();
                 Assert.Equal(18, db.HardwareUpdateTypes.Count());

@@ -75,6 +75,37 @@ namespace Manager.Tests
         }
 
         [Fact]
+        public void ExportConnectionChecksReportTheConnectionTheyTried()
+        {
+            // A web service address where nothing answers, typed in web service mode.
+            using (var form = new FrmExportDatabase())
+            using (var dialogs = new Dialogs(d => d.DialogResult = DialogResult.OK))
+            {
+                Get<CheckBox>(form, "isEnable").Checked = true;
+                Get<RadioButton>(form, "rbWebservice").Checked = true;
+                Get<TextBox>(form, "connectionString").Text = "http://127.0.0.1:1/Export.asmx";
+                Assert.Contains(AppResources.WebServiceConnectionFaild, string.Join("|", dialogs.Seen));
+                Assert.DoesNotContain(AppResources.TestConnectionOKStr, string.Join("|", dialogs.Seen));
+            }
+            // The script panel's connection, where no server answers, beside a working export connection.
+            using (var form = new FrmExportDatabase())
+            using (var dialogs = new Dialogs(d => d.DialogResult = d is FrmConnectDB ? DialogResult.Cancel : DialogResult.OK))
+            {
+                Get<CheckBox>(form, "isEnable").Checked = true;
+                Get<RadioButton>(form, "msSQLServer").Checked = true;
+                var connection = Get<TextBox>(form, "connectionString");
+                connection.Tag = _db.ConnectionString;
+                connection.Text = "127.0.0.1 / EOSDB";
+                Get<RadioButton>(form, "rbDbScriptSQLServer").Checked = true;
+                Get<TextBox>(form, "txtDbScriptConnectionstring").Tag = "Data Source=127.0.0.1,1;Initial Catalog=Scripts;User ID=sa;Password=standin;Connect Timeout=3";
+                form.GetType().GetMethod("BtnCreateConnectionStringClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(form, new object[] { Get<Button>(form, "btnDbScriptCnn"), EventArgs.Empty });
+                Assert.DoesNotContain(AppResources.TestConnectionOKStr, string.Join("|", dialogs.Seen));
+                Assert.False(Get<Button>(form, "BtnCreateTableDumpingFields").Enabled);
+            }
+        }
+
+        [Fact]
         public void EtsConnectionTestIsAnsweredByTheServiceAndAWrongPasswordRefused()
         {
             // The ETS time-attendance service stand-in (services.sh) on 127.0.0.1:18084, its user ets-export.

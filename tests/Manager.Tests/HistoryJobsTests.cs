@@ -8,7 +8,8 @@ namespace Manager.Tests
 {
     /// <summary>
     /// The events viewer (FrmShowEvent): an event the manager registered for its user is found
-    /// between the dates picked in the date dialogs, and not outside them.
+    /// between the dates picked in the date dialogs, and not outside them. The people list
+    /// (FrmShowPeopleList) opens.
     /// </summary>
     [Collection("Manager jobs database")]
     public class HistoryJobsTests
@@ -18,6 +19,13 @@ namespace Manager.Tests
         public HistoryJobsTests(JobsDatabase db)
         {
             _db = db;
+        }
+
+        [Fact]
+        public void PeopleListOpensWithThePhotoColumnHidden()
+        {
+            using (var form = new FrmShowPeopleList())
+                Assert.False(Get<DataGridView>(form, "dgShowPeopleList").Columns["PersonImage"].Visible);
         }
 
         [Fact]

@@ -148,6 +148,8 @@ namespace Manager.Tests
             foreach (var days in new[] { 0, -10 })
                 _db.Scalar("INSERT INTO HardwareUpdateSetting_Detail_History (UsedFirmwareVersion, LastUpdateDateTime, Status, HardwareUpdateSetting_Id, HardwareId) SELECT 12, @p0, @p1, MAX(Id), @p2 FROM HardwareUpdateSetting",
                     DateTime.Now.AddDays(days), days == 0, clock);
+            // today's update has no firmware version recorded (the column is nullable)
+            _db.Scalar("UPDATE HardwareUpdateSetting_Detail_History SET UsedFirmwareVersion = NULL WHERE Status = 1 AND HardwareId = @p0", clock);
             using (var form = new FrmShowFirmwareUpdateHistory())
             using (var dialogs = new Dialogs(d => d.DialogResult = DialogResult.OK))
             {
