@@ -96,6 +96,8 @@ namespace Manager.Tests
                 var connection = Get<TextBox>(form, "connectionString");
                 connection.Tag = _db.ConnectionString;
                 connection.Text = "127.0.0.1 / EOSDB";
+                Call(form, "btnNewField_Click");
+                Get<ComboBox>(form, "fieldTypes").SelectedIndex = (int)BRIRARIA.Utils.DBExportFieldsType.DatabaseScript;
                 Get<RadioButton>(form, "rbDbScriptSQLServer").Checked = true;
                 Get<TextBox>(form, "txtDbScriptConnectionstring").Tag = "Data Source=127.0.0.1,1;Initial Catalog=Scripts;User ID=sa;Password=standin;Connect Timeout=3";
                 form.GetType().GetMethod("BtnCreateConnectionStringClick", BindingFlags.Instance | BindingFlags.NonPublic)
