@@ -31,8 +31,6 @@ namespace Service.Tests
             var folder = AppDomain.CurrentDomain.BaseDirectory;
             var extracted = Path.Combine(folder, "Update", "Service_Extracted");
             var oldConfig = File.ReadAllText(config);
-            // Without the keys in the configuration there is no self-update, and no error.
-            _service.Service.ServiceAutoUpdate();
             try
             {
                 // Self-update switched on in the service's configuration (its App.config's keys), as a user does.
@@ -76,6 +74,8 @@ namespace Service.Tests
                 if (Directory.Exists(Path.Combine(folder, "Update")))
                     Directory.Delete(Path.Combine(folder, "Update"), true);
             }
+            // Without the keys in the configuration there is no self-update, and no error.
+            _service.Service.ServiceAutoUpdate();
         }
 
         [Fact]
