@@ -109,6 +109,22 @@ namespace Manager.Tests
                 }
                 // Each record sent is marked sent, the last one too.
                 Assert.Equal(0, Convert.ToInt32(_db.Scalar("SELECT COUNT(*) FROM ClockRecord WHERE HardwareId = @p0 AND WinKartIISP1 = 0", clock)));
+
+                // A transfer cancelled on its first record marks that record at most, not the records it left.
+                foreach (var card in new[] { 5003L, 5004L, 5005L })
+                    _db.AddRecord(group, clock, card, DateTime.Today.AddHours(card % 10), BrirariaClocks.ClockRecord.BuildRawData(card, DateTime.Today.AddHours(card % 10), "00", "00"));
+                int Unsent() => Convert.ToInt32(_db.Scalar("SELECT COUNT(*) FROM ClockRecord WHERE HardwareGroupId = @p0 AND WinKartIISP1 = 0", group));
+                var unsent = Unsent();
+                using (var form = new FrmWinKartManualTransfer(AppUtils.ManualTransferMode.Winkart) { HardwareGroupId = group })
+                using (new Dialogs(d => d.DialogResult = DialogResult.OK))
+                {
+                    Call(form, "FrmWinKartManualTransferLoad");
+                    Call(form, "BtnRefreshClick");
+                    foreach (var label in new[] { "transferCountTSLabel", "RepeatedCountTSLabel" })
+                        Get<ToolStripItem>(form, label).TextChanged += (s, e) => Call(form, "BtnCancelClick");
+                    Call(form, "BtnTransferClick");
+                }
+                Assert.InRange(Unsent(), unsent - 1, unsent);
             }
             finally
             {
