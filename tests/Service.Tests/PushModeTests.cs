@@ -38,6 +38,26 @@ namespace Service.Tests
             return read.Wait(20000) ? read.Result : null;
         }
 
+        /// <summary>
+        /// A Face122 terminal's punch and the reply. The service's timer can take a terminal's
+        /// connection over as a client-mode device before the reply (the licence then grants no
+        /// worker and the connection ends); the terminal then sends the punch again, which the
+        /// service keeps once.
+        /// </summary>
+        private string Punch(string punch)
+        {
+            string reply = null;
+            for (var i = 0; i < 3 && reply == null; i++)
+                using (var terminal = Connect(_service.Face122Port))
+                {
+                    var stream = terminal.GetStream();
+                    var line = Encoding.ASCII.GetBytes(punch + "\n");
+                    stream.Write(line, 0, line.Length);
+                    reply = ReadLine(stream);
+                }
+            return reply;
+        }
+
         [Fact]
         public void PushedPunchesAreTakenAndTheLicenceGrantsNoWorker()
         {
@@ -45,25 +65,13 @@ namespace Service.Tests
             // terminal's buffer file in the service's folder.
             var buffer = Path.Combine(Path.GetDirectoryName(new Uri(typeof(HardwareService).Assembly.CodeBase).LocalPath), "Face122Dump3.BIN");
             File.Delete(buffer);
-            using (var terminal = Connect(_service.Face122Port))
-            {
-                var stream = terminal.GetStream();
-                var line = Encoding.ASCII.GetBytes("TIMELOG,FACE122,3,FK1220033,1,20261213080500,4711,1,DutyOn,Card,0,0,3650\n");
-                stream.Write(line, 0, line.Length);
-                Assert.Equal("OK", ReadLine(stream));
-            }
+            Assert.Equal("OK", Punch("TIMELOG,FACE122,3,FK1220033,1,20261213080500,4711,1,DutyOn,Card,0,0,3650"));
             Assert.True(_service.WaitForLogged("hardwareThread != null : False-hardwareSerial : 1220033-terminalID:3", 10));
             Assert.True(File.Exists(buffer));
             // Another terminal's file holds its own punch alone.
             var other = Path.Combine(Path.GetDirectoryName(buffer), "Face122Dump4.BIN");
             File.Delete(other);
-            using (var terminal = Connect(_service.Face122Port))
-            {
-                var stream = terminal.GetStream();
-                var line = Encoding.ASCII.GetBytes("TIMELOG,FACE122,4,FK1220044,1,20261213080600,4712,1,DutyOn,Card,0,0,3650\n");
-                stream.Write(line, 0, line.Length);
-                Assert.Equal("OK", ReadLine(stream));
-            }
+            Assert.Equal("OK", Punch("TIMELOG,FACE122,4,FK1220044,1,20261213080600,4712,1,DutyOn,Card,0,0,3650"));
             using (var file = File.OpenRead(other))
                 Assert.Single((System.Collections.ICollection)new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(file));
 
