@@ -28,6 +28,14 @@ namespace WebserviceHelper
         /// </summary>
         private static readonly Dictionary<string, CompilerResults> CompiledProxies = new Dictionary<string, CompilerResults>();
 
+        /// <summary>The proxy compiled for the address, compiled from the unit on the first call. Callers hold the helper's lock.</summary>
+        private static CompilerResults CompiledProxy(string srvUrl, CodeDomProvider provider, CompilerParameters parameters, CodeCompileUnit unit)
+        {
+            if (!CompiledProxies.TryGetValue(srvUrl, out var result))
+                CompiledProxies[srvUrl] = result = provider.CompileAssemblyFromDom(parameters, unit);
+            return result;
+        }
+
         /// <summary>
         /// Returns "1" or "0" when no call is made, the flattened result text when a call is made,
         /// and an empty string when the WSDL names no service.
@@ -82,7 +90,7 @@ namespace WebserviceHelper
                                     // are thrown.
                                     var Parameter = new CompilerParameters(new string[] { "System.dll", "System.Web.Services.dll", "System.Web.dll", "System.Xml.dll", "System.Data.dll" });
                                     Parameter.GenerateInMemory = true;
-                                    var result = CompiledProxies.TryGetValue(srvUrl, out var compiled) ? compiled : (CompiledProxies[srvUrl] = provider.CompileAssemblyFromDom(Parameter, unit));
+                                    var result = CompiledProxy(srvUrl, provider, Parameter, unit);
                                     if (result.Errors.Count != 0)
                                     {
                                         string errorList = string.Empty;
@@ -231,7 +239,8 @@ namespace WebserviceHelper
                 {
                     try
                     {
-                        using (System.IO.Stream stream = srv.OpenRead(webServiceAsmxUrl + "?wsdl"))
+                        var srvUrl = webServiceAsmxUrl + "?wsdl";
+                        using (System.IO.Stream stream = srv.OpenRead(srvUrl))
                         {
                             ServiceDescription description = ServiceDescription.Read(stream);
                             string srvName = description?.Services[0].Name;
@@ -256,8 +265,7 @@ namespace WebserviceHelper
 
                                     var Parameter = new CompilerParameters(new string[] { "System.dll", "System.Web.Services.dll", "System.Web.dll", "System.Xml.dll", "System.Data.dll" });
                                     Parameter.GenerateInMemory = true;
-                                    var srvUrl = webServiceAsmxUrl + "?wsdl";
-                                    var result = CompiledProxies.TryGetValue(srvUrl, out var compiled) ? compiled : (CompiledProxies[srvUrl] = provider.CompileAssemblyFromDom(Parameter, unit));
+                                    var result = CompiledProxy(srvUrl, provider, Parameter, unit);
                                     if (result.Errors.Count != 0)
                                     {
                                         string errorList = string.Empty;
