@@ -922,7 +922,12 @@ namespace BRIRARIA.HardwareManager {
             string strlen = clockNumberLength.Text.Trim();
             if (strlen == string.Empty)
                 strlen = "0";
-            ((DBExportFieldClockNumber) _currentField).ClockNumberLength = int.Parse(strlen);
+            try {
+                ((DBExportFieldClockNumber) _currentField).ClockNumberLength = int.Parse(strlen);
+            }
+            catch (Exception ex) {
+                string errMsg = ex.Message;
+            }
         }
 
         private void clockNumberFillChar_TextChanged(object sender, EventArgs e) {

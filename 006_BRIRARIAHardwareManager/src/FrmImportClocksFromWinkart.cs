@@ -158,8 +158,8 @@ namespace BRIRARIA.HardwareManager
 
 
                         var commNo = _ds.Tables[0].Rows[i]["COMNO"].ToString().Trim();
-                        // A COMNO with a dot is taken as a network address. Otherwise it must be a
-                        // serial port number, because int.Parse below throws on anything else.
+                        // A COMNO with a dot is taken as a network address. Otherwise it is a serial
+                        // port number; an empty or non-numeric one is port 1.
                         if (commNo.IndexOf(".") > -1)
                         {
                             // The object is not kept. Setting Hardware is what the Connections[0]
@@ -194,7 +194,7 @@ namespace BRIRARIA.HardwareManager
                             var baudRate = _ds.Tables[0].Rows[i]["BAUDRATE"] != DBNull.Value
                                                ? _ds.Tables[0].Rows[i]["BAUDRATE"].ToString()
                                                : "9600";
-                            new SerialConnection(int.Parse(commNo))
+                            new SerialConnection(int.TryParse(commNo, out var comPort) ? comPort : 1)
                             {
                                 BaudRate = Convert.ToInt32(baudRate),
                                 Hardware = hardware

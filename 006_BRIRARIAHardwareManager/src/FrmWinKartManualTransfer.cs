@@ -1771,7 +1771,7 @@ namespace BRIRARIA.HardwareManager
                                 new DataRecord
                                 {
                                     CardNo = cRec.ID.ToString() ,
-                                    Time = DateTime.Parse(cRec.DateTime.ToString("yyyy/MM/dd HH:mm:ss"),exportManager.CultureInfo).ToString("yyyy/MM/dd HH:mm:ss"),
+                                    Time = DateTime.Parse(cRec.DateTime.ToString("yyyy/MM/dd HH:mm:ss", exportManager.CultureInfo),exportManager.CultureInfo).ToString("yyyy/MM/dd HH:mm:ss", exportManager.CultureInfo),
                                     DeviceCode = hardware.HardwareCode,
                                     RecordRawData = cRec.RawData,
                                     IsMission = cRec.IsMission,
@@ -1788,6 +1788,7 @@ namespace BRIRARIA.HardwareManager
                         result = exportManager.SendRecordDataToApi(recordData);
                         if (result != HttpStatusCode.OK)
                         {
+                            transferError = true;
                             continue;
                         }
 
@@ -1938,7 +1939,7 @@ namespace BRIRARIA.HardwareManager
             clk.Sequence = 'A';
             clk.RawData = string.Format("\x01\x01\x01{0}{1}{2}{3}A",
                 clk.ID.ToString("D").PadLeft(10, '0'),
-           clk.DateTime.ToString("MMddhhmm"),
+           clk.DateTime.ToString("MMddHHmm"),
            clk.RecType1,
            clk.RecType2);
             clk.RawData += CreateChecksum(clk.RawData);

@@ -219,7 +219,7 @@ namespace BRIRARIA.Hardware.WinService
         }
 
         /// <summary>
-        /// Layout: three 0x01 characters, the ID zero-padded to 10 digits, MMddhhmm with a 12-hour
+        /// Layout: three 0x01 characters, the ID zero-padded to 10 digits, MMddHHmm with a 24-hour
         /// hour, RecType1, RecType2, 'A', a one-character checksum, then 'B'. For example, ID 42
         /// becomes "0000000042".
         /// </summary>
@@ -227,7 +227,7 @@ namespace BRIRARIA.Hardware.WinService
         {
             rec.Sequence = 'A';
             rec.RawData = string.Format($"{(char)0x01}{(char)0x01}{(char)0x01}" +
-                            $"{rec.ID.ToString("D").PadLeft(10, '0')}" + $"{rec.DateTime.ToString("MMddhhmm")}" +
+                            $"{rec.ID.ToString("D").PadLeft(10, '0')}" + $"{rec.DateTime.ToString("MMddHHmm")}" +
                             $"{rec.RecType1}{rec.RecType2}A");
             // The checksum is computed over the text before it is appended, so it covers
             // everything from the ID through the 'A'.

@@ -1351,11 +1351,11 @@ namespace BRIRARIA.Utils
 
         private void WaitForListValue(int nTh)
         {
-            // The loop runs only while nTh-- > 5. The single caller passes 5, so the loop body
-            // never executes and no waiting happens.
-            while (EtsValidPersonListMain.Count == 0 && nTh-- > 5)
+            // Waits up to nTh seconds for the list. The caller holds EtsValidPersonListLock, which
+            // Monitor.Wait gives up while waiting, so the service's fill can take it.
+            while (EtsValidPersonListMain.Count == 0 && nTh-- > 0)
             {
-                Thread.Sleep(1000);
+                Monitor.Wait(Common.EtsValidPersonListLock, 1000);
             }
         }
 

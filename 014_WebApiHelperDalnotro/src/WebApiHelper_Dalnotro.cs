@@ -145,8 +145,8 @@ namespace WebApiHelper.Dalnotro
             {
                 if (ApiTokenResponse != null)
                 {
-                    var expiryDateTime = DateTime.Parse(ApiTokenResponse.Expiry.ToString("yyyy/MM/dd HH:mm:ss"), _cultureInfo);
-                    var currentDateTime = DateTime.Parse(DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss"), _cultureInfo);
+                    var expiryDateTime = DateTime.Parse(ApiTokenResponse.Expiry.ToString("yyyy/MM/dd HH:mm:ss", _cultureInfo), _cultureInfo);
+                    var currentDateTime = DateTime.Parse(DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss", _cultureInfo), _cultureInfo);
                     // The token counts as expired one minute before Expiry, so a token is not sent
                     // when it has less than a minute left. Both times go through a string format
                     // first, which drops fractions of a second before they are compared.

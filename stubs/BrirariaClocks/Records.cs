@@ -1,6 +1,6 @@
 // Stand-in for the record types of the maker's clock-device library BrirariaClocks (not in the tree,
 // served by no registry). The raw text form is the one the callers build themselves (007
-// HardwareService.TerminalRecords.cs UpdateRawData): three 0x01 characters, the ID as 10 digits, MMddhhmm,
+// HardwareService.TerminalRecords.cs UpdateRawData): three 0x01 characters, the ID as 10 digits, MMddHHmm,
 // RecType1 (2 digits), RecType2 (2 digits), 'A', a one-character XOR checksum of everything after
 // the 0x01 prefix, then 'B'.
 using System;
@@ -45,7 +45,7 @@ namespace BrirariaClocks
         public static ClockRecord Parse(string rawData, DateTime dateTime, DateType dateType, bool checkChecksum, byte isIssph) =>
             Parse(rawData, dateTime, dateType, checkChecksum, isIssph != 0);
 
-        /// <summary>Parses the raw text form; the record's time is the given one when it is set, else it comes from the raw MMddhhmm.</summary>
+        /// <summary>Parses the raw text form; the record's time is the given one when it is set, else it comes from the raw MMddHHmm.</summary>
         public static ClockRecord Parse(string rawData, DateTime dateTime, DateType dateType, bool checkChecksum, bool isIssph = false)
         {
             ClockRecord record;
@@ -95,7 +95,7 @@ namespace BrirariaClocks
             if (!long.TryParse(raw.Substring(3, 10), NumberStyles.None, CultureInfo.InvariantCulture, out long id) ||
                 !byte.TryParse(raw.Substring(21, 2), NumberStyles.None, CultureInfo.InvariantCulture, out byte t1) ||
                 !byte.TryParse(raw.Substring(23, 2), NumberStyles.None, CultureInfo.InvariantCulture, out byte t2) ||
-                !DateTime.TryParseExact(DateTime.Now.Year + raw.Substring(13, 8), "yyyyMMddhhmm", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime dt))
+                !DateTime.TryParseExact(DateTime.Now.Year + raw.Substring(13, 8), "yyyyMMddHHmm", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime dt))
             {
                 error = "Record has invalid fields";
                 return false;
@@ -135,7 +135,7 @@ namespace BrirariaClocks
         public static string BuildRawData(long id, DateTime dateTime, string recType1, string recType2)
         {
             var raw = "\u0001\u0001\u0001" + id.ToString("D").PadLeft(10, '0') +
-                      dateTime.ToString("MMddhhmm", CultureInfo.InvariantCulture) + recType1 + recType2 + "A";
+                      dateTime.ToString("MMddHHmm", CultureInfo.InvariantCulture) + recType1 + recType2 + "A";
             return raw + Checksum(raw) + "B";
         }
 

@@ -185,7 +185,7 @@ namespace ClockSimulator
         {
             byte t2 = (byte)(rec.Io == 0 ? 0 : 0x02 | (rec.Io == 1 ? 1 : 0));
             var raw = "\u0001\u0001\u0001" + rec.Id.ToString("D").PadLeft(10, '0') +
-                      rec.DateTime.ToString("MMddhhmm", CultureInfo.InvariantCulture) + "00" + t2.ToString("D").PadLeft(2, '0') + "A";
+                      rec.DateTime.ToString("MMddHHmm", CultureInfo.InvariantCulture) + "00" + t2.ToString("D").PadLeft(2, '0') + "A";
             byte sum = 0;
             for (int i = 3; i < raw.Length; i++) sum ^= (byte)raw[i];
             raw += (char)sum + "B";

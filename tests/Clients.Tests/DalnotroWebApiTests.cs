@@ -74,6 +74,24 @@ namespace Clients.Tests
         }
 
         [Fact]
+        public void GetToken_OnAMachineThatWritesDatesOtherwise_IsNotExpired()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                // Finnish: 2026.12.17 14.30.00
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fi-FI");
+                var helper = Helper();
+                Assert.Equal(HttpStatusCode.OK, helper.GetToken());
+                Assert.False(helper.IsTokenExpired);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void GetToken_WithAnotherSecret_IsUnauthorized()
         {
             var helper = Helper("wrong");

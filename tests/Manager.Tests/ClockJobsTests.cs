@@ -199,10 +199,11 @@ namespace Manager.Tests
             var winKart = _db.CreateDatabase("WinKartImport");
             try
             {
-                // WinKart's clock lines (Coms) and clocks (Clocks): one network clock (WinKart type 2: Face120), one on COM3 (type 0: Clock).
+                // WinKart's clock lines (Coms) and clocks (Clocks): one with no port number, one network clock (WinKart type 2: Face120), one on COM3 (type 0: Clock).
                 _db.Run(winKart,
                     "CREATE TABLE Coms (CODE numeric(5,0), NAME nvarchar(50), COMNO nvarchar(50), BAUDRATE nvarchar(10), ISRS_232 int, PHONE nvarchar(20), ISACTIVE numeric(1,0), ClockType nvarchar(5), Port nvarchar(10))",
                     "CREATE TABLE Clocks (CODE numeric(5,0), MACHINENO int)",
+                    "INSERT INTO Coms VALUES (70, 'Annex', NULL, NULL, 0, '', 1, '0', '')",
                     "INSERT INTO Coms VALUES (71, 'Store', '127.0.0.1', NULL, 2, '', 1, '2', '41030')",
                     "INSERT INTO Coms VALUES (72, 'Yard', '3', '19200', 0, '', 0, '0', '')",
                     "INSERT INTO Clocks VALUES (71, 5)");
@@ -256,11 +257,11 @@ namespace Manager.Tests
                 using (var eosdb = new EOSDB(_db.ConnectionString, false))
                 {
                     var clocks = eosdb.Hardwares.Where(h => h.HardwareGroup.HardwareGroupName == "Imported").OrderBy(h => h.HardwareCode).ToList();
-                    Assert.Equal(new[] { "Store", "Yard" }, clocks.Select(h => h.HardwareName));
-                    var store = (TCPIPConnection)clocks[0].Connections.Single();
-                    Assert.Equal(("127.0.0.1", 41030, 5, true, HardwareTypes.Face120), (store.IPAddress, store.PortNumber, clocks[0].Address, clocks[0].IsActive, clocks[0].HardwareType));
-                    var yard = (SerialConnection)clocks[1].Connections.Single();
-                    Assert.Equal((3, 19200, false, HardwareTypes.Clock), (yard.PortNumber, yard.BaudRate, clocks[1].IsActive, clocks[1].HardwareType));
+                    Assert.Equal(new[] { "Annex", "Store", "Yard" }, clocks.Select(h => h.HardwareName));
+                    var store = (TCPIPConnection)clocks[1].Connections.Single();
+                    Assert.Equal(("127.0.0.1", 41030, 5, true, HardwareTypes.Face120), (store.IPAddress, store.PortNumber, clocks[1].Address, clocks[1].IsActive, clocks[1].HardwareType));
+                    var yard = (SerialConnection)clocks[2].Connections.Single();
+                    Assert.Equal((3, 19200, false, HardwareTypes.Clock), (yard.PortNumber, yard.BaudRate, clocks[2].IsActive, clocks[2].HardwareType));
                 }
                 using (var eosdb = new EOSDB(_db.ConnectionString, false))
                 {

@@ -60,6 +60,9 @@ namespace Manager.Tests
                 Get<TextBox>(form, "newTableName").Text = "ClockPunches";
                 Call(form, "btnNewField_Click");
                 Assert.Equal(1, Get<ListBox>(form, "fields").Items.Count);
+                // The field as a clock number, its length typed in Persian digits (the numeric box takes them).
+                Get<ComboBox>(form, "fieldTypes").SelectedIndex = (int)BRIRARIA.Utils.DBExportFieldsType.ClockNumber;
+                Get<TextBox>(form, "clockNumberLength").Text = "۸";
 
                 Assert.Equal(RibbonTabFormSaveState.Saved, form.Save());
             }

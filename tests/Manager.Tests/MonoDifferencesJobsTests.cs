@@ -157,6 +157,60 @@ namespace Manager.Tests
         }
 
         [Fact]
+        public void ChargonTransferSendsEachRecordAndReportsARefusedOne()
+        {
+            // A PW1500 clock (its record rebuilt from the clock's fields) in a group of its own, whose web API is the stand-in on 18082.
+            var clock = _db.AddClock("Chargon clock", 41024, true);
+            _db.Run(_db.ConnectionString, "INSERT INTO HardwareGroup (HardwareGroupName, IsForHardware) VALUES ('Chargon', 1)");
+            var group = Convert.ToInt32(_db.Scalar("SELECT HardwareGroupId FROM HardwareGroup WHERE HardwareGroupName = 'Chargon'"));
+            _db.Scalar("UPDATE Hardware SET HardwareGroupId = @p0, HardwareType = @p1 WHERE HardwareId = @p2", group, (int)BRIRARIA.DataAccessLayer.Hardware.HardwareTypes.PulsePw1500, clock);
+            _db.Scalar("INSERT INTO WebApiConfig (HardwareGroupId, TokenUrl, PostDataApiUrl, UserName, Password, Scope, IsActive) VALUES (@p0, 'http://127.0.0.1:18082/connect/token', 'http://127.0.0.1:18082/api/records', 'hardware-manager', @p1, 'records', 1)",
+                group, BRIRARIA.Utils.Crypto.RijndaelEncrypt("Clock-Export-2024", "BRIRARIA.HardwareManager" + "hardware-manager"));
+            var card = 500000000 + DateTime.Now.Ticks % 100000000;
+            var time = DateTime.Today.AddHours(14.5);
+            _db.AddRecord(group, clock, card, time, $"{card},0,0,0,9");
+            string Transfer()
+            {
+                using (var form = new FrmWinKartManualTransfer(AppUtils.ManualTransferMode.Chargon) { HardwareGroupId = group })
+                using (var dialogs = new Dialogs(d => d.DialogResult = DialogResult.OK))
+                {
+                    Call(form, "FrmWinKartManualTransferLoad");
+                    Call(form, "BtnRefreshClick");
+                    Call(form, "BtnTransferClick");
+                    return string.Join("|", dialogs.Seen);
+                }
+            }
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                // On a machine that writes its dates otherwise (Finnish: 2026.12.17 14.30.00).
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fi-FI");
+                Assert.Contains(AppResources.TransferFinishedSuccessfully, Transfer());
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+            var api = new WebApiHelper.Dalnotro.WebApiHelper_Dalnotro { HardwareGroupsId = group };
+            api.Load(_db.ConnectionString);
+            api.GetToken();
+            using (var client = new System.Net.WebClient())
+            {
+                client.Headers[System.Net.HttpRequestHeader.Authorization] = "Bearer " + api.ApiTokenResponse.access_token;
+                var kept = client.DownloadString("http://127.0.0.1:18082/api/records");
+                Assert.Contains($"\"CardNo\":\"{card}\",\"Time\":\"{time:yyyy'/'MM'/'dd HH':'mm':'ss}\"", kept);
+                // The rebuilt raw data keeps the afternoon hour.
+                Assert.Contains(card.ToString("D10") + time.ToString("MMddHHmm"), kept);
+            }
+
+            // A record that the web API refuses (no such address) ends the transfer with an error.
+            _db.Scalar("UPDATE WebApiConfig SET PostDataApiUrl = 'http://127.0.0.1:18082/api/none' WHERE HardwareGroupId = @p0", group);
+            Assert.Contains(AppResources.TransferFinishedWithError, Transfer());
+            using (var eosdb = new BRIRARIA.DataAccessLayer.Hardware.EOSDB(_db.ConnectionString, false))
+                eosdb.DeleteHardwareGroup(group);
+        }
+
+        [Fact]
         public void FirmwareUpdateHistorySearchFindsTodaysUpdate()
         {
             var clock = _db.AddClock("Firmware clock", 41019, true);

@@ -71,9 +71,15 @@ namespace Service.Tests
             // Another terminal's file holds its own punch alone.
             var other = Path.Combine(Path.GetDirectoryName(buffer), "Face122Dump4.BIN");
             File.Delete(other);
-            Assert.Equal("OK", Punch("TIMELOG,FACE122,4,FK1220044,1,20261213080600,4712,1,DutyOn,Card,0,0,3650"));
+            Assert.Equal("OK", Punch("TIMELOG,FACE122,4,FK1220044,1,20261213140600,4712,1,DutyOn,Card,0,0,3650"));
             using (var file = File.OpenRead(other))
-                Assert.Single((System.Collections.ICollection)new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(file));
+            {
+                var kept = (System.Collections.IList)new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(file);
+                Assert.Single(kept);
+                // The afternoon punch's raw data keeps its hour (MMddHHmm).
+                dynamic record = kept[0].GetType().GetField("ClockRecord").GetValue(kept[0]);
+                Assert.Contains("12131406", (string)record.RawData);
+            }
 
             // A FaceZ terminal announces itself over HTTP and gets its options; its records are
             // refused (no worker for its serial).

@@ -31,6 +31,31 @@ namespace Utils.Tests
         }
 
         [Fact]
+        public void ValidPersonCheckWaitsForTheListBeingFilled()
+        {
+            // Method 1 answers from the valid-person list, which the service fills under its lock a moment after it starts.
+            var export = new DBExportManager { IsActive = true, IsValidPersonMethodType = true };
+            Common.EtsValidPerson_Method = 1;
+            export.EtsValidPersonListMain.Clear();
+            var fill = Task.Run(() =>
+            {
+                System.Threading.Thread.Sleep(1000);
+                lock (Common.EtsValidPersonListLock)
+                    export.EtsValidPersonListMain.Add(new Common.ValidEmployeeRange { KeyNumber = Punch.ID, BeginInterval = Punch.DateTime.AddHours(-1), EndInterval = Punch.DateTime.AddHours(1) });
+            });
+            try
+            {
+                Assert.Equal("1", export.SaveRecordToWebservice(1, 1, Punch));
+            }
+            finally
+            {
+                fill.Wait();
+                Common.EtsValidPerson_Method = 0;
+                export.EtsValidPersonListMain.Clear();
+            }
+        }
+
+        [Fact]
         public void PersianDatesAndVersions()
         {
             var nowruz = new DateTime(2023, 3, 21, 8, 30, 0);
