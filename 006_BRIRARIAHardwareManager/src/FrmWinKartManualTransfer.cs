@@ -1771,7 +1771,7 @@ namespace BRIRARIA.HardwareManager
                                 new DataRecord
                                 {
                                     CardNo = cRec.ID.ToString() ,
-                                    Time = DateTime.Parse(cRec.DateTime.ToString("yyyy/MM/dd HH:mm:ss", exportManager.CultureInfo),exportManager.CultureInfo).ToString("yyyy/MM/dd HH:mm:ss", exportManager.CultureInfo),
+                                    Time = cRec.DateTime.ToString("yyyy/MM/dd HH:mm:ss", exportManager.CultureInfo),
                                     DeviceCode = hardware.HardwareCode,
                                     RecordRawData = cRec.RawData,
                                     IsMission = cRec.IsMission,
